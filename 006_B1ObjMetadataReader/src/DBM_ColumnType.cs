@@ -1,0 +1,20 @@
+namespace B1_ObjMetadataReader
+{
+    /* definition of standard DB column type             */
+
+    public enum DBM_ColumnType
+    {
+        dbmNotDefined = -1,
+        /// <summary>
+        /// Each value is the character code of its type letter as stored in the metadata.
+        /// </summary>
+        dbmAlphaNumeric = 'A',
+        dbmInteger = 'N',
+        dbmText = 'M',
+        dbmDate = 'D',
+        dbmFloat = 'B',
+        dbmContainer = 'R',
+        dbmBlob = 'L',
+        dbmIdentity = 'I',
+    };
+}

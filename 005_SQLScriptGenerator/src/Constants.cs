@@ -96,6 +96,10 @@ namespace SQLScriptGenerator
         /// same as testing for that flag.
         /// </summary>
         MAX = 0x10000,
+        sg_ADD_GO = 0x20000,
+        sg_ADD_NewLine = 0x40000,
+        sg_USE_CREATE_ALTER = 0x80000,
+        sg_USE_CREATE_CLAUSE = 0x100000,
     }
 
     public enum enum_ServerVersion

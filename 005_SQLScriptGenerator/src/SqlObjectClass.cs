@@ -231,6 +231,7 @@ namespace SQLScriptGenerator
         }
     }
 
+#if UNUSED_COPY // an older copy of SqlObject_Schema (SqlObject_Schema.cs is the one built)
     /// <summary>
     /// Holds one schema; it has no object id of its own, so Object_ID starts at -1, and its type id
     /// is always an empty string.
@@ -292,4 +293,5 @@ namespace SQLScriptGenerator
         }
 
     }
+#endif
 }

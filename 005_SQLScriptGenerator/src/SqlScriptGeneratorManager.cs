@@ -4,6 +4,7 @@ using SAPB1.Addon;
 
 namespace SQLScriptGenerator
 {
+#if UNUSED_COPY // an older copy of ISqlScriptGenerator (ISqlScriptGenerator.cs is the one built)
     /// <summary>
     /// generate SQL script for a SQL object, used to retrieve DDL of a database object
     /// </summary>
@@ -28,6 +29,7 @@ namespace SQLScriptGenerator
         /// <returns></returns>
         ISqlObject GetObjectDefinition(SqlObjectName p_name);
     }
+#endif
 
     /// <summary>
     /// Process-wide registry from object kind to generator, with the same unlocked lazy singleton

@@ -59,7 +59,7 @@ namespace SQLScriptGenerator
             return retList;
         }
 
-        public override SQLBuilder.ISqlObject GetObjectDefinition(SqlObjectName p_name)
+        public override ISqlObject GetObjectDefinition(SqlObjectName p_name)
         {
             SqlObject_Synonym retObj = null;
 
@@ -106,7 +106,7 @@ namespace SQLScriptGenerator
             return retObj;
         }
 
-        public override SqlScriptBlock GenerateScript(SQLBuilder.ISqlObject p_sqlObject, enum_SqlScriptType p_type)
+        public override SqlScriptBlock GenerateScript(ISqlObject p_sqlObject, enum_SqlScriptType p_type)
         {
             SqlObject_Synonym obj = (SqlObject_Synonym)p_sqlObject;
             switch (p_type)

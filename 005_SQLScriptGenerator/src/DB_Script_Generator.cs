@@ -557,14 +557,6 @@ namespace SQLScriptGenerator
             SqlScriptBlock orderedScripts = new SqlScriptBlock();;
 
             SqlScriptBlock unorderedScripts = new SqlScriptBlock();
-            {
-                // These types are gathered before the loop below; if they are also loaded types,
-                // the loop adds their drop scripts a second time.
-                unorderedScripts.AddRange(this.getSqlScripts(enum_SqlObjectType.Routine, enum_SqlScriptType.Drop));
-                unorderedScripts.AddRange(this.getSqlScripts(enum_SqlObjectType.Synonym, enum_SqlScriptType.Drop));
-                unorderedScripts.AddRange(this.getSqlScripts(enum_SqlObjectType.Table, enum_SqlScriptType.Drop));
-                unorderedScripts.AddRange(this.getSqlScripts(enum_SqlObjectType.View, enum_SqlScriptType.Drop));
-            }
 
             List<enum_SqlObjectType> doneSet = new List<enum_SqlObjectType>();
 

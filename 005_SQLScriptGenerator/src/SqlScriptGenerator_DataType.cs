@@ -503,11 +503,9 @@ CREATE TYPE [dbo].[Flag]
 			//-- PK
 			foreach (DB_Key_and_Index pki in dt.TableDefinition.Indexes.Values)
 			{
-				// The separator is written for every index, including ones that are neither a PK
-				// nor a unique constraint and add no text.
-				strRet += "\r\n, ";
 				if (pki.IsPK || pki.IsUniqueConstraint)
 				{
+					strRet += "\r\n, ";
 					strRet += dpsTable.GenerateScript_PK_or_Unique_or_Index_Create(pki);
 				}
 			}

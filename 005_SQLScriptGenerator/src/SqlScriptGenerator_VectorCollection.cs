@@ -802,14 +802,13 @@ namespace SQLScriptGenerator
                             l_index.Spatial_index_type = (enum_SpatialIndexType)Convert.ToInt32(l_reader.GetValue(l_dicColIdxList["spatial_index_type"]));
                             l_index.Tessellation_scheme = l_reader.GetString(l_dicColIdxList["tessellation_scheme"]);
                             // Only geometry indexes have a bounding box; geography indexes leave
-                            // the box fields unset. The float box values are rounded to int by
-                            // Convert.
+                            // the box fields unset.
                             if (l_index.Spatial_index_type == enum_SpatialIndexType.GEOMETRY)
                             {
-                                l_index.Bounding_box_xmin = Convert.ToInt32(l_reader.GetValue(l_dicColIdxList["bounding_box_xmin"]));
-                                l_index.Bounding_box_ymin = Convert.ToInt32(l_reader.GetValue(l_dicColIdxList["bounding_box_ymin"]));
-                                l_index.Bounding_box_xmax = Convert.ToInt32(l_reader.GetValue(l_dicColIdxList["bounding_box_xmax"]));
-                                l_index.Bounding_box_ymax = Convert.ToInt32(l_reader.GetValue(l_dicColIdxList["bounding_box_ymax"]));
+                                l_index.Bounding_box_xmin = Convert.ToDouble(l_reader.GetValue(l_dicColIdxList["bounding_box_xmin"]));
+                                l_index.Bounding_box_ymin = Convert.ToDouble(l_reader.GetValue(l_dicColIdxList["bounding_box_ymin"]));
+                                l_index.Bounding_box_xmax = Convert.ToDouble(l_reader.GetValue(l_dicColIdxList["bounding_box_xmax"]));
+                                l_index.Bounding_box_ymax = Convert.ToDouble(l_reader.GetValue(l_dicColIdxList["bounding_box_ymax"]));
                             }
                             l_index.Level1 = (enum_SpatialIndexGridLevel)Convert.ToInt32(l_reader.GetValue(l_dicColIdxList["level_1_grid"]));
                             l_index.Level2 = (enum_SpatialIndexGridLevel)Convert.ToInt32(l_reader.GetValue(l_dicColIdxList["level_2_grid"]));
@@ -1232,14 +1231,14 @@ namespace SQLScriptGenerator
             }
 
             SqlObject_ForeignKey l_fk = null;
+            string l_strLastFKName = null;
             while (l_reader.Read())
             {
                 string l_strFKName = l_reader.GetString(l_dicColIdxList["ForeignKeyName"]);
-                // Comparing Name.LastPartName on a key whose Name was set to null below would
-                // throw, so two system-named keys in a row fail. The ORDER BY keeps each key's
-                // rows together.
-                if (l_fk == null || l_fk.Name.LastPartName != l_strFKName)
+                // The ORDER BY keeps each key's rows together.
+                if (l_fk == null || l_strLastFKName != l_strFKName)
                 {
+                    l_strLastFKName = l_strFKName;
                     l_fk = new SqlObject_ForeignKey();
                     l_fk.Table = p_tbl;
                     l_fk.Name = new SqlObjectName(l_strFKName);
@@ -1983,14 +1982,14 @@ FROM {0};", p_tbl.Name.ToString());
                 l_bFirstField = false;
                 l_iParaIndex += 1;
             }
-            // The extra GUID column is added to the column list but not to the VALUES list, so the
-            // two lists differ by one when this flag is on.
             if (l_bAdditionalGuidField)
             {
                 if (!l_bFirstField)
                 {
                     l_sbSQL.Append(", ");
+                    l_sbValues.Append(", ");
                 }
+                l_sbValues.Append("?");
 
                 l_sbParam.AppendLine(generateCommentForParam(l_iParaIndex, string.Format("@P{0}", (l_iParaIndex + 1)), enum_ParameterType.IN, l_strAdditionalGuidFldName));
 

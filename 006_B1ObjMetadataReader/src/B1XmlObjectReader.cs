@@ -39,6 +39,7 @@ namespace B1_ObjMetadataReader
 
         protected override void ReadOneFile(string fileName)
         {
+            if (ResourceType != XmlResourceType.B1Object) { return; }
             Xml_Object objDef = new Xml_Object();
             objDef.Name = GetFirstLevelNodeValue("id");
             // A missing or non-numeric numeric_id throws, which aborts the rest of the folder.

@@ -34,6 +34,7 @@ namespace B1_ObjMetadataReader
         protected override void ReadOneFile(string fileName)
         {
             // Only non-virtual user tables are collected; all other types are skipped silently.
+            if (ResourceType != XmlResourceType.B1Table) { return; }
             DBM_TableType type = TableType;
             if (type != DBM_TableType.dbmTT_UserOM)
             {

@@ -16,5 +16,12 @@ namespace B1_ObjMetadataReader
         dbmContainer = 'R',
         dbmBlob = 'L',
         dbmIdentity = 'I',
+
+        DBM_CT_Alpha = dbmAlphaNumeric,
+        DBM_CT_Numeric = dbmInteger,
+        DBM_CT_Memo = dbmText,
+        DBM_CT_Date = dbmDate,
+        DBM_CT_Blob = dbmBlob,
+        DBM_CT_Identity = dbmIdentity,
     };
 }

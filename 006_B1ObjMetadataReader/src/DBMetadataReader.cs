@@ -169,14 +169,13 @@ namespace B1_ObjMetadataReader
         {
             for (int i = 0; i < p_nCount; i++)
             {
-                // Each key record is 12 bytes: an 11-byte name, padding to a 4-byte boundary, then
-                // the unique flag; any nonzero value means unique.
+                // Each key record is 12 bytes: an 11-byte name, then the one-byte unique flag;
+                // any nonzero value means unique.
                 long iIndexRecordStart = p_b_reader.BaseStream.Position;
                 DBM_MD_Key keydef = new DBM_MD_Key();
                 keydef.name = B1BinaryResourceReader.ReadString(p_b_reader, DBM_COLUMN_ALIAS_LEN);
 
-                B1BinaryResourceReader.alignStreamForDblWords(p_b_reader.BaseStream, iIndexRecordStart);
-                keydef.unique = p_b_reader.ReadInt32() == 0 ? false : true;
+                keydef.unique = p_b_reader.ReadByte() == 0 ? false : true;
 
                 p_list.Add(keydef);
 

@@ -74,6 +74,7 @@ namespace B1_Metadata
         private void BuildObjectInfo()
         {
             this.m_name2objects.Clear();
+            this.m_logTables.Clear();
             foreach (ObjDefHdr hdr in this.m_objects.ObjDefList)
             {
                 this.m_name2objects.Add(hdr.objCode.ToString(), hdr);

@@ -637,31 +637,31 @@ namespace PackagerLogic
                     if (item.m_bIsBlob)
                         strBlobFieldList.Add(item.m_strFieldName);
                     //Record set only support data type as string, integer and DateTime
-                    if (item.m_dbType == enum_DataType.SQL_Xml)
+                    if (item.m_dbType == enum_DataType.dt_xml)
                     {
                         // XML and date types are returned as nvarchar. Dates use style 126 (ISO
                         // 8601, e.g. 2010-01-31T12:00:00). The alias keeps the original column
                         // name.
                         strResult = strResult + "CONVERT(nvarchar(max), " + fieldName + ") AS " + fieldName + ",";
                     }
-                    else if (item.m_dbType == enum_DataType.SQL_DateTime ||
-                        item.m_dbType == enum_DataType.SQL_DateTime2 ||
-                        item.m_dbType == enum_DataType.SQL_SmallDateTime ||
-                        item.m_dbType == enum_DataType.SQL_Date)
+                    else if (item.m_dbType == enum_DataType.dt_datetime ||
+                        item.m_dbType == enum_DataType.dt_datetime2 ||
+                        item.m_dbType == enum_DataType.dt_smalldatetime ||
+                        item.m_dbType == enum_DataType.dt_date)
                     {
                         strResult = strResult + "CONVERT(nvarchar(50), " + fieldName + ", 126 ) AS " + fieldName + ",";
                     }
-                    else if (item.m_dbType == enum_DataType.SQL_Geometry)  //#012
+                    else if (item.m_dbType == enum_DataType.dt_geometry)  //#012
                     {
                         // Produces the text of a T-SQL constructor expression rather than the
                         // value itself. For example, STGeomFromText( 'POINT (1 2)', 4326).
                         strResult = strResult + "'Geometry::STGeomFromText( ''' + " + fieldName + ".ToString() + ''', ' + cast(" + fieldName + ".STSrid as nvarchar(10)) + ')' AS " + fieldName + " ,";
                     }
-                    else if (item.m_dbType == enum_DataType.SQL_Geography)  //#012
+                    else if (item.m_dbType == enum_DataType.dt_geography)  //#012
                     {
                         strResult = strResult + "'Geography::STGeomFromText( ''' + " + fieldName + ".ToString() + ''', ' + cast(" + fieldName + ".STSrid as nvarchar(10)) + ')' AS " + fieldName + " ,";
                     }
-                    else if (item.m_dbType == enum_DataType.SQL_HierarchyId)  //#012
+                    else if (item.m_dbType == enum_DataType.dt_hierarchyid)  //#012
                     {
                         // Has no alias, so this column's name in the result differs from the field
                         // name.
@@ -856,25 +856,25 @@ namespace PackagerLogic
             switch (type)
             {
                 case ISVItem.ITEMTYPE.SCHEMA:
-                    return enum_SqlObjectType.OT_Schema;
+                    return enum_SqlObjectType.Schema;
                 case ISVItem.ITEMTYPE.TABLE:
-                    return enum_SqlObjectType.OT_Table;
+                    return enum_SqlObjectType.Table;
                 case ISVItem.ITEMTYPE.FUNC:
-                    return enum_SqlObjectType.OT_Function;
+                    return enum_SqlObjectType.Function;
                 case ISVItem.ITEMTYPE.PROC:
-                    return enum_SqlObjectType.OT_Procedure;
+                    return enum_SqlObjectType.StoreProcedure;
                 case ISVItem.ITEMTYPE.SYNONYMS:
-                    return enum_SqlObjectType.OT_Synonym;
+                    return enum_SqlObjectType.Synonym;
                 case ISVItem.ITEMTYPE.TYPE:
-                    return enum_SqlObjectType.OT_Type;
+                    return enum_SqlObjectType.DataType;
                 case ISVItem.ITEMTYPE.VIEW:
-                    return enum_SqlObjectType.OT_View;
+                    return enum_SqlObjectType.View;
                 case ISVItem.ITEMTYPE.XML:
-                    return enum_SqlObjectType.OT_XMLSchema;
+                    return enum_SqlObjectType.XmlCollection;
                 case ISVItem.ITEMTYPE.FILETABLE:
-                    return enum_SqlObjectType.OT_FileTable;
+                    return enum_SqlObjectType.FileTable;
                 case ISVItem.ITEMTYPE.SEQUENCE:
-                    return enum_SqlObjectType.OT_Sequence;
+                    return enum_SqlObjectType.Sequence;
                 default:
                     // Any item type without a mapping throws. GetISVObjectNameList catches this
                     // and returns null.
@@ -904,12 +904,12 @@ namespace PackagerLogic
             try
             {
 
-                SqlObject_Table t = (SqlObject_Table)DB_Script_Generator.Instance.GetObjectDefinition(enum_SqlObjectType.OT_Table, (SqlObjectName)new string[] { item.ISVItemSchema, item.ISVItemName });
+                SqlObject_Table t = (SqlObject_Table)DB_Script_Generator.Instance.GetObjectDefinition(enum_SqlObjectType.Table, (SqlObjectName)new string[] { item.ISVItemSchema, item.ISVItemName });
                 FieldList fieldList = new FieldList();
                 foreach (DB_Field field in t.Fields.Values)
                 {
                     //#011
-                    if (field.DataType.Type != enum_DataType.SQL_Timestamp && !field.IsComputedColumn && !field.IsColumnSet) //#012
+                    if (field.DataType.Type != enum_DataType.dt_timestamp && !field.IsComputedColumn && !field.IsColumnSet) //#012
                         fieldList.Add(field.Name, false //field is not key
                             , "" //no display name
                             , null //no display para

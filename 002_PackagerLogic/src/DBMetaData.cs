@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using SQLScriptGenerator;
 
-using B1ResourceReader;
 using System.Windows.Forms;
 
 namespace PackagerLogic
@@ -18,6 +17,17 @@ namespace PackagerLogic
             "ISV",
             "XLR"
         };
+        /// <summary>
+        /// Index of a category in TYPENAME: LS and SYSTEM tables are packed under Data\LS.
+        /// </summary>
+        public enum TYPEID
+        {
+            LS = 0,
+            SYSTEM = 2,
+            UDT = 3,
+            ISV = 4,
+            XLR = 5
+        }
         public enum TABLETYPE
         {
 
@@ -31,7 +41,33 @@ namespace PackagerLogic
             UDT3 = 6,
             UDT4 = 7,
             ISV = 8,
-            XLR = 9
+            XLR = 9,
+            BTEMP = 10 // chart-of-accounts template: OACT keeps its level 1 accounts only
+        }
+
+        /// <summary>
+        /// TYPENAME entry of a table type: the UDT subtypes share the UDT entry, and a type without
+        /// an entry (OTHERS, BTEMP) gives its own name.
+        /// </summary>
+        public static string GetTypeName(TABLETYPE type)
+        {
+            switch (type)
+            {
+                case TABLETYPE.UDT1:
+                case TABLETYPE.UDT2:
+                case TABLETYPE.UDT3:
+                case TABLETYPE.UDT4:
+                    return TYPENAME[(int)TYPEID.UDT];
+                case TABLETYPE.ISV:
+                    return TYPENAME[(int)TYPEID.ISV];
+                case TABLETYPE.XLR:
+                    return TYPENAME[(int)TYPEID.XLR];
+                case TABLETYPE.OTHERS:
+                case TABLETYPE.BTEMP:
+                    return type.ToString();
+                default:
+                    return TYPENAME[(int)type];
+            }
         }
         public const string DEFAULT_SCHEMA = "dbo";
         readonly string m_strSchemaName = DEFAULT_SCHEMA;

@@ -254,6 +254,7 @@ namespace PackagerLogic
                 string udoExtName = udoItem.UDO_ExtName;
                 if (udoExtName != null && udoExtName.Length > 0)
                 {
+                    Global.m_nUDODLLCount++;
                     PackageZipper.MessageResult mResult = PackageZipper.CopyFile("Extension", udoExtName, strPath + @"\" + udoExtName, PackageZipper.EncryptType.UID);
                     if (mResult == PackageZipper.MessageResult.IGNORE)
                         Global.m_strMsgList[(int)PackagerGlobal.MSG_LEVEL.WARN].Add(udoExtName);
@@ -296,7 +297,7 @@ namespace PackagerLogic
             }
             else
             {
-                m_XmlWriter.WriteAttributeString("Category", DBMetaData.TYPENAME[(int)md.m_TableType]);
+                m_XmlWriter.WriteAttributeString("Category", DBMetaData.GetTypeName(md.m_TableType));
             }
             m_XmlWriter.WriteStartElement("Meta");
             m_XmlWriter.WriteAttributeString("Count", dt.Columns.Count.ToString());
@@ -615,6 +616,7 @@ namespace PackagerLogic
             // Reset before the first GenerateCustomScripts call, because both phases add to this
             // list.
             Global.m_strMsgList[(int)PackagerGlobal.MSG_LEVEL.ISV] = new MsgItem(TraceLevel.Warning);
+            Global.m_strMsgList[(int)PackagerGlobal.MSG_LEVEL.ENC] = new MsgItem(TraceLevel.Warning);
 
             //Custom scripts (Before) at first
             GenerateCustomScripts((int)PackagerGlobal.ISV_SCRIPT_RUNTIME.BEFORE);
@@ -633,7 +635,8 @@ namespace PackagerLogic
             SetFilterRule(ISVItem.ITEMTYPE.SEQUENCE);
 
             // For now using hard reset script regardless customer's ISV level scripting contents.
-            SqlScriptBlock ssb = DB_Script_Generator.Instance.GenerateScripts(enum_SqlScriptType.DropCreate_B1_Scripts);
+            SqlScriptBlock ssb = DB_Script_Generator.Instance.GenerateScripts(enum_SqlScriptType.Drop);
+            ssb.AddRange(DB_Script_Generator.Instance.GenerateScripts(enum_SqlScriptType.Create));
             foreach (SqlScript ss in ssb)
             {
                 XmlElement xe = XmlParser.AddNode(m_XmlDoc, m_RootElement, "Script", ss.Script);
@@ -665,14 +668,14 @@ namespace PackagerLogic
             XmlElement xe = XmlParser.AddNode(m_XmlDoc, m_RootElement, "Script", postscript);
             XmlParser.AddAttribute(m_XmlDoc, xe, "ObjectName", "[dbo].[XrObj]");
             XmlParser.AddAttribute(m_XmlDoc, xe, "ObjectType", enum_SqlObjectType.Table.ToString());
-            XmlParser.AddAttribute(m_XmlDoc, xe, "ScriptType", enum_SqlScriptType.Script_Miscellaneous.ToString());
+            XmlParser.AddAttribute(m_XmlDoc, xe, "ScriptType", enum_SqlScriptType.Insert_PostCondition.ToString());
 
             return true;
         }
 
         /// <summary>
-        /// Only tables selected with their data get default, primary-key and miscellaneous scripts,
-        /// emitted in that order per table.
+        /// Only tables selected with their data get pre-insert, insert (naming the data file) and
+        /// post-insert scripts, emitted in that order per table.
         /// </summary>
         private bool GenerateTableScript(ISVObjList ObjList)
         {
@@ -681,32 +684,32 @@ namespace PackagerLogic
                 if (!iTbl.Selected || !iTbl.DataSelected )
                     continue;
 
-                SqlScriptBlock ssb = DB_Script_Generator.Instance.GenerateTableScripts(enum_SqlScriptType.Script_Default, (SqlObjectName)new string[] { iTbl.ISVItemSchema, iTbl.ISVItemName });
+                SqlScriptBlock ssb = DB_Script_Generator.Instance.GenerateTableScripts(enum_SqlScriptType.Insert_PreCondition, (SqlObjectName)new string[] { iTbl.ISVItemSchema, iTbl.ISVItemName });
                 foreach (SqlScript ss in ssb)
                 {
                     XmlElement xe = XmlParser.AddNode(m_XmlDoc, m_RootElement, "Script", ss.Script);
                     XmlParser.AddAttribute(m_XmlDoc, xe, "ObjectName", ss.Object.Name.ToString());
                     XmlParser.AddAttribute(m_XmlDoc, xe, "ObjectType", Helper.GetSqlObjectType(ss.Object).ToString());
-                    XmlParser.AddAttribute(m_XmlDoc, xe, "ScriptType", enum_SqlScriptType.Script_Default.ToString());
+                    XmlParser.AddAttribute(m_XmlDoc, xe, "ScriptType", enum_SqlScriptType.Insert_PreCondition.ToString());
                 }
 
-                ssb = DB_Script_Generator.Instance.GenerateTableScripts(enum_SqlScriptType.Script_PrimaryKey, (SqlObjectName)new string[] { iTbl.ISVItemSchema, iTbl.ISVItemName });
+                ssb = DB_Script_Generator.Instance.GenerateTableScripts(enum_SqlScriptType.Insert, (SqlObjectName)new string[] { iTbl.ISVItemSchema, iTbl.ISVItemName });
                 foreach (SqlScript ss in ssb)
                 {
                     XmlElement xe = XmlParser.AddNode(m_XmlDoc, m_RootElement, "Script", ss.Script);
                     XmlParser.AddAttribute(m_XmlDoc, xe, "ObjectName", ss.Object.Name.ToString());
                     XmlParser.AddAttribute(m_XmlDoc, xe, "FileName", iTbl.FileName);
                     XmlParser.AddAttribute(m_XmlDoc, xe, "ObjectType", Helper.GetSqlObjectType(ss.Object).ToString());
-                    XmlParser.AddAttribute(m_XmlDoc, xe, "ScriptType", enum_SqlScriptType.Script_PrimaryKey.ToString());
+                    XmlParser.AddAttribute(m_XmlDoc, xe, "ScriptType", enum_SqlScriptType.Insert.ToString());
                 }
 
-                ssb = DB_Script_Generator.Instance.GenerateTableScripts(enum_SqlScriptType.Script_Miscellaneous, (SqlObjectName)new string[] { iTbl.ISVItemSchema, iTbl.ISVItemName });
+                ssb = DB_Script_Generator.Instance.GenerateTableScripts(enum_SqlScriptType.Insert_PostCondition, (SqlObjectName)new string[] { iTbl.ISVItemSchema, iTbl.ISVItemName });
                 foreach (SqlScript ss in ssb)
                 {
                     XmlElement xe = XmlParser.AddNode(m_XmlDoc, m_RootElement, "Script", ss.Script);
                     XmlParser.AddAttribute(m_XmlDoc, xe, "ObjectName", ss.Object.Name.ToString());
                     XmlParser.AddAttribute(m_XmlDoc, xe, "ObjectType", Helper.GetSqlObjectType(ss.Object).ToString());
-                    XmlParser.AddAttribute(m_XmlDoc, xe, "ScriptType", enum_SqlScriptType.Script_Miscellaneous.ToString());
+                    XmlParser.AddAttribute(m_XmlDoc, xe, "ScriptType", enum_SqlScriptType.Insert_PostCondition.ToString());
                 }
             }
             return true;
@@ -859,9 +862,9 @@ namespace PackagerLogic
                     {
                         m_XmlWriter.WriteAttributeString("DataType", dc.DataType.Name);
                     }
-                    // Binary2Bytes and Varbinary2 columns are marked to be bound through a
+                    // Spatial (geometry, geography) columns are marked to be bound through a
                     // variable named by VarId instead of a parameter.
-                    if (MD.m_FieldList[FieldCount].m_dbType == SQLScriptGenerator.enum_DataType.Binary2Bytes || MD.m_FieldList[FieldCount].m_dbType == SQLScriptGenerator.enum_DataType.Varbinary2)
+                    if (MD.m_FieldList[FieldCount].m_dbType == SQLScriptGenerator.enum_DataType.dt_geometry || MD.m_FieldList[FieldCount].m_dbType == SQLScriptGenerator.enum_DataType.dt_geography)
                     {
                         m_XmlWriter.WriteAttributeString("UseParam", "False");
                         m_XmlWriter.WriteAttributeString("VarId", MD.m_FieldList[FieldCount].FieldGuidVarAsString);

@@ -526,7 +526,7 @@ namespace PackagerLogic
                 item.Alert_Active = dataRow.ItemArray[4] as string;
                 item.isSelected = true;
 
-                if (dataRow.ItemArray[12] == null)
+                if (dataRow.ItemArray[12] == DBNull.Value)
                 {
                     item.Alert_QueryID = string.Empty;
                 }
@@ -1901,8 +1901,8 @@ namespace PackagerLogic
                 r_udoName = dataRow[2].ToString();
                 r_udtTemp = dataRow[3].ToString();
 
-                // A UDO with an empty ExtName increments the global m_nUDODLLCount.
-                if ((r_DLLName == null) || (r_DLLName.Length == 0))
+                // A UDO with an ExtName (its DLL) increments the global m_nUDODLLCount.
+                if ((r_DLLName != null) && (r_DLLName.Length > 0))
                     Global.m_nUDODLLCount++;
 
                 // IDictionary<udo1, udt>
@@ -2511,7 +2511,7 @@ namespace PackagerLogic
         }
 
         /// <summary>
-        /// Writes the selected view data to XML, from the ISV objects when
+        /// Writes the selected table data to XML, from the ISV objects when
         /// Global.m_bPackageISVItems is set and from the B1 objects every time. Returns the number
         /// of tables that had rows, or -1 on the first failed fill or write. Tables without rows
         /// are still added to ISVMetaDataList.
@@ -2530,7 +2530,7 @@ namespace PackagerLogic
             if (Global.m_bPackageISVItems)
             {
                 // Process the selected tables' records extracted from SBO_COMMON Company.
-                foreach (ISVItem item in Global.m_ISVObjListArray[(int)ISVItem.ITEMTYPE.VIEW])
+                foreach (ISVItem item in Global.m_ISVObjListArray[(int)ISVItem.ITEMTYPE.TABLE])
                 {
                     if (!item.DataSelected) continue;
 
@@ -2564,7 +2564,7 @@ namespace PackagerLogic
             }
 
             // Process the selected tables' records extracted from B1 company.
-            foreach (ISVItem item in Global.m_B1ObjListArray[(int)ISVItem.ITEMTYPE.VIEW])
+            foreach (ISVItem item in Global.m_B1ObjListArray[(int)ISVItem.ITEMTYPE.TABLE])
             {
                 if (!item.Selected) continue;
 
@@ -2611,7 +2611,7 @@ namespace PackagerLogic
 
         /// <summary>
         /// Rebuilds the ISV object lists for each object type and loads the default B1 object list
-        /// first if needed. Objects already in the B1 list are left out. Only views get data file
+        /// first if needed. Objects already in the B1 list are left out. Only tables get data file
         /// names: ISV0.xml, ISV1.xml and so on, in listing order. The UNKNOWN slot is always reset
         /// to an empty list.
         /// </summary>
@@ -2660,7 +2660,7 @@ namespace PackagerLogic
                    
                     if (Global.m_B1ObjListArray[i] == null || !Global.m_B1ObjListArray[i].Contains(newItem))
                     {
-                        if (i == (int)ISVItem.ITEMTYPE.VIEW)
+                        if (i == (int)ISVItem.ITEMTYPE.TABLE)
                         {
                             newItem.FileName = "ISV" + isv_blob_xml_num.ToString() + ".xml";
                             isv_blob_xml_num++;

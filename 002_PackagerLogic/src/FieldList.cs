@@ -7,22 +7,22 @@ namespace PackagerLogic
     {
         public void Add(string strFieldName)
         {
-            Add(strFieldName, false, "", null, SQLScriptGenerator.enum_DataType.dt_ALPHANUMERIC, Guid.Empty,false);
+            Add(strFieldName, false, "", null, SQLScriptGenerator.enum_DataType.dt_nvarchar, Guid.Empty,false);
         }
         public void Add(string strFieldName, bool bIsKey, string strFieldDesc, string strDefaultValue)
         {
-            Add(strFieldName, bIsKey, strFieldDesc, strDefaultValue, SQLScriptGenerator.enum_DataType.dt_ALPHANUMERIC, Guid.Empty, false  );
+            Add(strFieldName, bIsKey, strFieldDesc, strDefaultValue, SQLScriptGenerator.enum_DataType.dt_nvarchar, Guid.Empty, false  );
         }
         public void Add(string strFieldName, bool bIsKey, string strFieldDesc, string strDefaultValue, SQLScriptGenerator.enum_DataType dbType, Guid colGuid, bool bIsFileStream)
         {
             FieldItem f = new FieldItem();
             f.m_strFieldName = strFieldName;
-            f.m_bIsBlob = dbType == SQLScriptGenerator.enum_DataType.dt_IMAGE 
-                || dbType == SQLScriptGenerator.enum_DataType.dt_MEMO 
-                || dbType == SQLScriptGenerator.enum_DataType.dt_TEXT 
-                || dbType == SQLScriptGenerator.enum_DataType.dt_NTEXT
-                || dbType == SQLScriptGenerator.enum_DataType.dt_NVARBINARY
-                || dbType == SQLScriptGenerator.enum_DataType.dt_VARBINARY;
+            f.m_bIsBlob = dbType == SQLScriptGenerator.enum_DataType.dt_image 
+                || dbType == SQLScriptGenerator.enum_DataType.dt_nvarchar_max 
+                || dbType == SQLScriptGenerator.enum_DataType.dt_text 
+                || dbType == SQLScriptGenerator.enum_DataType.dt_ntext
+                || dbType == SQLScriptGenerator.enum_DataType.dt_varbinary_max
+                || dbType == SQLScriptGenerator.enum_DataType.dt_varbinary;
             f.m_bIsKey = bIsKey;
             f.m_strFieldDesc = strFieldDesc;
             f.m_dbType = dbType;

@@ -439,7 +439,7 @@ namespace PackagerLogic
             {
                 XmlElement xmlTable = XmlParser.AddNode(m_XmlDoc, xmlSys, "Table");
 
-                XmlParser.AddAttribute(m_XmlDoc, xmlTable, "Category", DBMetaData.TYPENAME[(int)oTable.m_TableType]);
+                XmlParser.AddAttribute(m_XmlDoc, xmlTable, "Category", DBMetaData.GetTypeName(oTable.m_TableType));
                 XmlParser.AddAttribute(m_XmlDoc, xmlTable, "Name", oTable.m_strTableName);
                 XmlParser.AddAttribute(m_XmlDoc, xmlTable, "Description", oTable.m_strTableDescription);
                 XmlParser.AddAttribute(m_XmlDoc, xmlTable, "Record", oTable.m_nRowCount.ToString());

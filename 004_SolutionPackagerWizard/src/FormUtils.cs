@@ -73,6 +73,15 @@ namespace SolutionPackagerWizard
     }
 
     /// <summary>
+    /// A ListView's sorter: Init clears its sort, Sort orders it by the clicked column header.
+    /// </summary>
+    public interface IListViewSorter
+    {
+        void Init(ListView lv);
+        void Sort(ListView lv, EventArgs e);
+    }
+
+    /// <summary>
     /// Sorts on a single key taken from the clicked column's DisplayMemberBinding path.
     /// </summary>
     class SimpleListViewSorter : IListViewSorter

@@ -315,7 +315,7 @@ namespace SolutionPackagerWizard
         {
             PageType = pageType;
             m_bButtonClick = true;
-            m_frameContent.Source = new Uri("PageFailed.xaml", UriKind.Relative);
+            m_frameContent.Source = new Uri("GUI/PageFailed.xaml", UriKind.Relative);
             m_nCurrentPage = m_nMaxStep;
         }
 

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using PackagerLogic;
 using SolutionPackagerWizard.Properties;
-using FormWizard;
 
 namespace SolutionPackagerWizard
 {
@@ -65,7 +64,7 @@ namespace SolutionPackagerWizard
             m_ProgressInfo.Text = string.Empty;
             m_Progress.Value = 0.0;
             // Overall bar is measured in steps, not percent. Tables count twice (one pass per
-            // GENERATETYPE table kind) and add-ons three times (AO, ZIP and one more pass), plus
+            // GENERATETYPE table kind) and add-ons three times (ADDON, ZIP and one more pass), plus
             // UDO DLLs, scripts, ISV tables, blobs and six fixed steps. Example: 10 tables, 2
             // add-ons and all other counts 0 give 10+2+10+4+6 = 32 steps.
             m_Progress.Maximum = m_nMaxStep = Global.m_nB1TableCount + Global.m_nAddonCount + Global.m_nB1TableCount + Global.m_nAddonCount * 2 + Global.m_nUDODLLCount + Global.m_nUserScriptsCount
@@ -144,7 +143,7 @@ namespace SolutionPackagerWizard
                                             this.m_Progress_DetailStep.Maximum = 100;
                                             this.m_Progress_DetailStep.Visibility = System.Windows.Visibility.Visible;
 
-                                            this.SetProgressInfo(DataCollector.GENERATETYPE.EXTERNALDB, Global.m_isvDBInfo.Name);
+                                            this.SetProgressInfo(DataCollector.GENERATETYPE.ISVDB, Global.m_isvDBInfo.Name);
                                         }
                                         catch (Exception ex)
                                         {
@@ -172,7 +171,7 @@ namespace SolutionPackagerWizard
                                     {
                                         try
                                         {
-                                            this.SetProgressInfo(DataCollector.GENERATETYPE.EXTERNALDB, Global.m_isvDBInfo.Name,Resources.PagePackingProcess_BackingUpDB);
+                                            this.SetProgressInfo(DataCollector.GENERATETYPE.ISVDB, Global.m_isvDBInfo.Name,Properties.Resources.PagePackingProcess_BackingUpDB);
                                             // Backup percentage is scaled into the first half of
                                             // the detail bar, so 100% backup shows 50.
                                             this.m_Progress_DetailStep.Value = (int)(nFactor * p_nPercentage);
@@ -204,7 +203,7 @@ namespace SolutionPackagerWizard
                                                 // 0..50 and encryption fills 50..100. Example:
                                                 // encryption at 40% shows (0.5*40)+50 = 70.
                                                 this.m_Progress_DetailStep.Value = (int)((1 - nFactor) * p_nPercentage + 100 * nFactor);
-                                                this.SetProgressInfo(DataCollector.GENERATETYPE.EXTERNALDB, Global.m_isvDBInfo.Name, Resources.PagePackingProcess_Packing);
+                                                this.SetProgressInfo(DataCollector.GENERATETYPE.ISVDB, Global.m_isvDBInfo.Name, Properties.Resources.PagePackingProcess_Packing);
                                             }
                                             catch (Exception ex)
                                             {
@@ -312,21 +311,21 @@ namespace SolutionPackagerWizard
 
         /// <summary>
         /// Both the collector and the zipper report a step index that restarts for each kind of
-        /// work; this maps it onto the single overall scale. AO is shifted past the tables and ZIP
+        /// work; this maps it onto the single overall scale. ADDON is shifted past the tables and ZIP
         /// past tables plus add-ons, so with 10 tables and 2 add-ons, ZIP step 1 lands on step 13.
-        /// MODEL and any unlisted kind are used unshifted.
+        /// TXT and any unlisted kind are used unshifted.
         /// </summary>
         void m_DataCollector_GenerateProgress(int nStep, DataCollector.GENERATETYPE gType, string strParam)
         {
             switch (gType)
             {
-                case DataCollector.GENERATETYPE.AO:
+                case DataCollector.GENERATETYPE.ADDON:
                     nStep += Global.m_nB1TableCount;
                     break;
                 case DataCollector.GENERATETYPE.ZIP:
                     nStep += Global.m_nB1TableCount + Global.m_nAddonCount;
                     break;
-                case DataCollector.GENERATETYPE.MODEL:
+                case DataCollector.GENERATETYPE.TXT:
                     break;
             }
 
@@ -372,15 +371,15 @@ namespace SolutionPackagerWizard
 
                 switch (gType)
                 {
-                    case DataCollector.GENERATETYPE.TABLE:
+                    case DataCollector.GENERATETYPE.XML:
                         m_ProgressInfo.Text = Properties.Resources.PagePackingProcess_Packing_XML;
                         m_listDetail.AppendText(@"XML " + Properties.Resources.PagePackingProcess_Pack + " <== " + Properties.Resources.PagePackingProcess_Table + " " + strParam);
                         break;
-                    case DataCollector.GENERATETYPE.MODEL:
+                    case DataCollector.GENERATETYPE.TXT:
                         m_ProgressInfo.Text = Properties.Resources.PagePackingProcess_Packing_TXT;
                         m_listDetail.AppendText(@"TXT " + Properties.Resources.PagePackingProcess_Pack + " <== " + Properties.Resources.PagePackingProcess_Table + " " + strParam);
                         break;
-                    case DataCollector.GENERATETYPE.AO:
+                    case DataCollector.GENERATETYPE.ADDON:
                         m_ProgressInfo.Text = Properties.Resources.PagePackingProcess_Packing_AO;
                         m_listDetail.AppendText(@"BIN " + Properties.Resources.PagePackingProcess_Pack + " <== " + Properties.Resources.PagePackingProcess_Addon + " " + strParam);
                         break;
@@ -392,7 +391,7 @@ namespace SolutionPackagerWizard
                         m_ProgressInfo.Text = Properties.Resources.PagePackingProcess_Packing_ISV;
                         m_listDetail.AppendText(@"ISV " + Properties.Resources.PagePackingProcess_Pack + " <== " + Properties.Resources.PagePackingProcess_ISV + " " + strParam);
                         break;
-                    case DataCollector.GENERATETYPE.EXTERNALDB:
+                    case DataCollector.GENERATETYPE.ISVDB:
                         m_ProgressInfo.Text = Properties.Resources.PagePackingProcess_Packing_ISVDB;
                         m_listDetail.AppendText(@"ExternalDB " + Properties.Resources.PagePackingProcess_Pack + " <== " + Properties.Resources.PagePackingProcess_ISVDB + " " + strParam);
                         break;
@@ -491,14 +490,14 @@ namespace SolutionPackagerWizard
                     m_nCurrentStep = value;
                     m_ProgressDetailInfo = null;
                     m_ProgressParam = "";
-                    m_generateType = DataCollector.GENERATETYPE.NONE;
+                    m_generateType = DataCollector.GENERATETYPE.NOTDEFINED;
                 }
             }
         }
 
         int m_nCurrentStep = 0;
         DataCollector Collector = new DataCollector();
-        DataCollector.GENERATETYPE m_generateType = DataCollector.GENERATETYPE.NONE;
+        DataCollector.GENERATETYPE m_generateType = DataCollector.GENERATETYPE.NOTDEFINED;
         string m_ProgressParam = "";
         string m_ProgressDetailInfo = null;
         int m_nMaxStep = 0;

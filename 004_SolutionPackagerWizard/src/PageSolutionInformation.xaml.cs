@@ -49,6 +49,7 @@ namespace SolutionPackagerWizard
             {
                 // Industry is stored as the item index, not its text, and reapplied by index on
                 // load, so the item order above must not change.
+                App.AddConfig("SolutionName", Global.m_GeneralInfo.SolutionName);
                 App.AddConfig("Industry", m_Industry.SelectedIndex.ToString());
                 App.AddConfig("Microvertical", Global.m_GeneralInfo.Microvertical);
                 App.AddConfig("Version", Global.m_GeneralInfo.PackageVersion);

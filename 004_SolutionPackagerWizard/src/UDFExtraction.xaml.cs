@@ -808,9 +808,6 @@ namespace SolutionPackagerWizard
                 // blob 
                 case DBM_ColumnType.DBM_CT_Blob:
                     break;
-                // single character code
-                case DBM_ColumnType.DBM_CT_SingleCharCode:
-                    break;
 
             }
             if (flag)

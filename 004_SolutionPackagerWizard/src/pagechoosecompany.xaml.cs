@@ -60,11 +60,18 @@ namespace SolutionPackagerWizard
             
             InitializeComponent();
 
-            // The MS SQL2005 entry appears only when a file of this name exists in the temp
-            // folder; its position in the list decides which DBTYPE GetDBType returns for it.
-            if (File.Exists(tempFolder))
+            // The entries follow GetDBType's order. The MS SQL2005 entry is shown only when a
+            // file of this name exists in the temp folder; hidden, it keeps its index.
+            ComboBoxItem sql2005 = new ComboBoxItem();
+            sql2005.Content = "MS SQL2005";
+            if (!File.Exists(tempFolder))
             {
-                m_dbSelType.Items.Add("MS SQL2005");
+                sql2005.Visibility = Visibility.Collapsed;
+            }
+            m_dbSelType.Items.Add(sql2005);
+            foreach (string dbTypeName in new string[] { "MS SQL2008", "MS SQL2012", "In-memory DB", "MySQL", "MS SQL", "DB2", "MAX DB" })
+            {
+                m_dbSelType.Items.Add(dbTypeName);
             }
             Title = Properties.Resources.PageChooseCompany_m_PageTitle;
             this.Tag = Properties.Resources.PageChooseCompany_m_PageSubTitle;
@@ -224,31 +231,34 @@ namespace SolutionPackagerWizard
             }
         }
 
+        internal const int DBTYPE_COUNT = 8;
+
         /// <summary>
-        /// Index order must match the m_dbSelType items; -1 or any other index gives UNKNOWN.
+        /// Index order must match the m_dbSelType items; -1 or any other index gives NONE.
         /// </summary>
-        private DBAccessLayer.DBTYPE GetDBType(int index)
+        internal static DBAccessLayer.DBTYPE GetDBType(int index)
         {
             switch (index)
             {
                 case 0:
-                    return DBAccessLayer.DBTYPE.MS_SQL2005;
+                    return DBAccessLayer.DBTYPE.SQL2K5;
                 case 1:
-                    return DBAccessLayer.DBTYPE.MS_SQL2008;
+                    return DBAccessLayer.DBTYPE.SQL2K8;
                 case 2:
-                    return DBAccessLayer.DBTYPE.MS_SQL2012;
+                    return DBAccessLayer.DBTYPE.SQL2K12;
+                // PackagerLogic has no type for these two: they connect as NONE, which fails.
                 case 3:
-                    return DBAccessLayer.DBTYPE.SAP_HANA1;
+                    return DBAccessLayer.DBTYPE.NONE;
                 case 4:
-                    return DBAccessLayer.DBTYPE.MY_SQL;
+                    return DBAccessLayer.DBTYPE.NONE;
                 case 5:
-                    return DBAccessLayer.DBTYPE.MS_SQL;
+                    return DBAccessLayer.DBTYPE.SQL2K;
                 case 6:
-                    return DBAccessLayer.DBTYPE.IBM_DB2;
+                    return DBAccessLayer.DBTYPE.DB2;
                 case 7:
-                    return DBAccessLayer.DBTYPE.MAX_DB;
+                    return DBAccessLayer.DBTYPE.MAXDB;
                 default:
-                    return DBAccessLayer.DBTYPE.UNKNOWN;
+                    return DBAccessLayer.DBTYPE.NONE;
             }
         }
 

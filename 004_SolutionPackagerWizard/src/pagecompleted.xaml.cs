@@ -41,9 +41,9 @@ namespace SolutionPackagerWizard
             this.PageCompleted_TextBlock3.Text = App.m_strPackLocation;
             // bFaild ends true if any type added a line; it never goes back to false.
             Boolean bFaild = false;
-            bFaild = this.AddMessageBlock(MsgItem.OBJTYPE.OT_UDO, Properties.Resources.PageCompleted_UDO) ? true : bFaild;
-            bFaild = this.AddMessageBlock(MsgItem.OBJTYPE.OT_ISV, Properties.Resources.PageCompleted_ISV) ? true : bFaild;
-            bFaild = this.AddMessageBlock(MsgItem.OBJTYPE.OT_USERTABLE, Properties.Resources.PageCompleted_TABLE) ? true : bFaild;
+            bFaild = this.AddMessageBlock(MsgItem.OBJTYPE.UDO_NOT_ACCESS, Properties.Resources.PageCompleted_UDO) ? true : bFaild;
+            bFaild = this.AddMessageBlock(MsgItem.OBJTYPE.ISV_SCRIPT_INVALID, Properties.Resources.PageCompleted_ISV) ? true : bFaild;
+            bFaild = this.AddMessageBlock(MsgItem.OBJTYPE.ISV_TRIGGER_ENCRYPT, Properties.Resources.PageCompleted_TABLE) ? true : bFaild;
             if (bFaild)
             {
                 this.PageCompleted_TextBlock4.Text = Properties.Resources.PageCompleted_TextBlock4;

@@ -42,4 +42,8 @@ namespace SAPB1
 
 namespace SAPB1.Windows
 {
+    // The wizard imports this namespace and uses none of its types; one type makes it exist.
+    internal class NamespaceMarker
+    {
+    }
 }

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
+namespace DTW {
 
 [StandardModule]
 internal sealed partial class ModLoadSub
@@ -991,3 +992,4 @@ internal sealed partial class ModLoadSub
 
 	
 } //End Class
+}

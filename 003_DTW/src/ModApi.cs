@@ -1,5 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+namespace DTW {
 
 static class ModApi
 {
@@ -33,4 +34,5 @@ static class ModApi
     public static extern int GetTickCount();
     [DllImport("kernel32", SetLastError=true, CharSet=CharSet.Ansi, ExactSpelling=true, EntryPoint="SetCurrentDirectoryA")]
     public static extern int SetCurrentDirectory(string lpPathName);
+}
 }

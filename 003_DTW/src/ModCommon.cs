@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DTW;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+namespace DTW {
 
 internal static partial class ModCommon
 {
@@ -114,6 +115,8 @@ internal static partial class ModCommon
     private static extern int SendMessage(int hwnd, int wMsg, int wParam, string lParam);
     [DllImport("shell32", SetLastError=true, CharSet=CharSet.Ansi, ExactSpelling=true, EntryPoint="SHBrowseForFolder")]
     private static extern int SHBrowseForFolder(ref BrowseInfo lpbi);
+    // Argument of SHBrowseForFolder, which nothing calls; its fields are not read or set here.
+    public struct BrowseInfo { }
     [DllImport("shell32", SetLastError=true, CharSet=CharSet.Ansi, ExactSpelling=true, EntryPoint="SHGetPathFromIDList")]
     private static extern int SHGetPathFromIDList(int pidList, string lpBuffer);
     private static string m_CurrentDirectory = string.Empty;
@@ -191,4 +194,5 @@ internal static partial class ModCommon
         return cBrowseForFolder;
     }
     #endregion
+}
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Data.OleDb;
 using DTW;
 using System.Windows.Forms;
+namespace DTW {
 
 partial class ModLoadSub
 {
@@ -254,8 +255,9 @@ partial class ModLoadSub
 		finally
 		{
         // Releases the COM recordset right away rather than waiting for garbage collection.
-        if (oRec != null) { System.Runtime.InteropServices.Marshal.ReleaseComObject(oRec); oRec = null; } 
+        if (oRec != null) { if (System.Runtime.InteropServices.Marshal.IsComObject(oRec)) System.Runtime.InteropServices.Marshal.ReleaseComObject(oRec); oRec = null; } 
     }
 		return bFound;
 	}
+}
 }

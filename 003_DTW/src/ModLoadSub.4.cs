@@ -6,6 +6,7 @@ using Microsoft.VisualBasic;
 using System.Resources;
 
 using R = System.Resources.ResourceManager;
+namespace DTW {
 
 partial class ModLoadSub
 {
@@ -76,4 +77,5 @@ partial class ModLoadSub
             return functionReturnValue;
         }
     }
+}
 }

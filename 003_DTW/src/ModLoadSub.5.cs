@@ -1,6 +1,7 @@
 using SAPbobsCOM;
 using System;
 using DTW;
+namespace DTW {
 internal partial class ModLoadSub
 {
     /// <summary>
@@ -1108,4 +1109,5 @@ internal partial class ModLoadSub
         // the try block.
         return false;
     }
+}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+namespace DTW {
 
 internal partial class ModLoadSub
 {
@@ -37,4 +38,5 @@ internal partial class ModLoadSub
         }
         return udoName;
     }
+}
 }

@@ -1,4 +1,5 @@
 using System;
+namespace DTW {
 public class clsAPIVersion
 {
 	private const long HKEY_CURRENT_USER = 0x80000001;
@@ -87,6 +88,8 @@ public class clsAPIVersion
 	}
 	public string DiApiPath()
 	{
+		// No COM registration here: the client library is the assembly GetDIAssembly loads by name.
+		return DTW.ClassExtension.GetDIAssembly().Location;
 		string strCLSID = "";
 		string strTemp = "";
 
@@ -116,6 +119,8 @@ public class clsAPIVersion
 	}
 	public string DiApiPath2()
 	{
+		// No COM registration here: the client library is the assembly GetDIAssembly loads by name.
+		return DTW.ClassExtension.GetDIAssembly().Location;
 		string strCLSID = "";
 		string strTemp = "";
 
@@ -232,4 +237,5 @@ public class clsAPIVersion
 
 		return functionReturnValue;
 	}
+}
 }

@@ -6,6 +6,7 @@ using System.Xml;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.Compatibility.VB6;
 using DTW;
+namespace DTW {
 
     public partial class clsSBOStructure
     {
@@ -1306,3 +1307,4 @@ using DTW;
         }
 
     }
+}

@@ -4,6 +4,7 @@ using Microsoft.VisualBasic.CompilerServices;
 using SAPbobsCOM;
 using Microsoft.VisualBasic.Compatibility.VB6;
 using System.Xml;
+namespace DTW {
 
 
 
@@ -708,4 +709,5 @@ public partial class clsSBOStructure
 		
 		ModMain.vCmp.XmlExportType = SAPbobsCOM.BoXmlExportTypes.xet_ExportImportMode;
 	}
+}
 }

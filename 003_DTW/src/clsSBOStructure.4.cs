@@ -4,6 +4,7 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using DTW;
 using VB6 = Microsoft.VisualBasic.Compatibility.VB6.Support;
+namespace DTW {
 public partial class clsSBOStructure
 	{
 		/// <summary>
@@ -1009,3 +1010,4 @@ public partial class clsSBOStructure
 			toUpdateableHeader();
 		}
 	}
+}

@@ -11,6 +11,7 @@ using System.Xml.Xsl;
 using System.Xml.XPath;
 using Microsoft.VisualBasic.Compatibility.VB6;
 using Microsoft.VisualBasic;
+namespace DTW {
 
 public partial class clsSBOStructure
 {
@@ -608,4 +609,5 @@ public partial class clsSBOStructure
         return "NA";
     }
     #endregion
+}
 }

@@ -8,6 +8,7 @@ using Microsoft.VisualBasic;
 using SAPbobsCOM;
 using Microsoft.VisualBasic.Compatibility.VB6;
 using DTW;
+namespace DTW {
 
 public partial class clsSBOStructure
 {
@@ -705,4 +706,5 @@ public partial class clsSBOStructure
         }
 
     }
+}
 }

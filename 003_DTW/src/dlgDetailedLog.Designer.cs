@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
+namespace DTW {
  
 [Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
 public partial class dlgDetailedLog : System.Windows.Forms.Form
@@ -742,4 +743,5 @@ public partial class dlgDetailedLog : System.Windows.Forms.Form
         }
     }
     #endregion
+}
 }

@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
+namespace DTW {
  
 public partial class dlgDetailedLog : System.Windows.Forms.Form
 {
@@ -887,4 +888,5 @@ public partial class dlgDetailedLog : System.Windows.Forms.Form
             contextMenulvw.Show(e.X, e.Y);
         }
     }
+}
 }

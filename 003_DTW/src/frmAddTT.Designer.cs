@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
+namespace DTW {
 
 [DesignerGenerated()]
 public partial class frmAddTT : Form
@@ -270,4 +271,5 @@ public partial class frmAddTT : Form
         this.ResumeLayout(false);
         this.PerformLayout();
     }
+}
 }

@@ -3,6 +3,7 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.Compatibility.VB6;
 using System;
 using System.Windows.Forms;
+namespace DTW {
 
 partial class frmAddTT
 {
@@ -195,4 +196,5 @@ partial class frmAddTT
 				break;
 		}
 	}
+}
 }

@@ -3,6 +3,7 @@ using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
+namespace DTW {
 
 /// <summary>
 /// Class frmUDF.
@@ -802,4 +803,5 @@ public partial class frmUDF : Form
 			}
 		}
 	}
+}
 }

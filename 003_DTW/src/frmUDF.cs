@@ -1,6 +1,7 @@
 using DTW;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+namespace DTW {
 
 public partial class frmUDF : System.Windows.Forms.Form
 {
@@ -81,4 +82,5 @@ public partial class frmUDF : System.Windows.Forms.Form
 	{
 		modAPImetaMaintain.iTemplateCategory = 4;
 	}
+}
 }

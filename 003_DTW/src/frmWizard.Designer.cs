@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
+namespace DTW {
 
 public partial class frmWizard : System.Windows.Forms.Form
 {
@@ -899,4 +900,5 @@ public partial class frmWizard : System.Windows.Forms.Form
         this._picDel_7.BackColor = SystemColors.Control;
         this._picDel_7.Cursor = Cursors.Default;
     }
+}
 }

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
+namespace DTW {
 public partial class frmWizard : System.Windows.Forms.Form
 {
     /// <summary>
@@ -600,8 +601,8 @@ public partial class frmWizard : System.Windows.Forms.Form
         cboFields.SelectedIndexChanged += new EventHandler(cboFields_SelectedIndexChanged);
         cmdBrowse.Click += new EventHandler(CmdBrowse_Click);
         cmdNav.Click += new EventHandler(cmdNav_Click);
-        fgStructList.ClickEvent += new AxMSFlexGridArray_renamed.ClickEventEventHandler(fgStructList_ClickEvent);
-        fgStructList.Scroll += new AxMSFlexGridArray_renamed.ScrollEventHandler(fgStructList_Scroll);
+        fgStructList.ClickEvent += new AxMSFlexGridArray.ClickEventEventHandler(fgStructList_ClickEvent);
+        fgStructList.Scroll += new AxMSFlexGridArray.ScrollEventHandler(fgStructList_Scroll);
         fraTopPanel.Click += new EventHandler(fraTopPanel_Click);
         imgStep.Click += new EventHandler(imgStep_Click);
         lblStep.Click += new EventHandler(lblStep_Click);
@@ -786,4 +787,5 @@ public partial class frmWizard : System.Windows.Forms.Form
         ((System.ComponentModel.ISupportInitialize)txtFile).EndInit();
         this.ResumeLayout(false);
     }
+}
 }

@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.VisualBasic.Compatibility.VB6;
+namespace DTW {
 
 	public partial class frmWizard : System.Windows.Forms.Form
 	{
@@ -919,3 +920,4 @@ using Microsoft.VisualBasic.Compatibility.VB6;
 			this._lblLineData.RightToLeft = System.Windows.Forms.RightToLeft.No;
 		}
 	}
+}

@@ -7,6 +7,7 @@ using Microsoft.VisualBasic.Compatibility.VB6;
 using SAPbobsCOM;
 using System.Windows.Forms;
 using DTW;
+namespace DTW {
 internal static class modAPImetaMaintain
 {
 	public static TreeNode nodtreeview;
@@ -688,4 +689,5 @@ internal static class modAPImetaMaintain
 		                }
 		return functionReturnValue;
 	}
+}
 }

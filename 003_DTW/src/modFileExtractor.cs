@@ -11,8 +11,11 @@ using Microsoft.CSharp;
 using System.Collections.Generic;
 using System.Xml;
 using SAPbobsCOM;
+namespace DTW {
 static internal class modFileExtractor
 {
+	// Transfer/FileExtractor/FilesTypes 0 to 3 are the wizard's csv ",", csv ";", txt and ODBC; none of them is XML.
+	public enum DataSourceFormatEnum { XML = 4 }
 
 	public static string strSetDataErrMsg;
     public static string LastHandleField { get; set; }
@@ -72,7 +75,7 @@ static internal class modFileExtractor
 					itemSAPFileName = node.InnerText;
 
 					if (!string.IsNullOrEmpty(itemSAPFileName)) {
-						oDT = ModLoadSub.ImportDelimitedFile(false, itemSAPFileName, ModLoadSub.Delimiter2(Format));
+						oDT = ModLoadSub.ImportConversionValueDelimitedFile(false, itemSAPFileName, ModLoadSub.Delimiter2(Format));
 					}
 
 					ModLoadSub.itemLineArray[j] = oDT;
@@ -99,7 +102,7 @@ static internal class modFileExtractor
 						itemSAPFileName = node.InnerText;
 
 						if (!string.IsNullOrEmpty(itemSAPFileName)) {
-							oDT = ModLoadSub.ImportDelimitedFile(false, itemSAPFileName, ModLoadSub.Delimiter2(Format));
+							oDT = ModLoadSub.ImportConversionValueDelimitedFile(false, itemSAPFileName, ModLoadSub.Delimiter2(Format));
 						}
 
 						// DeepCopy keeps each sheet independent of the oDT buffer, which is reset
@@ -733,7 +736,7 @@ static internal class modFileExtractor
 					ModLoadSub.boHeaderArray[i] = tempByteArray2;
 				} else {
 					if (!string.IsNullOrEmpty(tempFileItem)) {
-						oDT = ModLoadSub.ImportDelimitedFile(true, tempFileItem, ModLoadSub.Delimiter2(frmWizard.DefInstance.cboFileFormat.SelectedIndex));
+						oDT = ModLoadSub.ImportConversionValueDelimitedFile(true, tempFileItem, ModLoadSub.Delimiter2(frmWizard.DefInstance.cboFileFormat.SelectedIndex));
 					}
 
 					ModLoadSub.boHeaderArray[i] = oDT[0];
@@ -793,7 +796,7 @@ static internal class modFileExtractor
 
 					ModLoadSub.boHeaderArray[i + 1] = tempByteArray2;
 				} else if (!string.IsNullOrEmpty(tempFileItem)) {
-					oDT = ModLoadSub.ImportDelimitedFile(true, tempFileItem, ModLoadSub.Delimiter2(frmWizard.DefInstance.cboFileFormat.SelectedIndex));
+					oDT = ModLoadSub.ImportConversionValueDelimitedFile(true, tempFileItem, ModLoadSub.Delimiter2(frmWizard.DefInstance.cboFileFormat.SelectedIndex));
 
 					ModLoadSub.boHeaderArray[i + 1] = oDT[0];
 
@@ -1032,7 +1035,7 @@ static internal class modFileExtractor
 
 	/// <summary>
 	/// UDO version of the row builder. On update, the XML also carries the DocEntry looked up from
-	/// DocNum, and with olUpdate it also carries the lines already stored on the object. Each line
+	/// DocNum, and with opKeep it also carries the lines already stored on the object. Each line
 	/// sheet is written as a "&lt;NodeName&gt;Collection" with one &lt;NodeName&gt; element per
 	/// row.
 	/// </summary>
@@ -1140,7 +1143,7 @@ static internal class modFileExtractor
 						NodeName = ModMain.cs.boTreeNodeArray()[L + 1];
 						loopStr = "<" + NodeName + "Collection>";
 
-						if (!import && optionLineData == ModCommon.optionLineData.olUpdate) {
+						if (!import && optionLineData == ModCommon.optionLineData.opKeep) {
 							//更新時才需要取前次資料
 							TableID = NodeName + "Collection";
 							XMLStr = (string)GetUDOFormerData(key, TableID, NodeName);
@@ -3748,4 +3751,5 @@ static internal class modFileExtractor
         }
         return null;
     }
+}
 }

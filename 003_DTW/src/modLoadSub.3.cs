@@ -13,6 +13,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Linq.Expressions;
 using System.Windows.Forms.Layout;
+namespace DTW {
 
 internal partial class ModLoadSub
 {
@@ -342,7 +343,7 @@ internal partial class ModLoadSub
                 // object.
                 if (ModMain.vBP != null)
                 {
-                    Marshal.ReleaseComObject(ModMain.vBP);
+                    if (Marshal.IsComObject(ModMain.vBP)) Marshal.ReleaseComObject(ModMain.vBP);
                     ModMain.vBP = null;
                 }
 
@@ -695,7 +696,7 @@ internal partial class ModLoadSub
     }
 
     //get object keys of all objects
-    public static string getOBjectKey2(int i, string keyValue)
+    public static string getOBjectKey2(int i, string keyValue = "")
     {
         // The field list is deep-copied because its entries are overwritten with row values below.
         string[] tt = (string[])ClassExtension.DeepCopy(ModMain.cs.FieldsArray()[1]);
@@ -734,4 +735,5 @@ internal partial class ModLoadSub
         }
         return okey;
     }
+}
 }

@@ -1,9 +1,16 @@
 using DTW;
+namespace DTW {
 
 static class modLogMgt
 {
     private static int vIndicator;
     public static clsLog log;
+
+    // Which runs or records the detailed log shows, and where it moves to.
+    public enum LOADING_LOG { ALL, SUCCESSFUL, FAILED, LAST, FIRST_LOADED, LAST_LOADED, NEXT_LOADED }
+
+    // Run modes as stored in a run's CUMMode (ModLoadSub.ItemTransferType): add modes, then update modes.
+    public enum WIZ_OPTION { WIZ_ADD_MASTER_DATA, WIZ_ADD_TRANSACTION, WIZ_UPDATE_MASTER_DATA, WIZ_UPDATE_TRANSACTION }
 
     public static void LogInit()
     {
@@ -34,4 +41,5 @@ static class modLogMgt
             vIndicator = value;
         }
     }
+}
 }

@@ -8,13 +8,13 @@ using System.Xml;
 
 using CheckState = System.Windows.Forms.CheckState;
 using DTW;
-using DTW_BAL;
 using Microsoft.VisualBasic;
 using SAPbobsCOM;
 
 using Column = SAPbobsCOM.BoFieldTypes;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Data.SqlClient;
+namespace DTW {
 
 /// <summary>
 /// Holds one static ODBC connection handle shared by every method, so only one data source can be
@@ -727,4 +727,5 @@ internal class modODBCExtractor
 
         return bResult;
     }
+}
 }

@@ -8,6 +8,7 @@ using Microsoft.CSharp.RuntimeBinder;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic.Compatibility.VB6;
+namespace DTW {
 
 internal static class modWizard
 {
@@ -274,4 +275,5 @@ internal static class modWizard
 
         return AddToAddInCommandBarRet;
     }
+}
 }

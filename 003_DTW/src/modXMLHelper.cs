@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Xml;
 using DTW;
 using Microsoft.VisualBasic;
+namespace DTW {
 
 internal class modXMLHelper
 {
@@ -118,4 +119,5 @@ internal class modXMLHelper
 
     }
     #endregion
+}
 }

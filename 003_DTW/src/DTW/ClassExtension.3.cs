@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using SAPbobsCOM;
 using Microsoft.VisualBasic;
 using System.Windows.Forms;
-using DTW_Tool.Properties;
 
 namespace DTW
 {
@@ -26,7 +25,9 @@ namespace DTW
         /// </summary>
         public static int apiVersionInt32;
 
+#if UNUSED_COPY // declared in ClassExtension.vb.cs, which is built
         public static string apiVersion;
+#endif
 
      
         /// <summary>
@@ -935,7 +936,7 @@ namespace DTW
             }
         }
 
-        public static bool stringIsinArray(string source, string target)
+        public static bool stringIsinArray(this string source, string target)
         {
 
             // The split is on commas only and spaces are not trimmed, so "a, b" will not match

@@ -81,7 +81,7 @@ namespace DTW
 		/// Treat object as string
 		/// </summary>
 
-		public static string DTWObjToString(object str)
+		public static string DTWObjToString(this object str)
 		{
 			if (str == null)
 			{
@@ -90,7 +90,7 @@ namespace DTW
 			return str.ToString();
 		}
 
-		public static void ResetImage(ToolStripButton button, ImageList list)
+		public static void ResetImage(this ToolStripButton button, ImageList list)
 		{
 			if (button != null)
 			{
@@ -139,7 +139,7 @@ namespace DTW
 		/// Left-pads p1 with zeros to the length of p2, so p2 only gives the width. Format("7",
 		/// "000") gives "007". When p1 is already as long as p2 or longer, it comes back unchanged.
 		/// </summary>
-		public static string Format(string p1, string p2)
+		public static string Format(this string p1, string p2)
 		{
 			string str = string.Empty;
 			int len = p2.Length;
@@ -151,7 +151,7 @@ namespace DTW
 			return str + p1;
 		}
 
-		public static void SetDefault(DataGridView view)
+		public static void SetDefault(this DataGridView view)
 		{
 			view.AllowUserToAddRows = false;
 			view.AllowUserToDeleteRows = false;
@@ -167,7 +167,7 @@ namespace DTW
 			return ((ICompany)ModMain.vCmp).DbServerType == BoDataServerTypes.dst_HANADB;
 		}
 
-		public static void ChangeGridColumnDefaultStyle(DataGridView view, bool changeSeqColor = false)
+		public static void ChangeGridColumnDefaultStyle(this DataGridView view, bool changeSeqColor = false)
 		{
 			foreach (DataGridViewColumn oColumn in view.Columns)
 			{
@@ -210,17 +210,17 @@ namespace DTW
 			return filterNode;
 		}
 
-		public static void ErrorDealing(Exception e)
+		public static void ErrorDealing(this Exception e)
 		{
 			ErrorDealing(e.Message);
 		}
 
-		public static void ErrorDealing(string message)
+		public static void ErrorDealing(this string message)
 		{
 			ErrorDealing(message, "DTW", System.Windows.Forms.MessageBoxIcon.None);
 		}
 
-		public static void ErrorDealing(string message, string caption, System.Windows.Forms.MessageBoxIcon icon = MessageBoxIcon.None)
+		public static void ErrorDealing(this string message, string caption, System.Windows.Forms.MessageBoxIcon icon = MessageBoxIcon.None)
 		{
 			// Nothing is shown for empty text or when the tool runs silently, so callers must not
 			// rely on the box to stop the work.
@@ -266,7 +266,7 @@ namespace DTW
 		/// Returns defaultV rather than 0 when the text is null, empty or not a valid Int32.
 		/// Overflow also counts as invalid.
 		/// </summary>
-		public static int DTWStringToInt(string str,int defaultV=0)
+		public static int DTWStringToInt(this string str,int defaultV=0)
 		{
 			int result = 0;
 			bool b = int.TryParse(str,out result);
@@ -313,7 +313,7 @@ namespace DTW
 		/// Null, empty and any unrecognised text count as true. Only "0" or "false" in any case,
 		/// after trimming, give false.
 		/// </summary>
-		public static bool convertStrToBool(string s)
+		public static bool convertStrToBool(this string s)
 		{
 			bool ret = true;
 			if (!string.IsNullOrEmpty(s))
@@ -326,7 +326,7 @@ namespace DTW
 			return ret;
 		}
 
-		public static List<TreeNode> GetAllRootNode(TreeView Structure)
+		public static List<TreeNode> GetAllRootNode(this TreeView Structure)
 		{
 			List<TreeNode> treeNodes = new List<TreeNode>();
 			TreeNodeCollection nodeCollection = Structure.Nodes;
@@ -354,7 +354,7 @@ namespace DTW
 			}
 		}
 
-		public static bool CreateDirectory(string path)
+		public static bool CreateDirectory(this string path)
 		{
 			bool isSucceed = false;
 			try
@@ -397,7 +397,7 @@ namespace DTW
 		/// <summary>
 		/// Get Tail main index
 		/// </summary>
-		public static short GetTailIndex(string str)
+		public static short GetTailIndex(this string str)
 		{
 			string index = str;
 			string[] indexList = index.Split('_');
@@ -422,7 +422,7 @@ namespace DTW
 			return value;
 		}
 		
-		public static void SetCenter(Form form)
+		public static void SetCenter(this Form form)
 		{
 			// Centres the form over the main window's bounds, not over the screen. The result can
 			// be negative when the form is larger than the main window.

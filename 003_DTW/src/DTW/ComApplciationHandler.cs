@@ -38,7 +38,7 @@ namespace DTW
         {
             try
             {
-                RootCatalog = (COMAdmin.COMAdminCatalog)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("F618C514-DFB8-11D1-A2CF-00805FC79235")));
+                RootCatalog = new COMAdmin.COMAdminCatalog(); // the catalog coclass F618C514-DFB8-11D1-A2CF-00805FC79235
                 RootCatalog.Connect("127.0.0.1");
                 apps = (COMAdminCatalogCollection)RootCatalog.GetCollection("Applications");
                 apps.Populate();
@@ -80,8 +80,8 @@ namespace DTW
                     {
                         // The shutdown before the start recycles the hosting process, so the new
                         // processes pick up current settings.
-                        RootCatalog.ShutdownApplication(cat.Key);
-                        RootCatalog.StartApplication(cat.Key);
+                        RootCatalog.ShutdownApplication(Convert.ToString(cat.Key));
+                        RootCatalog.StartApplication(Convert.ToString(cat.Key));
                     }
                 }
                 // The main company session is logged in again only when the caller asks for it.
@@ -176,19 +176,19 @@ namespace DTW
                     return (false);
                 }
                 COMAdmin.ICatalogObject newApp = (ICatalogObject)apps.Add();
-                newApp.set_Value("Name", m_AppName);
-                newApp.set_Value("Description", m_AppDesc);
+                newApp["Name"] = m_AppName;
+                newApp["Description"] = m_AppDesc;
                 // The catalog's ConcurrentApps is stored as the pool size plus one. For example,
                 // the default pool size of 4 is written as 5. GetCurrentPoolSize subtracts the one
                 // again.
-                newApp.set_Value("ConcurrentApps", m_poolsize + 1);
-                newApp.set_Value("ApplicationAccessChecksEnabled", false);
+                newApp["ConcurrentApps"] = m_poolsize + 1;
+                newApp["ApplicationAccessChecksEnabled"] = false;
                 // An idle application shuts down after 10 minutes.
-                newApp.set_Value("ShutdownAfter", 10);
+                newApp["ShutdownAfter"] = 10;
                 // Save the new application before importing, so the catalog already holds it under
                 // this name when ImportComponent looks it up.
                 apps.SaveChanges();
-                RootCatalog.ImportComponent(newApp.Name, m_ComponetClsID);
+                RootCatalog.ImportComponent(Convert.ToString(newApp.Name), m_ComponetClsID);
                 apps.SaveChanges();
                 // The component collection is scoped to the new application's Key. It must be
                 // populated before it can be searched.
@@ -200,7 +200,7 @@ namespace DTW
                     {
                         // This is set only on the component whose key matches the imported CLSID,
                         // and it is saved right away.
-                        item.set_Value("MustRunInDefaultContext", true);
+                        item["MustRunInDefaultContext"] = true;
                         myComs.SaveChanges();
                         break;
                     }
@@ -257,7 +257,7 @@ namespace DTW
                 {
                     // This is the inverse of the +1 in Com_Install: a stored 5 reads back as 4. It
                     // also overwrites PoolSize, so a later install reuses the value found here.
-                    m_poolsize = (int)cat.get_Value("ConcurrentApps") - 1;
+                    m_poolsize = (int)cat["ConcurrentApps"] - 1;
                     return (m_poolsize);
                 }
             }

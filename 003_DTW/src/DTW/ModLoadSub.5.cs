@@ -4848,7 +4848,7 @@ namespace DTW
                 // the next row.
                 if (ModMain.vBP != null)
                 {
-                    Marshal.ReleaseComObject(ModMain.vBP);
+                    if (Marshal.IsComObject(ModMain.vBP)) Marshal.ReleaseComObject(ModMain.vBP);
                     ModMain.vBP = null;
                 }
 

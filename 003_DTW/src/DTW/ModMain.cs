@@ -29,7 +29,7 @@ namespace DTW
         public static XmlDocument config;
         public static clsAPIVersion apiVer;
         public static clsSBOStructure cs;
-        public static object vBP;
+        public static dynamic vBP;
         public static int iWizardFlag;
         public static int iTemplateFlag;
         public static int errcode;
@@ -114,7 +114,38 @@ namespace DTW
             apiVer = new clsAPIVersion();
             config = new XmlDocument();
             Application.SetCompatibleTextRenderingDefault(false);
+            // DTW.exe <run configuration>: the saved run is imported without the main window.
+            string[] args = Environment.GetCommandLineArgs();
+            if (args.Length > 1)
+            {
+                Environment.Exit(RunFromConfig(args[1]));
+            }
             Application.Run(MDIMain.DefInstance);
+        }
+
+        /// <summary>
+        /// Runs a saved run configuration (the XML the wizard's CreatConfig5 builds and saves)
+        /// silently: logs on from its Logon, readies its object as the main window and the wizard
+        /// do, and imports it through LoadObject3. Returns 0 when every record went in, else 1.
+        /// </summary>
+        public static int RunFromConfig(string configFile)
+        {
+            DTWRunMode = RunMode.ConfigCmdMode;
+            IsRunSilently = true;
+            config = new XmlDocument();
+            config.Load(configFile);
+            if (!loingtoB1(ref config))
+            {
+                return 1;
+            }
+            MDIMain.DefInstance.AfterLogon();
+            // an ODBC source logs on with the saved run's Extorlogin
+            MDIMain.DefInstance.iSR = 1;
+            RunDataType = (ModCommon.DataType)DTW.ClassExtension.DTWStringToInt(config.SelectSingleNode("Transfer/Run/DataType").InnerText, 0);
+            vCmp.XmlExportType = SAPbobsCOM.BoXmlExportTypes.xet_ExportImportMode;
+            cs.setCurrBO2(config.SelectSingleNode("Transfer/ObjectCode").InnerText);
+            bool loaded = ModLoadSub.LoadObject3(ref config);
+            return loaded && ModLoadSub.logSt.AddFaiCnt + ModLoadSub.logSt.UpdFaiCnt == 0 ? 0 : 1;
         }
 
         public static void ReadMsgInfo(ref string strMessageID)

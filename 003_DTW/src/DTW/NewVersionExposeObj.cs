@@ -49,6 +49,14 @@ namespace DTW {
         /// </summary>
 		public dynamic objParams { get; set; }
         /// <summary>
+        /// 数据模式的对象 (objDataInterface under the name its own Add, Update and GetByKey use)
+        /// </summary>
+		public dynamic exposeObj { get { return objDataInterface; } set { objDataInterface = value; } }
+        /// <summary>
+        /// 主键值
+        /// </summary>
+		public string primaryKeyValue { get; set; }
+        /// <summary>
         /// 创建时调用的SDK函数的名称
         /// </summary>
 		public string serviceAddCode { get; set; }

@@ -159,7 +159,7 @@ namespace DTW
                 th.Start();
             }
 
-            // Blocks the caller until every worker reports Init_Success or
+            // Blocks the caller until every worker reports Init_OK or
             // Init_Maximum_login_Attempt_Exceed. A worker whose login gave up still counts, so
             // this returns even when some logins failed. With no workers it returns at once.
             while (!m_threads.AllInited())
@@ -624,7 +624,7 @@ namespace DTW
                 WorkThread th = (WorkThread)List[i];
                 // A worker counts as inited when its login succeeded or its login attempts ran
                 // out.
-                if (th.IsInited == InitStatus.Init_Success || th.IsInited == InitStatus.Init_Maximum_login_Attempt_Exceed)
+                if (th.IsInited == InitStatus.Init_OK || th.IsInited == InitStatus.Init_Maximum_login_Attempt_Exceed)
                 {
                     cnt++;
                 }

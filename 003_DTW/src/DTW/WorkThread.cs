@@ -139,7 +139,7 @@ namespace DTW
 
                     // The COM object is released after each row, so each pass gets or builds its
                     // own business object.
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(vBusinessObject);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(vBusinessObject)) System.Runtime.InteropServices.Marshal.ReleaseComObject(vBusinessObject);
                     vBusinessObject = null;
                 }
                 catch (System.Runtime.InteropServices.COMException ex)
@@ -190,7 +190,7 @@ namespace DTW
                 if (oCompany != null)
                 {
                     oCompany.Disconnect();
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(oCompany);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(oCompany)) System.Runtime.InteropServices.Marshal.ReleaseComObject(oCompany);
                     oCompany = null;
                 }
             }
@@ -214,7 +214,7 @@ namespace DTW
                 {
                     if (oCompany != null)
                     {
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(oCompany);
+                        if (System.Runtime.InteropServices.Marshal.IsComObject(oCompany)) System.Runtime.InteropServices.Marshal.ReleaseComObject(oCompany);
                         oCompany = null;
                     }
                 }
@@ -516,7 +516,7 @@ namespace DTW
                 // Release the memory.
                 if (oRec != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(oRec);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(oRec)) System.Runtime.InteropServices.Marshal.ReleaseComObject(oRec);
                     oRec = null;
                 }
             }

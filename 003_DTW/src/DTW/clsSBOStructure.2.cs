@@ -5,8 +5,9 @@ using Microsoft.VisualBasic;
 
 namespace DTW
 {
-    public class clsSBOStructure
+    public partial class clsSBOStructure
     {
+#if UNUSED_COPY // declared in ../clsSBOStructure.cs and clsSBOStructure.4.cs, which are built
         public string m_boName;
         private string[][] m_FieldsArray;
         private string[][] m_FieldsDBArray;
@@ -17,6 +18,7 @@ namespace DTW
         private string[] m_boTreeNodeArray;
 
         Dictionary<string, string> DescDic = new Dictionary<string, string>{};
+#endif
 
 	public string getFieldsFromProperty(string strSelectedNode, string strProperty) {
             string getFieldsFromPropertyRet = default(string);

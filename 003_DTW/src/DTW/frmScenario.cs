@@ -181,7 +181,7 @@ namespace DTW
 			ModMain.cs.setCurrBO2(cboObjectName1.Text);
 			m_bo = ModLoadSub.InitSboBusinessObject(ref ModMain.cs.m_bo);
 			// read the key file, one key set per row
-			InputArray = ModLoadSub.ImportDelimitedFile(false, Strings.Trim(inputFile.Text), "\x000d\x000a");
+			InputArray = ModLoadSub.ImportConversionValueDelimitedFile(false, Strings.Trim(inputFile.Text), "\x000d\x000a");
 			string[] arrRows = null;
 			// the key+delim char string
 			for (int i = 0; i <= Information.UBound((System.Array) InputArray, 1); i++)

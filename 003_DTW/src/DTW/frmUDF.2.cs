@@ -1,5 +1,4 @@
 using DTW.Properties;
-using LoadUDOServicesCS;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.ApplicationServices;
 using Microsoft.VisualBasic.CompilerServices;

@@ -42,10 +42,10 @@ namespace DTW
             string str = string.Empty;
             {
                 var withBlock = new SECURITY_ATTRIBUTES();
-                // Excel is started by class id and cast to the interop Application. The finally
+                // Excel is started as the interop Application. The finally
                 // block below quits it after every table, so a new instance is made for the next
                 // table.
-                Microsoft.Office.Interop.Excel.Application xlexapp = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                Microsoft.Office.Interop.Excel.Application xlexapp = new Microsoft.Office.Interop.Excel.Application(); // the Excel coclass 00024500-0000-0000-C000-000000000046
                 Workbook xlworkBook = null;
                 int lp = 0;
                 int lp1 = 0;
@@ -382,7 +382,7 @@ namespace DTW
                             {
                                 if (xlexapp == null)
                                 {
-                                    xlexapp = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                                    xlexapp = new Microsoft.Office.Interop.Excel.Application(); // the Excel coclass 00024500-0000-0000-C000-000000000046
                                 }
 
                                 xlworkBook = null;

@@ -4,10 +4,6 @@ using System.Xml;
 using Microsoft.VisualBasic;
 using DTW;
 
-using DTW.account;
-using DTW.Serivce;
-using DTW.Language;
-using DTW.License;
 namespace DTW
 {
     public partial class frmWizard : System.Windows.Forms.Form

@@ -4,7 +4,7 @@ using VB6 = Microsoft.VisualBasic.Compatibility.VB6.Support;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 
-namespace DTW.SchemaFixes.Structure
+namespace DTW
 {
 	/// <summary>
 	/// Usuwa pola readonly ze schematu

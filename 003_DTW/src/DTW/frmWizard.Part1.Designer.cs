@@ -910,7 +910,7 @@ namespace DTW
 			this._lblStepHeading_6.Size = new System.Drawing.Size(377, 17);
 			this._lblStepHeading_6.TabIndex = 3;
 			this._lblStepHeading_6.Tag = "21196";
-			this._lblStepHeading_6.Text = "Data Import Wizard for SAP Business One";
+			this._lblStepHeading_6.Text = "Data Import Wizard";
 			this._lblStep_6.BackColor = System.Drawing.Color.Transparent;
 			this._lblStep_6.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblStep_6.Font = new System.Drawing.Font("Arial", 8f, FontStyle.Regular, GraphicsUnit.Point, ((byte) (0)));

@@ -350,7 +350,7 @@ namespace DTW
 				{
 					while (!(rsOLog.EOF))
 					{
-						if (rsOLog.Fields["ErrorFilePath"].Value != null)
+						if (!string.IsNullOrEmpty(Convert.ToString(rsOLog.Fields["ErrorFilePath"].Value)))
 						{
 							string errorFilePath = "";
 							// In hosted mode, error files live under per-user local application
@@ -370,9 +370,12 @@ namespace DTW
 							{
 								errorFilePath = Application.StartupPath + @"\error files\" + rsOLog.Fields["ErrorFilePath"].Value;
 							}
-							// The file is deleted before the row. If the file is missing, Kill
-							// throws, the loop stops, and the remaining rows stay flagged.
-							Microsoft.VisualBasic.FileSystem.Kill(errorFilePath);
+							// The run's error-file folder is deleted before the row (runs whose
+							// failed records were not written out have none).
+							if (Directory.Exists(errorFilePath))
+							{
+								Directory.Delete(errorFilePath, true);
+							}
 						}
 						rsOLog.Delete(AffectEnum.adAffectCurrent);
 						rsOLog.MoveNext();

@@ -315,6 +315,7 @@ namespace DTW
             this.Text = "Log Manager";
             this.Load += new System.EventHandler(this.frmLog_Load);
             this.Shown += new System.EventHandler(this.frmLog_Shown);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmLog_FormClosing);
             this.tbrButtons.ResumeLayout(false);
             this.tbrButtons.PerformLayout();
             this.panel1.ResumeLayout(false);
@@ -486,6 +487,11 @@ namespace DTW
 
         private void frmLog_Resize(System.Object eventSender, System.EventArgs eventArgs)
         {
+        }
+
+        private void frmLog_FormClosing(System.Object eventSender, System.Windows.Forms.FormClosingEventArgs eventArgs)
+        {
+            ExitNow();
         }
 
         private void ExitNow()

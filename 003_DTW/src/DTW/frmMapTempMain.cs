@@ -391,7 +391,7 @@ namespace DTW
 				else
 				{
 					lvwMapRule.FocusedItem = lvwMapRule.Items[0];
-					selectedItemIndex = 1;
+					selectedItemIndex = 0;
 				}                
 				ModMain.centerForm(this);
 				ClassExtension.ResetImage(_ToolbarMapRule_Button1, ImageList2);

@@ -163,6 +163,8 @@ namespace DTW
 						ClassExtension.ErrorDealing("The template " + name + " was deleted in this session; choose another name.");
 						return;
 				}
+				// The manager's list is read again; that walks mapName, so the saved name is set after.
+				frmMapTempMain.DefInstance.loadDataIntoLvw();
 				ModMap.Map.mapName = name;
 				ModLoadSub.cancFlg = false;
 				this.Close();

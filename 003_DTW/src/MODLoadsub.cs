@@ -436,11 +436,10 @@ internal sealed partial class ModLoadSub
 				return "\t";
 			}
 			
-			// Space-delimited format returns a tab, the same as tab-delimited. An unknown format
-			// returns an empty string.
+			// An unknown format returns an empty string.
 			case FileDelimiter.SpaceDelimitedWithColumnHeaders:
 			{
-				return "\t";
+				return " ";
 			}
 			
 			default:

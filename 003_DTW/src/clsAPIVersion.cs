@@ -186,6 +186,8 @@ public class clsAPIVersion
 
 		// Slots after the last name found stay null.
 		string[] arrDSN = new string[101];
+		// No registry here: the list stays empty and the DSN is typed into frmODBC's box.
+		return arrDSN;
 		string valueKeyPath = null;
 		int lRet = 0;
 		UIntPtr hiKEY;

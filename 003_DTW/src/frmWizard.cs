@@ -597,17 +597,14 @@ public partial class frmWizard : System.Windows.Forms.Form
         Label1.TabIndex = 51;
         Label1.Text = "Select File Type";
         cdStep2Save.AutoUpgradeEnabled = false;
-        cboFields.DropDown += new EventHandler(cboFields_DropDown);
-        cboFields.SelectedIndexChanged += new EventHandler(cboFields_SelectedIndexChanged);
-        cmdBrowse.Click += new EventHandler(CmdBrowse_Click);
-        cmdNav.Click += new EventHandler(cmdNav_Click);
+        // cboFields, cmdBrowse, cmdNav and picDel are wired per control (_cmdNav_3.Click, ...); their
+        // arrays pass the same clicks on, so wiring them here as well ran each handler twice.
         fgStructList.ClickEvent += new AxMSFlexGridArray.ClickEventEventHandler(fgStructList_ClickEvent);
         fgStructList.Scroll += new AxMSFlexGridArray.ScrollEventHandler(fgStructList_Scroll);
         fraTopPanel.Click += new EventHandler(fraTopPanel_Click);
         imgStep.Click += new EventHandler(imgStep_Click);
         lblStep.Click += new EventHandler(lblStep_Click);
         lblStepHeading.Click += new EventHandler(lblStepHeading_Click);
-        picDel.Click += new EventHandler(picDel_Click);
         this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         this.BackColor = System.Drawing.SystemColors.Control;

@@ -65,45 +65,45 @@ internal class modODBCExtractor
     //********************************ODBC API declares **************************
 
     [DllImport("odbc32.dll", EntryPoint = "SQLAllocEnv")]
-    private static extern short SQLAllocEnv(ref System.Int32 phenv);
+    private static extern short SQLAllocEnv(ref nint phenv);
     [DllImport("odbc32.dll", EntryPoint = "SQLAllocConnect")]
-    private static extern short SQLAllocConnect(System.Int32 henv, ref System.Int32 phdbc);
+    private static extern short SQLAllocConnect(nint henv, ref nint phdbc);
     [DllImport("odbc32.dll", EntryPoint = "SQLAllocStmt")]
-    private static extern short SQLAllocStmt(System.Int32 hdbc, ref System.Int32 phstmt);
+    private static extern short SQLAllocStmt(nint hdbc, ref nint phstmt);
     [DllImport("odbc32.dll", EntryPoint = "SQLConnect")]
-    private static extern short SQLConnect(System.Int32 hdbc, String szDSN, System.Int32 cbDSN, String szUID, System.Int32 cbUID, String szAuthStr, System.Int32 cbAuthStr);
+    private static extern short SQLConnect(nint hdbc, String szDSN, System.Int32 cbDSN, String szUID, System.Int32 cbUID, String szAuthStr, System.Int32 cbAuthStr);
 
     [DllImport("odbc32.dll", EntryPoint = "SQLColAttributes")]
-    private static extern short SQLColAttributesString(System.Int32 hstmt, System.Int32 icol, System.Int16 fDescType, System.Text.StringBuilder rgbDesc, System.Int16 cbDescMax, ref System.Int16 pcbDesc, ref System.Int32 pfDesc);
+    private static extern short SQLColAttributesString(nint hstmt, System.Int32 icol, System.Int16 fDescType, System.Text.StringBuilder rgbDesc, System.Int16 cbDescMax, ref System.Int16 pcbDesc, ref nint pfDesc);
     [DllImport("odbc32.dll", EntryPoint = "SQLDisconnect")]
-    private static extern short SQLDisconnect(System.Int32 hdbc);
+    private static extern short SQLDisconnect(nint hdbc);
 
     [DllImport("odbc32.dll", EntryPoint = "SQLExecDirect")]
-    private static extern short SQLExecDirect(System.Int32 hstmt, String szSqlStr, System.Int32 cbSqlStr);
+    private static extern short SQLExecDirect(nint hstmt, String szSqlStr, System.Int32 cbSqlStr);
     [DllImport("odbc32.dll", EntryPoint = "SQLFetch")]
-    private static extern short SQLFetch(System.Int32 hstmt);
+    private static extern short SQLFetch(nint hstmt);
 
     [DllImport("odbc32.dll", EntryPoint = "SQLFreeConnect")]
-    private static extern short SQLFreeConnect(System.Int32 hdbc);
+    private static extern short SQLFreeConnect(nint hdbc);
     [DllImport("odbc32.dll", EntryPoint = "SQLFreeEnv")]
-    private static extern short SQLFreeEnv(System.Int32 henv);
+    private static extern short SQLFreeEnv(nint henv);
     [DllImport("odbc32.dll", EntryPoint = "SQLFreeStmt")]
-    private static extern short SQLFreeStmt(System.Int32 hstmt, System.Int16 fOption);
+    private static extern short SQLFreeStmt(nint hstmt, System.Int16 fOption);
 
     [DllImport("odbc32.dll", EntryPoint = "SQLGetData")]
-    private static extern short SQLGetData(System.Int32 hstmt, System.Int16 icol, System.Int16 fCType, System.Text.StringBuilder rgbValue, System.Int32 cbValueMax, out System.Int32 pcbValue);
+    private static extern short SQLGetData(nint hstmt, System.Int16 icol, System.Int16 fCType, System.Text.StringBuilder rgbValue, nint cbValueMax, out nint pcbValue);
 
     [DllImport("odbc32.dll", EntryPoint = "SQLNumResultCols")]
-    private static extern System.Int32 SQLNumResultCols(System.Int32 hstmt, ref System.Int32 pccol);
+    private static extern System.Int32 SQLNumResultCols(nint hstmt, ref System.Int32 pccol);
 
     [DllImport("odbc32.dll", EntryPoint = "SQLDriverConnect")]
-    private static extern short SQLDriverConnect(Int32 hdbc, Int32 hwnd, String szConnStrIn, Int16 cbConnStrIn, StringBuilder szConnStrOut, Int16 cbConnStrOutMax, out Int16 pcbConnStrOut, UInt16 fDriverCompletion);
+    private static extern short SQLDriverConnect(nint hdbc, nint hwnd, String szConnStrIn, Int16 cbConnStrIn, StringBuilder szConnStrOut, Int16 cbConnStrOutMax, out Int16 pcbConnStrOut, UInt16 fDriverCompletion);
 
     /// <summary>
     /// Zero means no connection is open; Load sets it before Connect, and every query method reads
     /// it.
     /// </summary>
-    private static int hdbc;	// private variable: ODBC connection handle
+    private static nint hdbc;	// private variable: ODBC connection handle
     public const String HANA_SET_DB_FORMAT = "SET SCHEMA \"{0}\"";
     /// <summary>
     /// Disconnects and frees the shared handle, then resets it to zero so a later Load starts from
@@ -113,7 +113,7 @@ internal class modODBCExtractor
     {
         // This is a fresh local set to zero, so the environment handle made in Load is never freed
         // here.
-        int henv = 0;
+        nint henv = 0;
         if (hdbc != 0)
         {
             // 关闭与数据源的连接
@@ -133,7 +133,7 @@ internal class modODBCExtractor
     /// Returns the raw ODBC code; Load treats only SQL_ERROR as failure, so SQL_SUCCESS_WITH_INFO
     /// and other codes count as connected.
     /// </summary>
-    private static short Connect(int henv, String DSN, String UID, String PWD, Boolean bHANA = false, Boolean bSSL = false)
+    private static short Connect(nint henv, String DSN, String UID, String PWD, Boolean bHANA = false, Boolean bSSL = false)
     {
         String connStr = "";
         // The encrypt setting is written as lowercase text, and is false unless both HANA and SSL
@@ -182,7 +182,7 @@ internal class modODBCExtractor
 
         hdbc = 0;
         short rc = 0;
-        int henv = 0;
+        nint henv = 0;
         rc = SQLAllocEnv(ref henv);
         try
         {
@@ -282,12 +282,12 @@ internal class modODBCExtractor
         // Returns the column labels of a query with RecordKey put first if the first column is not
         // already RecordKey; returns null if the statement cannot be made or run or gives no
         // columns.
-        int hstmt = 0;
+        nint hstmt = 0;
         String strSQL = SQLStr;
         int cols = 0;
         int rc;
         System.Text.StringBuilder szColLabel = new System.Text.StringBuilder(1024);
-        int pfDesc = 0;
+        nint pfDesc = 0;
         short pcbColLabel = 0;
 
         rc = SQLAllocStmt(hdbc, ref hstmt);
@@ -442,13 +442,13 @@ internal class modODBCExtractor
     {
         // Builds a table where rows 0 and 1 both hold the column names and data starts at row 2,
         // with a RecordKey column first when the query lacks one.
-        int hstmt = 0;
+        nint hstmt = 0;
         String strSQL = SQLStr;
         int colNum = 0;
         int rc;
         System.Text.StringBuilder szColLabel;
-        int pfDesc = 0;
-        int pcbValue;
+        nint pfDesc = 0;
+        nint pcbValue;
         short pcbColLabel = 0;
         String[][] returnTable = null;
 
@@ -473,9 +473,9 @@ internal class modODBCExtractor
         {
             read_size = ClassExtension.DTWStringToInt(frmODBC.DefInstance.txtMaxLength.Text, 0);
         }
-        // This buffer starts empty but may grow to read_size; it is used for labels and replaced
-        // for each data value.
-        szColLabel = new System.Text.StringBuilder(0, read_size);
+        // This buffer holds read_size chars; it is used for labels and replaced for each data
+        // value.
+        szColLabel = new System.Text.StringBuilder(read_size);
 
         // Get handle to SQL statement
         rc = SQLAllocStmt(hdbc, ref hstmt);

@@ -1,6 +1,9 @@
 // Stand-in for the client library's business objects (GetBusinessObject): values set by name,
 // user fields, Add/Update/GetByKey against the company's store, BOM XML in and out, Browser.
 // Documents also get a header row in their table (OINV, ORDR, ...) so that DTW's SQL finds them.
+// Business partners (contacts, addresses), documents (item lines) and items are typed; their
+// schema is built from those properties in the layout DTW's clsSBOStructure reads. A value a field
+// cannot hold, a missing key, an unknown partner or a user-field value of the wrong type is refused.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -41,8 +44,6 @@ namespace SAPbobsCOM
             new[] { "bod_ExemptBill", "4", "EB" }, new[] { "bod_PurchaseDebitMemo", "5", "DM" }, new[] { "bod_ExportInvoice", "6", "IX" },
         };
 
-        private static readonly string[] DocFields = { "DocEntry", "DocNum", "DocumentSubType", "Series", "CardCode", "DocDate" };
-
         internal BusinessObject(Company company, BoObjectTypes type)
         {
             m_company = company;
@@ -51,7 +52,7 @@ namespace SAPbobsCOM
             m_header = name.StartsWith("o") ? name.Substring(1) : name;
         }
 
-        private string DocTable
+        internal string DocTable
         {
             get
             {
@@ -88,15 +89,27 @@ namespace SAPbobsCOM
             get { return ((int)m_type).ToString(); }
         }
 
-        /// <summary>Key of the object: DocEntry for documents, else its first header value.</summary>
-        private string KeyValue
+        /// <summary>Name of the object's key: DocEntry for documents, else its first own property or first header value.</summary>
+        private string KeyName
         {
             get
             {
-                if (DocTable != null) return Text("DocEntry");
-                var first = m_values.FirstOrDefault(kv => !(kv.Value is LinesBase) && !(kv.Value is DataObject));
-                return first.Key == null ? "" : DataTypes.ToText(first.Value);
+                if (DocTable != null) return "DocEntry";
+                var own = DataTypes.Own(GetType()).FirstOrDefault(p => !typeof(LinesBase).IsAssignableFrom(p.PropertyType));
+                if (own != null) return own.Name;
+                return m_values.Where(kv => !(kv.Value is LinesBase) && !(kv.Value is DataObject)).Select(kv => kv.Key).FirstOrDefault();
             }
+        }
+
+        private string KeyValue
+        {
+            get { return KeyName == null ? "" : Text(KeyName); }
+        }
+
+        /// <summary>Checks the object before it is stored; returns an error message, or null when it may be stored.</summary>
+        internal virtual string Check(Store store)
+        {
+            return null;
         }
 
         public virtual int Add()
@@ -104,13 +117,15 @@ namespace SAPbobsCOM
             try
             {
                 var store = m_company.Store;
+                string error = Check(store);
+                if (error != null) return m_company.Fail(Errors.BadValue, error);
                 if (DocTable != null)
                 {
                     SetValue("DocEntry", store.NextNumber(ObjType, "DocEntry"));
                     if (Text("DocNum") == "") SetValue("DocNum", store.NextNumber(ObjType, "DocNum"));
                 }
                 string key = KeyValue;
-                if (key == "") return m_company.Fail(Errors.NoKey, "The object's key is missing");
+                if (key == "") return m_company.Fail(Errors.NoKey, "The object's key " + KeyName + " is missing");
                 if (store.Load(ObjType, key) != null) return m_company.Fail(Errors.Duplicate, "Object '" + key + "' already exists");
                 Save(store, key);
                 m_company.m_newKey = key;
@@ -129,6 +144,8 @@ namespace SAPbobsCOM
                 var store = m_company.Store;
                 string key = m_key ?? KeyValue;
                 if (key == "" || store.Load(ObjType, key) == null) return m_company.Fail(Errors.NotFound, "Object '" + key + "' not found");
+                string error = Check(store);
+                if (error != null) return m_company.Fail(Errors.BadValue, error);
                 Save(store, key);
                 return m_company.Ok();
             }
@@ -179,10 +196,11 @@ namespace SAPbobsCOM
 
         // ---- BOM XML ----
 
+        /// <summary>The object as BOM XML, led by its XML declaration as the library writes it (DTW's scenario export counts on it).</summary>
         public string GetAsXML()
         {
             var sb = new StringBuilder();
-            using (var w = XmlWriter.Create(sb, new XmlWriterSettings { OmitXmlDeclaration = true }))
+            using (var w = XmlWriter.Create(sb))
             {
                 w.WriteStartElement("BOM");
                 w.WriteStartElement("BO");
@@ -233,7 +251,7 @@ namespace SAPbobsCOM
                 {
                     m_header = section.LocalName;
                     foreach (XmlElement f in rows.Count > 0 && rows[0].LocalName == "row" ? rows[0].ChildNodes.OfType<XmlElement>() : rows)
-                        SetValue(f.LocalName, f.InnerText);
+                        SetChecked(this, f);
                     header = false;
                     continue;
                 }
@@ -241,16 +259,34 @@ namespace SAPbobsCOM
                 var lines = prop != null && typeof(LinesBase).IsAssignableFrom(prop.PropertyType)
                     ? (LinesBase)prop.GetValue(this, null) : Lines<LinesBase>(section.LocalName);
                 lines.Clear();
-                foreach (var row in rows) lines.AddNew().ReadXml(row);
+                foreach (var row in rows)
+                {
+                    var line = lines.AddNew();
+                    foreach (XmlElement f in row.ChildNodes.OfType<XmlElement>()) SetChecked(line, f);
+                }
             }
         }
 
-        /// <summary>Schema of the object's BOM XML, from its own properties (and, for documents, the key fields DTW's SQL uses).</summary>
+        /// <summary>Sets one value read from XML; a value its field cannot hold is refused as the library refuses it.</summary>
+        private void SetChecked(DataObject target, XmlElement f)
+        {
+            try
+            {
+                target.SetValue(f.LocalName, f.InnerText);
+            }
+            catch (Exception ex)
+            {
+                if (ex is System.Reflection.TargetInvocationException) ex = ex.InnerException;
+                throw m_company.Throw(Errors.BadValue, "Invalid value '" + f.InnerText + "' for field " + f.LocalName + " (" + ex.Message + ")");
+            }
+        }
+
+        /// <summary>
+        /// Schema of the object's BOM XML, from its own properties and line collections: BO holds in
+        /// sequence AdmInfo, QueryParams (the key), the header (one row) and one section per line collection (rows).
+        /// </summary>
         internal string BomSchema()
         {
-            if (DocTable != null)
-                foreach (string f in DocFields)
-                    if (!m_values.ContainsKey(f)) m_values[f] = null;
             var sb = new StringBuilder();
             using (var w = XmlWriter.Create(sb, new XmlWriterSettings { OmitXmlDeclaration = true }))
             {
@@ -258,10 +294,10 @@ namespace SAPbobsCOM
                 Open(w, "BOM", null, "all");
                 Open(w, "BO", null, "sequence");
                 Open(w, "AdmInfo", "1", "all");
-                w.WriteStartElement("element", XsdNs);
-                w.WriteAttributeString("name", "Object");
-                w.WriteAttributeString("type", "string");
-                w.WriteEndElement();
+                Leaf(w, "Object", "string");
+                Close(w);
+                Open(w, "QueryParams", "0", "all");
+                if (KeyName != null) Leaf(w, KeyName, "string");
                 Close(w);
                 Open(w, m_header, "0", "sequence");
                 Open(w, "row", "0", "all");
@@ -270,14 +306,17 @@ namespace SAPbobsCOM
                     if (names.Add(p.Name)) Leaf(w, p.Name, DataTypes.XsdType(p.PropertyType));
                 foreach (var kv in m_values.Where(kv => !(kv.Value is LinesBase)))
                     if (names.Add(kv.Key)) Leaf(w, kv.Key, kv.Value == null ? "string" : DataTypes.XsdType(kv.Value.GetType()));
+                // the user fields defined for the object's table (CUFD) follow in the header row
+                foreach (Field f in UserFields.m_list)
+                    if (names.Add(f.Name)) Leaf(w, f.Name, "string");
                 Close(w);
                 Close(w);
                 foreach (var p in DataTypes.Own(GetType()).Where(p => typeof(LinesBase).IsAssignableFrom(p.PropertyType)))
                 {
                     Open(w, p.Name, "0", "sequence");
                     Open(w, "row", "0", "all");
-                    var item = (DataObject)Activator.CreateInstance(((LinesBase)Activator.CreateInstance(p.PropertyType)).ItemType);
-                    foreach (var q in DataTypes.Own(item.GetType()).Where(q => q.PropertyType.IsValueType || q.PropertyType == typeof(string)))
+                    var item = ((LinesBase)Activator.CreateInstance(p.PropertyType)).ItemType;
+                    foreach (var q in DataTypes.Own(item).Where(q => q.PropertyType.IsValueType || q.PropertyType == typeof(string)))
                         Leaf(w, q.Name, DataTypes.XsdType(q.PropertyType));
                     Close(w);
                     Close(w);
@@ -312,8 +351,8 @@ namespace SAPbobsCOM
         private static void Leaf(XmlWriter w, string name, string type)
         {
             w.WriteStartElement("element", XsdNs);
-            w.WriteAttributeString("minOccurs", "0");
             w.WriteAttributeString("name", name);
+            w.WriteAttributeString("minOccurs", "0");
             w.WriteAttributeString("type", type);
             w.WriteEndElement();
         }
@@ -387,7 +426,7 @@ namespace SAPbobsCOM
                         Description = Convert.ToString(r["Descr"]),
                         Size = Convert.ToInt32(r["EditSize"]),
                         Type = UserFieldsMD.TypeOf(Convert.ToString(r["TypeID"])),
-                        DefaultValue = r["Dflt"] is DBNull ? null : r["Dflt"],
+                        DefaultValue = r["Dflt"] is DBNull ? "" : r["Dflt"],
                     });
                 }
             foreach (var kv in owner.m_values.Where(kv => kv.Key.StartsWith("U_", StringComparison.OrdinalIgnoreCase) && !names.Contains(kv.Key)))
@@ -511,6 +550,22 @@ namespace SAPbobsCOM
             try
             {
                 var store = m_company.Store;
+                if (string.IsNullOrEmpty(Code)) return m_company.Fail(Errors.NoKey, "The row's key Code is missing");
+                foreach (Field f in UserFields.m_list)
+                {
+                    object v = f.Value;
+                    if (v == null || (v is string && ((string)v).Trim() == "")) continue;
+                    try
+                    {
+                        if (f.Type == BoFieldTypes.db_Date) DataTypes.Convert(v, typeof(DateTime));
+                        else if (f.Type == BoFieldTypes.db_Numeric) DataTypes.Convert(v, typeof(int));
+                        else if (f.Type == BoFieldTypes.db_Float) DataTypes.Convert(v, typeof(double));
+                    }
+                    catch (Exception)
+                    {
+                        return m_company.Fail(Errors.BadValue, "Invalid value '" + DataTypes.ToText(v) + "' for field " + f.Name + " (" + f.Type + ")");
+                    }
+                }
                 string table = "\"@" + TableName.Replace("\"", "\"\"") + "\"";
                 bool exists = store.Scalar("select 1 from " + table + " where \"Code\" = @p0", Code) != null;
                 if (exists != update)
@@ -543,9 +598,14 @@ namespace SAPbobsCOM
         {
         }
 
+        public string ItemCode { get { return Get<string>("ItemCode"); } set { Set("ItemCode", value); } }
+        public string ItemName { get { return Get<string>("ItemName"); } set { Set("ItemName", value); } }
+        public int ItemsGroupCode { get { return Get<int>("ItemsGroupCode"); } set { Set("ItemsGroupCode", value); } }
+        public string InventoryUOM { get { return Get<string>("InventoryUOM"); } set { Set("InventoryUOM", value); } }
+
         public ItemWarehouseInfo WhsInfo
         {
-            get { return Lines<ItemWarehouseInfo>("ItemWarehouseInfo"); }
+            get { return Lines<ItemWarehouseInfo>("WhsInfo"); }
         }
     }
 
@@ -559,5 +619,92 @@ namespace SAPbobsCOM
 
     public class ItemWarehouseInfoLine : DataObject
     {
+        public string WarehouseCode { get { return Get<string>("WarehouseCode"); } set { Set("WarehouseCode", value); } }
+        public double MinimalStock { get { return Get<double>("MinimalStock"); } set { Set("MinimalStock", value); } }
+    }
+
+    /// <summary>Business partners, with their contact persons and addresses.</summary>
+    public class BusinessPartners : BusinessObject
+    {
+        internal BusinessPartners(Company company) : base(company, BoObjectTypes.oBusinessPartners)
+        {
+        }
+
+        public string CardCode { get { return Get<string>("CardCode"); } set { Set("CardCode", value); } }
+        public string CardName { get { return Get<string>("CardName"); } set { Set("CardName", value); } }
+        public string CardType { get { return Get<string>("CardType"); } set { Set("CardType", value); } }
+        public int GroupCode { get { return Get<int>("GroupCode"); } set { Set("GroupCode", value); } }
+        public string Phone1 { get { return Get<string>("Phone1"); } set { Set("Phone1", value); } }
+        public string EmailAddress { get { return Get<string>("EmailAddress"); } set { Set("EmailAddress", value); } }
+        public string Currency { get { return Get<string>("Currency"); } set { Set("Currency", value); } }
+        public double CreditLimit { get { return Get<double>("CreditLimit"); } set { Set("CreditLimit", value); } }
+        public ContactEmployees ContactEmployees { get { return Lines<ContactEmployees>("ContactEmployees"); } }
+        public BPAddresses BPAddresses { get { return Lines<BPAddresses>("BPAddresses"); } }
+    }
+
+    public class ContactEmployees : Lines<ContactEmployee> { }
+
+    public class ContactEmployee : DataObject
+    {
+        public string Name { get { return Get<string>("Name"); } set { Set("Name", value); } }
+        public string Position { get { return Get<string>("Position"); } set { Set("Position", value); } }
+        public string Phone1 { get { return Get<string>("Phone1"); } set { Set("Phone1", value); } }
+        public string E_Mail { get { return Get<string>("E_Mail"); } set { Set("E_Mail", value); } }
+        public DateTime DateOfBirth { get { return Get<DateTime>("DateOfBirth"); } set { Set("DateOfBirth", value); } }
+    }
+
+    public class BPAddresses : Lines<BPAddress> { }
+
+    public class BPAddress : DataObject
+    {
+        public string AddressName { get { return Get<string>("AddressName"); } set { Set("AddressName", value); } }
+        public string AddressType { get { return Get<string>("AddressType"); } set { Set("AddressType", value); } }
+        public string Street { get { return Get<string>("Street"); } set { Set("Street", value); } }
+        public string City { get { return Get<string>("City"); } set { Set("City", value); } }
+        public string ZipCode { get { return Get<string>("ZipCode"); } set { Set("ZipCode", value); } }
+        public string Country { get { return Get<string>("Country"); } set { Set("Country", value); } }
+    }
+
+    /// <summary>Marketing documents (orders, invoices, ...): header and item lines; the partner must exist.</summary>
+    public class Documents : BusinessObject
+    {
+        internal Documents(Company company, BoObjectTypes type) : base(company, type)
+        {
+        }
+
+        public int? DocEntry { get { return Get<int?>("DocEntry"); } set { Set("DocEntry", value); } }
+        public int? DocNum { get { return Get<int?>("DocNum"); } set { Set("DocNum", value); } }
+        public string DocumentSubType { get { return Get<string>("DocumentSubType"); } set { Set("DocumentSubType", value); } }
+        public int? Series { get { return Get<int?>("Series"); } set { Set("Series", value); } }
+        public string CardCode { get { return Get<string>("CardCode"); } set { Set("CardCode", value); } }
+        public string CardName { get { return Get<string>("CardName"); } set { Set("CardName", value); } }
+        public DateTime DocDate { get { return Get<DateTime>("DocDate"); } set { Set("DocDate", value); } }
+        public DateTime DocDueDate { get { return Get<DateTime>("DocDueDate"); } set { Set("DocDueDate", value); } }
+        public string NumAtCard { get { return Get<string>("NumAtCard"); } set { Set("NumAtCard", value); } }
+        public string DocCurrency { get { return Get<string>("DocCurrency"); } set { Set("DocCurrency", value); } }
+        public double DiscountPercent { get { return Get<double>("DiscountPercent"); } set { Set("DiscountPercent", value); } }
+        public string Comments { get { return Get<string>("Comments"); } set { Set("Comments", value); } }
+        public Document_Lines Lines { get { return base.Lines<Document_Lines>("Lines"); } }
+
+        internal override string Check(Store store)
+        {
+            if (string.IsNullOrEmpty(CardCode)) return "The document's CardCode is missing";
+            if (store.Load(((int)BoObjectTypes.oBusinessPartners).ToString(), CardCode) == null) return "Business partner '" + CardCode + "' does not exist";
+            if (Lines.Count == 0) return "The document has no lines";
+            return null;
+        }
+    }
+
+    public class Document_Lines : Lines<Document_Line> { }
+
+    public class Document_Line : DataObject
+    {
+        public string ItemCode { get { return Get<string>("ItemCode"); } set { Set("ItemCode", value); } }
+        public string ItemDescription { get { return Get<string>("ItemDescription"); } set { Set("ItemDescription", value); } }
+        public double Quantity { get { return Get<double>("Quantity"); } set { Set("Quantity", value); } }
+        public double Price { get { return Get<double>("Price"); } set { Set("Price", value); } }
+        public double DiscountPercent { get { return Get<double>("DiscountPercent"); } set { Set("DiscountPercent", value); } }
+        public string WarehouseCode { get { return Get<string>("WarehouseCode"); } set { Set("WarehouseCode", value); } }
+        public DateTime ShipDate { get { return Get<DateTime>("ShipDate"); } set { Set("ShipDate", value); } }
     }
 }

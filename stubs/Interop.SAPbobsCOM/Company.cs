@@ -6,6 +6,9 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Xml;
 
+// DTW reads the library's file version to choose the schema layout it parses (9.x: BO sections in sequence).
+[assembly: System.Reflection.AssemblyFileVersion("9.0.0.0")]
+
 namespace SAPbobsCOM
 {
     public interface ICompany
@@ -157,7 +160,10 @@ namespace SAPbobsCOM
                 case BoObjectTypes.BoBridge: return new SBObob(this);
                 case BoObjectTypes.oUserFields: return new UserFieldsMD(this);
                 case BoObjectTypes.oItems: return new Items(this);
-                default: return new BusinessObject(this, objectType);
+                case BoObjectTypes.oBusinessPartners: return new BusinessPartners(this);
+                default:
+                    var obj = new BusinessObject(this, objectType);
+                    return obj.DocTable != null ? new Documents(this, objectType) : obj;
             }
         }
 

@@ -11,7 +11,8 @@ create table OBOS ("ObjType" text not null, "ObjKey" text not null, "Xml" text n
 create table ONNM ("ObjType" text not null, "Field" text not null, "Last" integer not null, primary key ("ObjType", "Field"));
 
 -- User-defined objects, their child tables, user tables and user fields.
-create table OUDO ("Code" text primary key, "Name" text, "TableName" text, "TYPE" integer);
+-- DTW reads the type of a user-defined object as the fifth column of "select * from OUDO".
+create table OUDO ("Code" text primary key, "Name" text, "TableName" text, "LogTable" text, "TYPE" integer);
 create table UDO1 ("Code" text not null, "SonNum" integer not null, "TableName" text, primary key ("Code", "SonNum"));
 create table OUTB ("TableName" text primary key, "Descr" text, "ObjectType" integer not null default 0);
 create table CUFD ("TableID" text not null, "FieldID" integer not null, "AliasID" text not null, "Descr" text,

@@ -126,6 +126,12 @@ namespace DTW
                 errorFile = string.Empty;
             }
             logSt.UpdateLog(ref logNum, ref total, ref addOk, ref addErr, ref updOk, ref updErr, ref errorFile);
+            // the run's summary also goes to log\Run<logID>_Log.txt
+            MDIMain.DefInstance.logFileName = ModMain.getPathLogFiles() + "\\" + ModMain.C_FILENAME_LOGFILE.Replace("%1", logNum);
+            Directory.CreateDirectory(ModMain.getPathLogFiles());
+            File.WriteAllText(MDIMain.DefInstance.logFileName, string.Join("\r\n", new[] { "Run " + logNum + " " + logSt.dateTime + " " + logSt.userName + " " + logSt.company,
+                "Object " + ModMain.config.SelectSingleNode("Transfer/ObjectCode").InnerText + ", mode " + logSt.CUMMode, "Total " + total,
+                "Added " + addOk + ", failed " + addErr, "Updated " + updOk + ", failed " + updErr, "Error files " + errorFile }) + "\r\n");
             logSt.CloseLogs();
             logSt.CloseConnection();
         }

@@ -46,8 +46,7 @@ namespace DTW
                 AddValue = "0";
                 TestRunValue = "0";
                 // Flags are stored as "1" or "0", while AddAllItems, Rollback and MultiThread
-                // below are stored as the text form of an enum or bool, so readers of this file
-                // must parse each field its own way.
+                // below are stored as the text form of a bool; both read with convertStrToBool.
                 if (ckCreate.CheckState == CheckState.Checked)
                 {
                     AddValue = "1";
@@ -63,7 +62,7 @@ namespace DTW
                 config.SelectSingleNode("Transfer/Run/Import").InnerText = AddValue;
                 config.SelectSingleNode("Transfer/Run/Update").InnerText = UpdateValue;
                 config.SelectSingleNode("Transfer/Run/TestRun").InnerText = TestRunValue;
-                config.SelectSingleNode("Transfer/Run/AddAllItems").InnerText = Convert.ToString(ckAddAllItems.CheckState);
+                config.SelectSingleNode("Transfer/Run/AddAllItems").InnerText = Convert.ToString(ckAddAllItems.CheckState == CheckState.Checked);
                 config.SelectSingleNode("Transfer/Run/LineData").InnerText = Convert.ToString(_cboLineData.SelectedIndex);
                 config.SelectSingleNode("Transfer/FileExtractor/FilesTypes").InnerText = Convert.ToString(cboFileFormat.SelectedIndex);
                 config.SelectSingleNode("Transfer/Run/Rollback").InnerText = Convert.ToString(DTW.dlgError.DefInstance.optRollback.Checked);

@@ -1,0 +1,106 @@
+using System;
+using System.Data.Odbc;
+using System.Diagnostics;
+using System.IO;
+using DTW;
+using Xunit;
+
+// Import from an ODBC data source: a saved run with FilesTypes 3 logs on to the DSN of its
+// Extorlogin and runs each level's SQL through modODBCExtractor (odbc32 = unixODBC). The DSN is
+// an SQLite file of the SQLite3 driver (libsqliteodbc), named in this test's own odbc.ini.
+public class OdbcTests : IDisposable
+{
+    readonly string dir = Path.Combine(Path.GetTempPath(), "dtw-odbc-" + Guid.NewGuid().ToString("N"));
+
+    public OdbcTests()
+    {
+        Directory.CreateDirectory(dir);
+        Environment.SetEnvironmentVariable("ERP_STORE_ROOT", dir);
+        string ini = Path.Combine(dir, "odbc.ini");
+        File.WriteAllText(ini, "[DTWTEST]\nDriver=SQLite3\nDatabase=" + Path.Combine(dir, "source.db") + "\n\n" +
+            "[DTWMISSING]\nDriver=SQLite3\nDatabase=" + Path.Combine(dir, "none", "none.db") + "\nNoCreat=1\n");
+        Environment.SetEnvironmentVariable("ODBCINI", ini);
+        using (var source = new OdbcConnection("DSN=DTWTEST"))
+        {
+            source.Open();
+            foreach (string sql in new[] {
+                "create table BP (Code text, Name text, Credit real)",
+                "insert into BP values ('C1', 'Alpha', 1500.5), ('C2', 'Beta', 0)",
+                "create table BPC (Code text, Line int, Name text)",
+                "insert into BPC values ('C1', 0, 'Ann'), ('C1', 1, 'Bob'), ('C2', 0, 'Cid')" })
+            {
+                new OdbcCommand(sql, source).ExecuteNonQuery();
+            }
+        }
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(dir, true);
+    }
+
+    static int Start(string config)
+    {
+        string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DTW.exe");
+        bool mono = Type.GetType("Mono.Runtime") != null;
+        var start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "\"" + config + "\"") { UseShellExecute = false };
+        start.EnvironmentVariables["MONO_IOMAP"] = "all";
+        using (Process p = Process.Start(start))
+        {
+            Assert.True(p.WaitForExit(120000));
+            return p.ExitCode;
+        }
+    }
+
+    static SAPbobsCOM.BusinessPartners Partner(string code)
+    {
+        var company = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
+        Assert.Equal(0, company.Connect());
+        var bp = (SAPbobsCOM.BusinessPartners)company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.oBusinessPartners);
+        return bp.GetByKey(code) ? bp : null;
+    }
+
+    // The run the wizard saves for an ODBC source (CreatConfig5): DSN, user and encoded password
+    // in Extorlogin, one SQL statement per object level in Files (partners and their contacts).
+    string SaveRun(string dsn)
+    {
+        string config = Path.Combine(dir, "run.xml");
+        File.WriteAllText(config,
+            "<Transfer><Logon><UserName>manager</UserName><Password>" + modXMLHelper.encode("manager") + "</Password><Company>Demo</Company>" +
+            "<Server>local</Server><UserAuthentication>False</UserAuthentication><Language/><LicenseServer/><ChooseDB>False</ChooseDB>" +
+            "<DBType>0</DBType><DBUser/><SybasePort/><DBPassword/></Logon><ObjectCode>oBusinessPartners</ObjectCode>" +
+            "<FileExtractor><Extorlogin><ExID>dtw</ExID><ExPW>" + modXMLHelper.encode("dtw") + "</ExPW><ExDSN>" + dsn + "</ExDSN><ExDB/>" +
+            "<ExbHANA>False</ExbHANA><ExbSSL>False</ExbSSL></Extorlogin><FilesTypes>3</FilesTypes><Files>" +
+            "<BusinessPartners>select Code as RecordKey, Code as CardCode, Name as CardName, Credit as CreditLimit from BP</BusinessPartners>" +
+            "<ContactEmployees>select Code as RecordKey, Line as LineNum, Name from BPC</ContactEmployees></Files></FileExtractor>" +
+            "<Map><Fields><BusinessPartners><SourceFields><RecordKey/><CardCode/><CardName/><CreditLimit/></SourceFields><TargetFields>" +
+            "<RecordKey>RecordKey</RecordKey><CardCode>CardCode</CardCode><CardName>CardName</CardName><CreditLimit>CreditLimit</CreditLimit></TargetFields></BusinessPartners>" +
+            "<ContactEmployees><SourceFields><RecordKey/><LineNum/><Name/></SourceFields><TargetFields>" +
+            "<RecordKey>RecordKey</RecordKey><LineNum>LineNum</LineNum><Name>Name</Name></TargetFields></ContactEmployees></Fields></Map>" +
+            "<Run><Import>1</Import><Rollback>False</Rollback><MaxError>10</MaxError><Update>0</Update><TestRun>0</TestRun>" +
+            "<AddAllItems>False</AddAllItems><LineData>0</LineData><DataType>1</DataType><MultiThread>False</MultiThread><ThreadNum>4</ThreadNum></Run></Transfer>");
+        return config;
+    }
+
+    [Fact]
+    public void Saved_ODBC_run_imports_headers_and_lines_from_the_data_source()
+    {
+        Assert.Equal(0, Start(SaveRun("DTWTEST")));
+
+        var c1 = Partner("C1");
+        Assert.Equal("Alpha", c1.CardName);
+        Assert.Equal(1500.5, c1.CreditLimit);
+        Assert.Equal(new[] { "Ann", "Bob" }, new[] { c1.ContactEmployees.Item(0).Name, c1.ContactEmployees.Item(1).Name });
+        var c2 = Partner("C2");
+        Assert.Equal(1, c2.ContactEmployees.Count);
+        Assert.Equal("Cid", c2.ContactEmployees.Item(0).Name);
+    }
+
+    [Fact]
+    public void Saved_ODBC_run_refused_by_the_data_source_imports_nothing()
+    {
+        Assert.Equal(1, Start(SaveRun("DTWMISSING")));
+
+        Assert.Null(Partner("C1"));
+    }
+}

@@ -144,7 +144,19 @@ namespace DTW
             RunDataType = (ModCommon.DataType)DTW.ClassExtension.DTWStringToInt(config.SelectSingleNode("Transfer/Run/DataType").InnerText, 0);
             vCmp.XmlExportType = SAPbobsCOM.BoXmlExportTypes.xet_ExportImportMode;
             cs.setCurrBO2(config.SelectSingleNode("Transfer/ObjectCode").InnerText);
+            // the saved run's choice of threads, as CreatConfig5 wrote it from these settings
+            IsMultiThread = config.SelectSingleNode(ModCommon.C_RUN_MULTI_THREAD) != null && DTW.ClassExtension.convertStrToBool(config.SelectSingleNode(ModCommon.C_RUN_MULTI_THREAD).InnerText);
+            ThreadCount = DTW.ClassExtension.DTWStringToInt(config.SelectSingleNode(ModCommon.C_RUN_THREAD_NUM)?.InnerText, ThreadCount);
+            MultiThreadHandler.Instance.Config = config;
+            // the threads report to the main window; its handle brings their reports to this thread
+            IntPtr mainWindow = MDIMain.DefInstance.Handle;
             bool loaded = ModLoadSub.LoadObject3(ref config);
+            // a multi-threaded run goes on in its threads until the main window has written it up
+            while (MultiThreadHandler.Instance.IsJobRunning)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
             return loaded && ModLoadSub.logSt.AddFaiCnt + ModLoadSub.logSt.UpdFaiCnt == 0 ? 0 : 1;
         }
 

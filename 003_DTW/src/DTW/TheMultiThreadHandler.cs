@@ -95,6 +95,15 @@ namespace DTW
             }
         }
 
+        // From OnPrepareJob until OnJobFinished has written the run up.
+        public bool IsJobRunning
+        {
+            get
+            {
+                return m_threads != null && !bJobFinishedCalled;
+            }
+        }
+
         #endregion 属性
 
 
@@ -486,6 +495,7 @@ namespace DTW
                 aCompany.DbPassword = AtxDBPwd;
             }
             loginResult = aCompany.Connect();        //Code to connect to the company according to above mentioned parameter. Returns Success(0) if login can be done
+            functionReturnValue = loginResult == 0;
             // A non-zero Connect result is logged with the DI API's last error text.
             if (loginResult != 0)
             {

@@ -477,14 +477,14 @@ internal static class modAPImetaMaintain
 		{
 			defaultInterfaceFilenumber = Convert.ToString(FileSystem.FreeFile());
 			FileSystem.FileOpen((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), getdefaultfile(), OpenMode.Binary, OpenAccess.Default, OpenShare.Default, -1);
-			// Reads a number of characters equal to half the file length in bytes.
-			defaultinterfaceFilename = FileSystem.InputString((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), (int) FileSystem.LOF((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0)) / 2);
+			// Reads the whole file: one character per byte, as WriteLine stored it.
+			defaultinterfaceFilename = FileSystem.InputString((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), (int) FileSystem.LOF((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0)));
 			// WriteLine stores the path in quotes with a line break. Both are stripped here so the
-			// result is a bare path.
-			functionReturnValue = Strings.Replace(ModMain.offQuoted(ref defaultinterfaceFilename), "\r\n", "", 1, -1, CompareMethod.Binary);
+			// result is a bare path (the quote before the line break leaves a blank, trimmed too).
+			functionReturnValue = Strings.Trim(Strings.Replace(ModMain.offQuoted(ref defaultinterfaceFilename), "\r\n", "", 1, -1, CompareMethod.Binary));
 			FileSystem.FileClose((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0));
 
-			if (functionReturnValue == null)
+			if (string.IsNullOrEmpty(functionReturnValue))
 			{
 				functionReturnValue = getoriginalapimeta();
 				FileSystem.FileOpen((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), getdefaultfile(), OpenMode.Output, OpenAccess.Default, OpenShare.Default, -1);

@@ -29,6 +29,8 @@ namespace DTW
 		public ToolStripMenuItem mnuWizard;
 		public ToolStripMenuItem mnuLog;
 		public ToolStripMenuItem mnuScenario;
+		public ToolStripMenuItem mnuScenarioSchema;
+		public ToolStripMenuItem mnuScenarioByKey;
 		public ToolStripSeparator mnuFileSep;
 		public ToolStripMenuItem mnuExit;
 		public ToolStripMenuItem mnuTemplates;
@@ -111,6 +113,8 @@ namespace DTW
 			this.mnuWizard = new ToolStripMenuItem();
 			this.mnuLog = new ToolStripMenuItem();
 			this.mnuScenario = new ToolStripMenuItem();
+			this.mnuScenarioSchema = new ToolStripMenuItem();
+			this.mnuScenarioByKey = new ToolStripMenuItem();
 			this.mnuFileSep = new ToolStripSeparator();
 			this.mnuExit = new ToolStripMenuItem();
 			this.mnuTemplates = new ToolStripMenuItem();
@@ -149,7 +153,16 @@ namespace DTW
 			this.mnuLog.Click += new EventHandler(this.mnuLog_Click);
 			this.mnuScenario.Name = "mnuScenario";
 			this.mnuScenario.Text = "&Export Scenario";
-			this.mnuScenario.Click += new EventHandler(this.mnuScenario_Click);
+			this.mnuScenario.DropDownItems.AddRange(new ToolStripItem[] { this.mnuScenarioSchema, this.mnuScenarioByKey });
+			// frmScenario.method: 1 = the object's XML schema, 2 = the records of the keys in the input file
+			this.mnuScenarioSchema.Name = "mnuScenarioSchema";
+			this.mnuScenarioSchema.Text = "Export &Schema";
+			this.mnuScenarioSchema.Tag = 1;
+			this.mnuScenarioSchema.Click += new EventHandler(this.mnuScenario_Click);
+			this.mnuScenarioByKey.Name = "mnuScenarioByKey";
+			this.mnuScenarioByKey.Text = "Export Records by &Key";
+			this.mnuScenarioByKey.Tag = 2;
+			this.mnuScenarioByKey.Click += new EventHandler(this.mnuScenario_Click);
 			this.mnuFileSep.Name = "mnuFileSep";
 			this.mnuExit.Name = "mnuExit";
 			this.mnuExit.Text = "E&xit";
@@ -306,6 +319,8 @@ namespace DTW
 
 		private void mnuScenario_Click(object eventSender, EventArgs eventArgs)
 		{
+			frmScenario.DefInstance.method = (int)((ToolStripMenuItem)eventSender).Tag;
+			frmScenario.DefInstance.inputFile.Visible = frmScenario.DefInstance.method == 2;
 			frmScenario.DefInstance.ShowDialog(this);
 		}
 

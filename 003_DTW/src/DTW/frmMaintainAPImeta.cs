@@ -19,7 +19,11 @@ namespace DTW
 		public Button cmdChangeObject;
 		public ComboBox cboMI;
 		public TreeView APImetaTree;
+		public Label lblInterface;
+		public Button cmdSave;
+		public Button cmdReset;
 		public Button cmdClose;
+		public SaveFileDialog cdSave;
 
 		private static frmMaintainAPImeta m_vb6FormDefInstance;
 		private static bool m_InitializingDefInstance;
@@ -72,7 +76,11 @@ namespace DTW
 			this.cmdChangeObject = new Button();
 			this.cboMI = new ComboBox();
 			this.APImetaTree = new TreeView();
+			this.lblInterface = new Label();
+			this.cmdSave = new Button();
+			this.cmdReset = new Button();
 			this.cmdClose = new Button();
+			this.cdSave = new SaveFileDialog();
 			this.SuspendLayout();
 			this.lblObjectName.Location = new Point(12, 15);
 			this.lblObjectName.Name = "lblObjectName";
@@ -97,12 +105,30 @@ namespace DTW
 			this.cboMI.SelectedIndexChanged += new EventHandler(this.cboMI_SelectedIndexChanged);
 			this.APImetaTree.Location = new Point(12, 70);
 			this.APImetaTree.Name = "APImetaTree";
-			this.APImetaTree.Size = new Size(365, 313);
+			this.APImetaTree.Size = new Size(365, 290);
 			this.APImetaTree.TabIndex = 3;
+			// field names can be changed in place before the structure is saved
+			this.APImetaTree.LabelEdit = true;
+			this.lblInterface.BorderStyle = BorderStyle.Fixed3D;
+			this.lblInterface.Location = new Point(12, 366);
+			this.lblInterface.Name = "lblInterface";
+			this.lblInterface.Size = new Size(365, 19);
+			this.cmdSave.Location = new Point(140, 391);
+			this.cmdSave.Name = "cmdSave";
+			this.cmdSave.Size = new Size(75, 25);
+			this.cmdSave.TabIndex = 4;
+			this.cmdSave.Text = "Save...";
+			this.cmdSave.Click += new EventHandler(this.cmdSave_Click);
+			this.cmdReset.Location = new Point(221, 391);
+			this.cmdReset.Name = "cmdReset";
+			this.cmdReset.Size = new Size(75, 25);
+			this.cmdReset.TabIndex = 5;
+			this.cmdReset.Text = "Reset";
+			this.cmdReset.Click += new EventHandler(this.cmdReset_Click);
 			this.cmdClose.Location = new Point(302, 391);
 			this.cmdClose.Name = "cmdClose";
 			this.cmdClose.Size = new Size(75, 25);
-			this.cmdClose.TabIndex = 4;
+			this.cmdClose.TabIndex = 6;
 			this.cmdClose.Text = "Close";
 			this.cmdClose.Click += new EventHandler(this.cmdClose_Click);
 			this.AutoScaleDimensions = new SizeF(6f, 13f);
@@ -113,10 +139,14 @@ namespace DTW
 			this.Controls.Add(this.cmdChangeObject);
 			this.Controls.Add(this.cboMI);
 			this.Controls.Add(this.APImetaTree);
+			this.Controls.Add(this.lblInterface);
+			this.Controls.Add(this.cmdSave);
+			this.Controls.Add(this.cmdReset);
 			this.Controls.Add(this.cmdClose);
 			this.Font = new Font("Arial", 8f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
 			this.Name = "frmMaintainAPImeta";
 			this.Text = "API Metadata";
+			this.Load += new EventHandler(this.frmMaintainAPImeta_Load);
 			this.FormClosed += new FormClosedEventHandler(this.frmMaintainAPImeta_FormClosed);
 			this.ResumeLayout(false);
 			this.PerformLayout();
@@ -151,6 +181,43 @@ namespace DTW
 			{
 				exc.ErrorDealing();
 			}
+		}
+
+		/// <summary>
+		/// Shows the API metadata file in use (defaultinterface.data names it; apimeta.data by default).
+		/// </summary>
+		private void frmMaintainAPImeta_Load(object eventSender, EventArgs eventArgs)
+		{
+			lblInterface.Text = modAPImetaMaintain.getInterfaceFilename();
+		}
+
+		/// <summary>
+		/// Writes the shown structure, as its nodes now read, to an API metadata file chosen by the
+		/// user and makes that file the one in use.
+		/// </summary>
+		private void cmdSave_Click(object eventSender, EventArgs eventArgs)
+		{
+			try
+			{
+				APImetaTree.SelectedNode = APImetaTree.Nodes[0];
+				string text = modAPImetaMaintain.TreeViewToString(APImetaTree);
+				if (ModMain.loadTextControl(cdSave, lblInterface.Text, "APIFILE", true))
+				{
+					System.IO.File.WriteAllText(cdSave.FileName, text);
+					modAPImetaMaintain.SetdefaultInterface(cdSave.FileName);
+					lblInterface.Text = modAPImetaMaintain.getInterfaceFilename();
+				}
+			}
+			catch (Exception exc)
+			{
+				exc.ErrorDealing();
+			}
+		}
+
+		private void cmdReset_Click(object eventSender, EventArgs eventArgs)
+		{
+			modAPImetaMaintain.reSetInterface();
+			lblInterface.Text = modAPImetaMaintain.getInterfaceFilename();
 		}
 
 		private void cmdClose_Click(object eventSender, EventArgs eventArgs)

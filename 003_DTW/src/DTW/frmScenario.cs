@@ -151,7 +151,7 @@ namespace DTW
 			DTW.ClassExtension.LoadXML(ref oXML, xmlText);
 			if (ModMain.loadTextControl(cdSave, " ", "XML", true))
 			{ // savefile selector of .XML
-				oXML.Save(cdOpen.FileName);
+				oXML.Save(cdSave.FileName);
 			}
 		}
 		private void Command1_Click(Object eventSender, System.EventArgs eventArgs)
@@ -223,12 +223,12 @@ namespace DTW
 				{
 					DTW.ClassExtension.LoadXML(ref oLineDoc, m_bo.GetAsXML());
 					// appends the exported SAPmeory object details to file 'string (xml)
-					oHeaderDoc.ChildNodes[1].AppendChild(oLineDoc.ChildNodes[1].ChildNodes[0]);
+					oHeaderDoc.ChildNodes[1].AppendChild(oHeaderDoc.ImportNode(oLineDoc.ChildNodes[1].ChildNodes[0], true));
 				}
 			}
 			if (ModMain.loadTextControl(cdSave, " ", "XML", true))
 			{ // savefile selector of .XML
-				oHeaderDoc.Save(cdOpen.FileName);
+				oHeaderDoc.Save(cdSave.FileName);
 			}
 		}
 		private void frmScenario_Load(Object eventSender, System.EventArgs eventArgs)

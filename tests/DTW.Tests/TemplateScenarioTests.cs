@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using DTW;
+using OfficeOpenXml;
+using Xunit;
+
+// Field templates, UDO templates, API metadata and the scenario export, worked as a user does:
+// the main window starts, the logon form logs on, and each form's buttons are pressed. File
+// dialogs are answered by typing the file name and pressing Save.
+public class TemplateScenarioTests : IDisposable
+{
+    readonly string dir = Path.Combine(Path.GetTempPath(), "dtw-templates-" + Guid.NewGuid().ToString("N"));
+
+    public TemplateScenarioTests()
+    {
+        Directory.CreateDirectory(dir);
+        Environment.SetEnvironmentVariable("ERP_STORE_ROOT", dir);
+        // the company: three business partners, a user table and a user-defined object with user fields
+        var company = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
+        Assert.Equal(0, company.Connect());
+        var rs = (SAPbobsCOM.Recordset)company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
+        foreach (string sql in new[]
+        {
+            "insert into OUTB values ('MYTAB', 'Colours', 0), ('MYUDOT', 'Orders of mine', 1)",
+            "insert into CUFD (\"TableID\", \"FieldID\", \"AliasID\", \"Descr\", \"TypeID\", \"EditSize\") values ('@MYTAB', 0, 'Color', 'Colour name', 'A', 20), ('@MYUDOT', 0, 'Qty', 'Quantity', 'N', 11)",
+            "create table \"@MYTAB\" (\"Code\" text primary key, \"Name\" text, \"U_Color\" text)",
+            "create table \"@MYUDOT\" (\"Code\" text primary key, \"Name\" text, \"U_Qty\" real)",
+            "insert into OUDO (\"Code\", \"Name\", \"TableName\", \"TYPE\") values ('MYUDO', 'Mine', 'MYUDOT', 1)",
+        })
+        {
+            rs.DoQuery(sql);
+        }
+        foreach (string code in new[] { "C001", "C002", "V001" })
+        {
+            var bp = (SAPbobsCOM.BusinessPartners)company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.oBusinessPartners);
+            bp.CardCode = code;
+            bp.CardName = "Partner " + code;
+            Assert.Equal(0, bp.Add());
+        }
+        company.Disconnect();
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(dir, true);
+    }
+
+    // Starts the main window, logs on through the logon form, runs the job, closes the window.
+    static void InProgram(Action job)
+    {
+        ModMain.apiVer = new clsAPIVersion();
+        ModMain.config = new XmlDocument();
+        ModMain.IsRunSilently = true;
+        Exception failure = null;
+        bool loggedOn = false;
+        var timer = new Timer { Interval = 200 };
+        timer.Tick += (o, e) =>
+        {
+            try
+            {
+                if (!loggedOn)
+                {
+                    // the logon form is up; the job runs on the next tick, once it has closed
+                    loggedOn = true;
+                    frmLogin logon = frmLogin.DefInstance;
+                    logon.txtServer.Text = "local";
+                    logon.txtCompany.Text = "Demo";
+                    logon.txtUserName.Text = "manager";
+                    logon.txtPassword.Text = "manager";
+                    logon.cmdOK_Click(null, EventArgs.Empty);
+                    return;
+                }
+                timer.Stop();
+                job();
+            }
+            catch (Exception ex)
+            {
+                failure = ex;
+            }
+            MDIMain.DefInstance.Close();
+        };
+        timer.Start();
+        Application.Run(MDIMain.DefInstance);
+        if (failure != null)
+        {
+            throw new Exception("job failed", failure);
+        }
+    }
+
+    // Answers the next file dialog with the file name.
+    static void SaveAs(string file)
+    {
+        var timer = new Timer { Interval = 500 };
+        timer.Tick += (o, e) =>
+        {
+            timer.Stop();
+            var controls = new List<Control>();
+            Action<Control> walk = null;
+            walk = c => { controls.Add(c); foreach (Control child in c.Controls) walk(child); };
+            walk(Application.OpenForms.Cast<Form>().Last());
+            controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = file;
+            controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+        };
+        timer.Start();
+    }
+
+    static TreeNode Node(TreeView tree, string text)
+    {
+        return tree.GetAllRootNode().First(n => n.Text == text);
+    }
+
+    [Fact]
+    public void Field_template_of_a_user_table_holds_its_fields_with_their_descriptions()
+    {
+        InProgram(() =>
+        {
+            modAPImetaMaintain.iTemplateCategory = 3;
+            frmUDF form = frmUDF.DefInstance;
+            form.Show();
+            Node(form.tvwObjectStructure, "U_MYTAB").Checked = true;
+            form.lblFolderPath.Text = dir;
+            form.cmdGenerateTemplate.PerformClick();
+            form.Close();
+        });
+
+        string file = Path.Combine(dir, "Demo", "User Defined Data", "Tables(UDT)", "U_MYTAB", "U_MYTAB - U_MYTAB.xlt");
+        using (var package = new ExcelPackage(new FileInfo(file)))
+        {
+            ExcelWorksheet sheet = package.Workbook.Worksheets[1];
+            Assert.Equal(new object[] { "Code", "Name", "U_Color" }, new[] { sheet.Cells[1, 1].Value, sheet.Cells[1, 2].Value, sheet.Cells[1, 3].Value });
+            Assert.Equal("U_Color", sheet.Cells[2, 3].Value);
+            Assert.StartsWith("Description: Colour name", sheet.Cells[1, 3].Comment.Text);
+            Assert.Contains("Field Length: 20", sheet.Cells[1, 3].Comment.Text);
+        }
+    }
+
+    [Fact]
+    public void Udo_templates_show_the_structure_of_the_chosen_object()
+    {
+        InProgram(() =>
+        {
+            frmUDO form = frmUDO.DefInstance;
+            form.Show();
+            Assert.Equal(new object[] { "UDO_MYUDO" }, form.cboMI.Items.Cast<object>());
+            form.cboMI.SelectedIndex = 0;
+            Assert.Equal(new[] { "Code", "Name", "U_Qty" }, form.APImetaTree.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).Skip(1));
+            form.Close();
+        });
+    }
+
+    [Fact]
+    public void Api_metadata_of_the_chosen_object_is_saved_as_changed_and_kept_as_the_file_in_use()
+    {
+        string file = Path.Combine(dir, "partners.data");
+        string inUse = null;
+        InProgram(() =>
+        {
+            frmMaintainAPImeta form = frmMaintainAPImeta.DefInstance;
+            form.Show();
+            form.cmdChangeObject.PerformClick();
+            frmChangeObject choose = frmChangeObject.DefInstance;
+            choose.tvwObjectStructure.SelectedNode = Node(choose.tvwObjectStructure, "Business Partner Master Data");
+            choose.cmdOK.PerformClick();
+            Assert.Equal("oBusinessPartners", form.cboMI.Text);
+            Node(form.APImetaTree, "CardName").Text = "PartnerName";
+            SaveAs(file);
+            form.cmdSave.PerformClick();
+            inUse = modAPImetaMaintain.getInterfaceFilename();
+            form.cmdReset.PerformClick();
+            form.Close();
+        });
+
+        Assert.Equal(file, inUse);
+        string[] lines = File.ReadAllLines(file);
+        Assert.Equal(new[] { "BusinessPartners", "\tBusinessPartners", "\t\tCardCode", "\t\tPartnerName" }, lines.Take(4));
+        Assert.Contains("\tContactEmployees", lines);
+    }
+
+    [Fact]
+    public void Scenario_exports_the_schema_and_the_records_of_the_keys_into_one_file()
+    {
+        string schema = Path.Combine(dir, "schema.xml");
+        string records = Path.Combine(dir, "records.xml");
+        string keys = Path.Combine(dir, "keys.txt");
+        File.WriteAllText(keys, "C001\r\nV001\r\n");
+        InProgram(() =>
+        {
+            frmScenario form = frmScenario.DefInstance;
+            form.Show();
+            form.cboObjectName1.SelectedIndex = form.cboObjectName1.FindStringExact("oBusinessPartners");
+            form.method = 1;
+            form.inputFile.Visible = false;
+            SaveAs(schema);
+            form.cmdTool.PerformClick();
+            form.method = 2;
+            form.inputFile.Visible = true;
+            form.inputFile.Text = keys;
+            SaveAs(records);
+            form.cmdTool.PerformClick();
+            form.Close();
+        });
+
+        var doc = new XmlDocument();
+        doc.Load(schema);
+        Assert.NotNull(doc.SelectSingleNode("//*[@name='BusinessPartners']//*[@name='CardName']"));
+        doc.Load(records);
+        Assert.Equal(new[] { "C001", "V001" }, doc.SelectNodes("/BOM/BO/BusinessPartners/row/CardCode").Cast<XmlNode>().Select(n => n.InnerText));
+    }
+}

@@ -388,10 +388,10 @@ internal sealed partial class ModLoadSub
 	
 	private static object ErrorMessage(ref int pinx, ref string pErrMsg, ref int pStatus)
 	{
-		if (pStatus == ItemTransferType.eImport || pStatus == ItemTransferType.ePreviewSource)
+		if (pStatus == 1 || pStatus == ItemTransferType.ePreviewSource)
 		{
-			// The numeric prefix and the message are tab-separated. Import and source preview use
-			// one prefix, and every other status uses the other.
+			// The numeric prefix and the message are tab-separated. A failed add (status 1, as
+			// LogProcess is called) and source preview use one prefix, every other status the other.
 			return "65171" + '\t' + pErrMsg;
 		}
 		return "65173" + '\t' + pErrMsg;

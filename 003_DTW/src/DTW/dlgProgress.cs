@@ -86,9 +86,13 @@ namespace DTW
                 System.IntPtr frmhWnd = this.Handle;
 
                 // Removing SC_CLOSE takes Close off the system menu and disables the close box, so
-                // the dialog closes only through Cancel or Finish.
-                hmenu = GetSystemMenu(frmhWnd.ToInt32(), 0);
-                RemoveMenu(hmenu, SC_CLOSE, MF_BYCOMMAND);
+                // the dialog closes only through Cancel or Finish. The system menu is Windows' own:
+                // elsewhere the call would throw and skip the rest of this setup.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                {
+                    hmenu = GetSystemMenu(frmhWnd.ToInt32(), 0);
+                    RemoveMenu(hmenu, SC_CLOSE, MF_BYCOMMAND);
+                }
 
                 modWizard.LoadResStrings(this);
 

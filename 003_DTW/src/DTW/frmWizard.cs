@@ -310,6 +310,10 @@ namespace DTW
             for (i = 0; i <= tvwCount - 1; i++)
             {
                 this.cmdBrowse[i].Visible = true;
+                // Under Mono a control shown inside the list view is stacked under its item pane
+                // and can't be clicked; adding it again puts it on top.
+                this.tvwSelectFiles.Controls.Remove(this.cmdBrowse[i]);
+                this.tvwSelectFiles.Controls.Add(this.cmdBrowse[i]);
                 // A text of exactly "txt" is treated the same as empty, so that row is shown with
                 // no file selected.
                 if (!(this.txtFile[i].Text == "txt") && !string.IsNullOrEmpty(this.txtFile[i].Text))
@@ -342,6 +346,8 @@ namespace DTW
             for (i = 0; i < tvwCount; i++)
             {
                 this.cmdBrowse[i].Visible = true;
+                this.tvwSelectFiles.Controls.Remove(this.cmdBrowse[i]);
+                this.tvwSelectFiles.Controls.Add(this.cmdBrowse[i]);
             }
         }
 

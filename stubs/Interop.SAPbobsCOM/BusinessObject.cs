@@ -90,7 +90,7 @@ namespace SAPbobsCOM
         }
 
         /// <summary>Name of the object's key: DocEntry for documents, else its first own property or first header value.</summary>
-        private string KeyName
+        internal string KeyName
         {
             get
             {

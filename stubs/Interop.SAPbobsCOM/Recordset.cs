@@ -214,21 +214,57 @@ namespace SAPbobsCOM
             m_company = company;
         }
 
-        /// <summary>One row per column of the table: its name and size (user fields take their size from CUFD).</summary>
+        /// <summary>
+        /// One row per field of a table: name, size, type (BoFieldTypes number), default, key ("Y" for the
+        /// object's key), related table and description. A store table ("@" user tables) gives its columns;
+        /// an object's section (BusinessPartners, ContactEmployees, Orders, Lines, ...) gives the own
+        /// properties of its typed class, as its XML schema does. User fields take size, type, default and
+        /// description from CUFD. No relations are kept, so the related table is empty.
+        /// </summary>
         public Recordset GetTableFieldList(string tableName)
         {
             var store = m_company.Store;
             var table = new DataTable();
-            table.Columns.Add("Name", typeof(object));
-            table.Columns.Add("Size", typeof(object));
+            foreach (string c in new[] { "Name", "Size", "Type", "Default", "Key", "RelatedTable", "Description" })
+                table.Columns.Add(c, typeof(object));
+            string fieldTable = tableName;
             foreach (DataRow r in store.Query("pragma table_info(\"" + tableName.Replace("\"", "\"\"") + "\")").Rows)
             {
-                string name = Convert.ToString(r["name"]);
-                object size = name.StartsWith("U_")
-                    ? store.Scalar("select \"EditSize\" from CUFD where \"TableID\" = @p0 and \"AliasID\" = @p1", tableName, name.Substring(2))
-                    : null;
-                table.Rows.Add(name, size ?? 0);
+                string type = Convert.ToString(r["type"]).ToLowerInvariant();
+                if (!Convert.ToString(r["name"]).StartsWith("U_"))
+                    table.Rows.Add(r["name"], 0, (int)(type == "integer" ? BoFieldTypes.db_Numeric : type == "real" ? BoFieldTypes.db_Float : BoFieldTypes.db_Alpha),
+                        "", Convert.ToInt32(r["pk"]) > 0 ? "Y" : "N", "", "");
             }
+            if (table.Rows.Count == 0)
+            {
+                Type item = null;
+                string key = null;
+                BoObjectTypes objType;
+                var bo = Enum.TryParse("o" + tableName, out objType) ? m_company.GetBusinessObject(objType) as BusinessObject : null;
+                if (bo != null)
+                {
+                    item = bo.GetType();
+                    key = bo.KeyName;
+                    fieldTable = bo.FieldTable;
+                }
+                else
+                {
+                    var t = DataTypes.Find(tableName);
+                    if (t != null && typeof(LinesBase).IsAssignableFrom(t)) item = ((LinesBase)Activator.CreateInstance(t)).ItemType;
+                    else if (t != null && typeof(DataObject).IsAssignableFrom(t)) item = t;
+                    else
+                        item = typeof(BusinessObject).Assembly.GetTypes().Where(b => typeof(BusinessObject).IsAssignableFrom(b))
+                            .Select(b => DataTypes.Property(b, tableName)).Where(p => p != null && typeof(LinesBase).IsAssignableFrom(p.PropertyType))
+                            .Select(p => ((LinesBase)Activator.CreateInstance(p.PropertyType)).ItemType).FirstOrDefault();
+                }
+                if (item != null)
+                    foreach (var p in DataTypes.Own(item).Where(p => p.PropertyType.IsValueType || p.PropertyType == typeof(string)))
+                        table.Rows.Add(p.Name, 0, (int)DataTypes.FieldType(p.PropertyType), "", p.Name == key ? "Y" : "N", "", "");
+            }
+            foreach (DataRow r in store.Query("select \"AliasID\", \"Descr\", \"TypeID\", \"EditSize\", \"Dflt\" from CUFD where \"TableID\" in (@p0, @p1) order by \"FieldID\"",
+                tableName, fieldTable).Rows)
+                table.Rows.Add("U_" + r["AliasID"], r["EditSize"], (int)UserFieldsMD.TypeOf(Convert.ToString(r["TypeID"])),
+                    r["Dflt"] is DBNull ? "" : r["Dflt"], "N", "", r["Descr"] is DBNull ? "" : r["Descr"]);
             if (table.Rows.Count == 0) throw m_company.Throw(Errors.NotFound, "No table " + tableName);
             return new Recordset(m_company, table);
         }

@@ -26,7 +26,7 @@ public class TemplateScenarioTests : IDisposable
         foreach (string sql in new[]
         {
             "insert into OUTB values ('MYTAB', 'Colours', 0), ('MYUDOT', 'Orders of mine', 1)",
-            "insert into CUFD (\"TableID\", \"FieldID\", \"AliasID\", \"Descr\", \"TypeID\", \"EditSize\") values ('@MYTAB', 0, 'Color', 'Colour name', 'A', 20), ('@MYUDOT', 0, 'Qty', 'Quantity', 'N', 11)",
+            "insert into CUFD (\"TableID\", \"FieldID\", \"AliasID\", \"Descr\", \"TypeID\", \"EditSize\") values ('@MYTAB', 0, 'Color', 'Colour name', 'A', 20), ('@MYUDOT', 0, 'Qty', 'Quantity', 'N', 11), ('BusinessPartners', 0, 'Region', 'Sales region', 'A', 30)",
             "create table \"@MYTAB\" (\"Code\" text primary key, \"Name\" text, \"U_Color\" text)",
             "create table \"@MYUDOT\" (\"Code\" text primary key, \"Name\" text, \"U_Qty\" real)",
             "insert into OUDO (\"Code\", \"Name\", \"TableName\", \"TYPE\") values ('MYUDO', 'Mine', 'MYUDOT', 1)",
@@ -135,6 +135,39 @@ public class TemplateScenarioTests : IDisposable
             Assert.Equal("U_Color", sheet.Cells[2, 3].Value);
             Assert.StartsWith("Description: Colour name", sheet.Cells[1, 3].Comment.Text);
             Assert.Contains("Field Length: 20", sheet.Cells[1, 3].Comment.Text);
+        }
+    }
+
+    [Fact]
+    public void Field_template_of_a_business_object_holds_its_fields_and_user_fields()
+    {
+        InProgram(() =>
+        {
+            modAPImetaMaintain.iTemplateCategory = 3;
+            frmUDF form = frmUDF.DefInstance;
+            form.Show();
+            Node(form.tvwObjectStructure, "Business Partner Master Data").Checked = true;
+            form.lblFolderPath.Text = dir;
+            form.cmdGenerateTemplate.PerformClick();
+            form.Close();
+        });
+
+        // the header section lists the partner's own fields and its user field, the contacts section its lines
+        string folder = Path.Combine(dir, "Demo", "Business Partners", "Business Partner Master Data");
+        using (var package = new ExcelPackage(new FileInfo(Path.Combine(folder, "BusinessPartners - BusinessPartners.xlt"))))
+        {
+            ExcelWorksheet sheet = package.Workbook.Worksheets[1];
+            Assert.Equal(new object[] { "CardCode", "CardName" }, new[] { sheet.Cells[1, 1].Value, sheet.Cells[1, 2].Value });
+            ExcelRange region = sheet.Cells[1, sheet.Dimension.End.Column];
+            Assert.Equal("U_Region", region.Value);
+            Assert.StartsWith("Description: Sales region", region.Comment.Text);
+            Assert.Contains("Field Length: 30", region.Comment.Text);
+        }
+        using (var package = new ExcelPackage(new FileInfo(Path.Combine(folder, "ContactEmployees - ContactEmployees.xlt"))))
+        {
+            ExcelWorksheet sheet = package.Workbook.Worksheets[1];
+            Assert.Equal(new object[] { "ParentKey", "CardCode", "DateOfBirth" }, new[] { sheet.Cells[1, 1].Value, sheet.Cells[2, 1].Value, sheet.Cells[1, sheet.Dimension.End.Column].Value });
+            Assert.Contains("Format: YYYYMMDD", sheet.Cells[1, sheet.Dimension.End.Column].Comment.Text);
         }
     }
 

@@ -47,19 +47,26 @@ public class ImportTests : IDisposable, IClassFixture<ImportTests.ProgramCopy>
         Directory.CreateDirectory(folder);
         foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
             File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
-        AssemblyName name = new AssemblyName("dtw-import-host");
+        WriteHostExe(folder, "dtw-import-host", typeof(ImportTests).GetMethod("Host"));
+        return folder;
+    }
+
+    // Writes <folder>/<name>.exe, whose Main(args) calls host(args): a test body run in a process
+    // started beside the program's files. LogTemplateTests uses it too.
+    internal static void WriteHostExe(string folder, string hostName, MethodInfo host)
+    {
+        AssemblyName name = new AssemblyName(hostName);
         AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(name, AssemblyBuilderAccess.Save, folder);
         TypeBuilder type = assembly.DefineDynamicModule(name.Name, name.Name + ".exe").DefineType("Start", TypeAttributes.Public);
         MethodBuilder main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
         main.SetCustomAttribute(new CustomAttributeBuilder(typeof(STAThreadAttribute).GetConstructor(Type.EmptyTypes), new object[0]));
         ILGenerator il = main.GetILGenerator();
         il.Emit(OpCodes.Ldarg_0);
-        il.Emit(OpCodes.Call, typeof(ImportTests).GetMethod("Host"));
+        il.Emit(OpCodes.Call, host);
         il.Emit(OpCodes.Ret);
         type.CreateType();
         assembly.SetEntryPoint(main, PEFileKinds.WindowApplication);
         assembly.Save(name.Name + ".exe");
-        return folder;
     }
 
     // Starts exe (in the program copy) with args; the company store is under dir.

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Windows.Forms;
 using DTW;
 using Xunit;
@@ -30,18 +29,7 @@ public class LogTemplateTests
         string exe = Path.Combine(Folder, "dtw-logs-host.exe");
         if (!File.Exists(exe))
         {
-            AssemblyName name = new AssemblyName("dtw-logs-host");
-            AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(name, AssemblyBuilderAccess.Save, Folder);
-            TypeBuilder type = assembly.DefineDynamicModule(name.Name, name.Name + ".exe").DefineType("Start", TypeAttributes.Public);
-            MethodBuilder main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
-            main.SetCustomAttribute(new CustomAttributeBuilder(typeof(STAThreadAttribute).GetConstructor(Type.EmptyTypes), new object[0]));
-            ILGenerator il = main.GetILGenerator();
-            il.Emit(OpCodes.Ldarg_0);
-            il.Emit(OpCodes.Call, typeof(LogTemplateTests).GetMethod("Host"));
-            il.Emit(OpCodes.Ret);
-            type.CreateType();
-            assembly.SetEntryPoint(main, PEFileKinds.WindowApplication);
-            assembly.Save(name.Name + ".exe");
+            ImportTests.WriteHostExe(Folder, "dtw-logs-host", typeof(LogTemplateTests).GetMethod("Host"));
         }
         bool mono = Type.GetType("Mono.Runtime") != null;
         var start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + body) { UseShellExecute = false, RedirectStandardOutput = true };

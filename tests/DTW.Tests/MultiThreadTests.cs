@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -30,18 +29,6 @@ public class MultiThreadTests : IDisposable
         Directory.Delete(dir, true);
     }
 
-    static int Start(string config)
-    {
-        string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DTW.exe");
-        bool mono = Type.GetType("Mono.Runtime") != null;
-        var start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "\"" + config + "\"") { UseShellExecute = false };
-        start.EnvironmentVariables["MONO_IOMAP"] = "all";
-        using (Process p = Process.Start(start))
-        {
-            Assert.True(p.WaitForExit(120000));
-            return p.ExitCode;
-        }
-    }
 
     [Fact]
     public void Saved_multi_threaded_run_imports_each_record_once_and_files_the_failures()
@@ -69,7 +56,7 @@ public class MultiThreadTests : IDisposable
         string errorFiles = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "error files");
         var before = new HashSet<string>(Directory.Exists(errorFiles) ? Directory.GetDirectories(errorFiles) : new string[0]);
 
-        Assert.Equal(1, Start(config));
+        Assert.Equal(1, StartTests.Start(config));
 
         var company = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
         Assert.Equal(0, company.Connect());

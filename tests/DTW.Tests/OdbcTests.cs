@@ -1,6 +1,5 @@
 using System;
 using System.Data.Odbc;
-using System.Diagnostics;
 using System.IO;
 using DTW;
 using Xunit;
@@ -39,18 +38,6 @@ public class OdbcTests : IDisposable
         Directory.Delete(dir, true);
     }
 
-    static int Start(string config)
-    {
-        string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DTW.exe");
-        bool mono = Type.GetType("Mono.Runtime") != null;
-        var start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "\"" + config + "\"") { UseShellExecute = false };
-        start.EnvironmentVariables["MONO_IOMAP"] = "all";
-        using (Process p = Process.Start(start))
-        {
-            Assert.True(p.WaitForExit(120000));
-            return p.ExitCode;
-        }
-    }
 
     static SAPbobsCOM.BusinessPartners Partner(string code)
     {
@@ -85,7 +72,7 @@ public class OdbcTests : IDisposable
     [Fact]
     public void Saved_ODBC_run_imports_headers_and_lines_from_the_data_source()
     {
-        Assert.Equal(0, Start(SaveRun("DTWTEST")));
+        Assert.Equal(0, StartTests.Start(SaveRun("DTWTEST")));
 
         var c1 = Partner("C1");
         Assert.Equal("Alpha", c1.CardName);
@@ -99,7 +86,7 @@ public class OdbcTests : IDisposable
     [Fact]
     public void Saved_ODBC_run_refused_by_the_data_source_imports_nothing()
     {
-        Assert.Equal(1, Start(SaveRun("DTWMISSING")));
+        Assert.Equal(1, StartTests.Start(SaveRun("DTWMISSING")));
 
         Assert.Null(Partner("C1"));
     }

@@ -23,7 +23,8 @@ public class StartTests : IDisposable
     }
 
     // Starts the program as a user does; its files (dtw.mdb, ...) are beside it in this folder.
-    static int Start(string config)
+    // The other classes that run a saved configuration start it through this too.
+    internal static int Start(string config)
     {
         string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DTW.exe");
         bool mono = Type.GetType("Mono.Runtime") != null;

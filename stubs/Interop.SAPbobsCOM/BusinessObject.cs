@@ -642,6 +642,14 @@ namespace SAPbobsCOM
         public BPAddresses BPAddresses { get { return Lines<BPAddresses>("BPAddresses"); } }
     }
 
+    /// <summary>Journal entries, kept as any other business object.</summary>
+    public class JournalEntries : BusinessObject
+    {
+        internal JournalEntries(Company company) : base(company, BoObjectTypes.oJournalEntries)
+        {
+        }
+    }
+
     public class ContactEmployees : Lines<ContactEmployee> { }
 
     public class ContactEmployee : DataObject

@@ -161,6 +161,7 @@ namespace SAPbobsCOM
                 case BoObjectTypes.oUserFields: return new UserFieldsMD(this);
                 case BoObjectTypes.oItems: return new Items(this);
                 case BoObjectTypes.oBusinessPartners: return new BusinessPartners(this);
+                case BoObjectTypes.oJournalEntries: return new JournalEntries(this);
                 default:
                     var obj = new BusinessObject(this, objectType);
                     return obj.DocTable != null ? new Documents(this, objectType) : obj;

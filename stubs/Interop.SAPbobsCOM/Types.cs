@@ -235,6 +235,7 @@ namespace SAPbobsCOM
         public void UpdateProject(Project data) { Update(data); }
         public ProjectParams AddProject(Project data) { return Add(data); }
     }
+    public class RecurringTransactionService : Service<RecurringTransaction, RecurringTransactionParams> { }
     public class ReportLayoutsService : Service<ReportLayout, ReportLayoutParams>
     {
         public ReportLayoutParams AddReportLayout(ReportLayout data) { return Add(data); }
@@ -345,6 +346,8 @@ namespace SAPbobsCOM
         public WTDCode Get(WTDCodeParams keys) { return GetByParams(keys); }
         public new WTDCode Add(WTDCode data) { AddData((DataObject)(object)data); return data; }
         public WTDCode Update(WTDCodeParams keys, WTDCode data) { foreach (string k in KeyNames(keys)) ((DataObject)(object)data).SetValue(k, keys.GetValue(k)); UpdateData((DataObject)(object)data); return data; }
+        public WTDCodeParams AddWTDCode(WTDCode data) { return base.Add(data); }
+        public void UpdateWTDCode(WTDCode data) { Update(data); }
     }
     public class AccountCategory : DataObject
     {
@@ -752,6 +755,11 @@ namespace SAPbobsCOM
         public string Code { get { return Get<string>("Code"); } set { Set("Code", value); } }
     }
     public class ProjectParams : DataObject
+    {
+        public string Code { get { return Get<string>("Code"); } set { Set("Code", value); } }
+    }
+    public class RecurringTransaction : DataObject { }
+    public class RecurringTransactionParams : DataObject
     {
         public string Code { get { return Get<string>("Code"); } set { Set("Code", value); } }
     }

@@ -91,3 +91,4 @@ namespace DTW
         }
     }
 }
+namespace DTWClasses { } // named only by the using above

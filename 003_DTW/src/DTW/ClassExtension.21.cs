@@ -6,6 +6,7 @@ namespace DTW
 {
     public static partial class ClassExtension
     {
+#if UNUSED_COPY // declared in ClassExtension.19.cs, which is built
         /// <summary>
         /// Reads the key from DmcId on the fetched record, so a record must already be loaded into
         /// objDataInterface before calling this.
@@ -14,6 +15,7 @@ namespace DTW
         {
             return aliObj.objDataInterface.DmcId.ToString();
         }
+#endif
 
         public static void DciGetByKey(this NewVersionExposeObj dciObj, string strKey)
         {

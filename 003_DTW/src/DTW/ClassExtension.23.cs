@@ -8,6 +8,8 @@ namespace DTW
     {
         private sealed partial class NcmObjAccessor
         {
+            public NewVersionExposeObj ncmObj;
+
             /// <summary>
             /// Loads the record with this key and overwrites it from the XML only when the loaded
             /// entry's text equals strKey; otherwise the object is left as GetByKey left it.

@@ -1,7 +1,7 @@
 namespace DTW {
 	public static partial class ClassExtension {
 
-		sealed partial class SublevelCodeContext { public void ApplyXml(string xmlSchema, string strKey) {
+		sealed partial class SublevelCodeContext { public NewVersionExposeObj bslObj; public void ApplyXml(string xmlSchema, string strKey) {
 			
 			bslObj.GetByKey(strKey);
 

@@ -8,6 +8,8 @@ namespace DTW
     {
         private sealed partial class DppObjClosure
         {
+            public NewVersionExposeObj dppObj;
+
             /// <summary>
             /// Loads the record for strKey, then overwrites its data from xmlSchema only if the
             /// loaded code equals strKey, so a failed or mismatched lookup leaves the XML

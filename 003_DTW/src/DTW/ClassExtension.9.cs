@@ -22,10 +22,12 @@ namespace DTW
             }
         }
 
+#if UNUSED_COPY // GetCode is declared in ClassExtension.10.cs, which is built
         private static string GetCode(NewVersionExposeObj adgObj)
         {
             return adgObj.objDataInterface.Code;
         }
+#endif
 
         private static string GetCodeText(NewVersionExposeObj adgObj)
         {
@@ -52,21 +54,25 @@ namespace DTW
             }
         }
 
+#if UNUSED_COPY // declared in ClassExtension.4.cs, which is built
         private static string GetAbsEntry(NewVersionExposeObj dcgObj)
         {
             return dcgObj.objDataInterface.AbsEntry.ToString();
         }
+#endif
 
         private static string GetAbsEntryText(NewVersionExposeObj dcgObj)
         {
             return dcgObj.objDataInterface.AbsEntry.ToString();
         }
 
+#if UNUSED_COPY // declared in ClassExtension.4.cs, which is built
         private static void LoadByAbsEntry(NewVersionExposeObj dcgObj, string strKey)
         {
             dcgObj.objParams.AbsEntry = DTWStringToInt(strKey, 0);
             dcgObj.objDataInterface = dcgObj.objService.Get(dcgObj.objParams);
         }
+#endif
     }
 
    

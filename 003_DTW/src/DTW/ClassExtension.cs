@@ -13,6 +13,7 @@ namespace DTW
         /// plain integer comparison against it.
         /// </summary>
         public const int VERSION_9_0_0_PL04 = 900056;
+#if UNUSED_COPY // declared in ClassExtension.3.cs, which is built
         private static bool VersionHighSeven = false;
         private static bool VersionHighEight = false;
         private static bool VersionHighEightOne = false;
@@ -21,6 +22,7 @@ namespace DTW
         /// Zero until a version is recorded, so it compares below every release threshold.
         /// </summary>
         public static int apiVersionInt32 = 0;
+#endif
 		private static Action cachedFirstAction;
         	private static Action cachedSecondAction;
 	}

@@ -85,6 +85,12 @@ namespace DTW {
         /// </summary>
 		public Func<string> GetUpdateDataKey { get; set; }
         /// <summary>
+        /// the expressions that load by key and apply the XML, and that return the key value (set in ClassExtension.22.cs)
+        /// </summary>
+		public Action<string, string> SetByKey { get; set; }
+		public Func<string> GetkeyValue { get; set; }
+		public Func<string> GetServiceGetProperty { get; set; }
+        /// <summary>
         /// 主键字段名
         /// </summary>
 		public string primaryKey { get; set; }

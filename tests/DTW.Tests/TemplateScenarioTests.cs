@@ -139,7 +139,7 @@ public class TemplateScenarioTests : IDisposable
     }
 
     [Fact]
-    public void Field_template_of_a_business_object_holds_its_fields_and_user_fields()
+    public void Field_template_of_a_business_object_holds_the_record_key_its_fields_and_user_fields()
     {
         InProgram(() =>
         {
@@ -152,12 +152,13 @@ public class TemplateScenarioTests : IDisposable
             form.Close();
         });
 
-        // the header section lists the partner's own fields and its user field, the contacts section its lines
+        // the header section starts with the RecordKey the import reads as its first column, then lists the
+        // partner's own fields and its user field; the contacts section lists its lines
         string folder = Path.Combine(dir, "Demo", "Business Partners", "Business Partner Master Data");
         using (var package = new ExcelPackage(new FileInfo(Path.Combine(folder, "BusinessPartners - BusinessPartners.xlt"))))
         {
             ExcelWorksheet sheet = package.Workbook.Worksheets[1];
-            Assert.Equal(new object[] { "CardCode", "CardName" }, new[] { sheet.Cells[1, 1].Value, sheet.Cells[1, 2].Value });
+            Assert.Equal(new object[] { "RecordKey", "CardCode", "CardName" }, new[] { sheet.Cells[1, 1].Value, sheet.Cells[1, 2].Value, sheet.Cells[1, 3].Value });
             ExcelRange region = sheet.Cells[1, sheet.Dimension.End.Column];
             Assert.Equal("U_Region", region.Value);
             Assert.StartsWith("Description: Sales region", region.Comment.Text);

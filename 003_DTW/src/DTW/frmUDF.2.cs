@@ -160,8 +160,9 @@ namespace DTW
 					}
 				}
 
-				//build node listing for fields
-				if (ModMain.cs.boTreeNodeArray().GetUpperBound(0) == 2)
+				//build node listing for fields; the header keeps its field 0, RecordKey when there are lines,
+				//which the import reads as the first column
+				if (ModMain.cs.boTreeNodeArray().GetUpperBound(0) == 2 || i == 2)
 				{
 					pos = 0;
 				}

@@ -77,15 +77,14 @@ public partial class clsSBOStructure
 						temparraydbsize[1] = "LineNum";
 						temparraydbsize[2] = "Code";
 						temparraydbtable = new string[Ncolumn + 3];
-						temparraydbtable[0] = "RecordKey";
-						temparraydbtable[1] = "LineNum";
-						temparraydbtable[2] = "Code";
+						temparraydbtable[0] = oUserTable.TableName;
+						temparraydbtable[1] = oUserTable.TableName;
+						temparraydbtable[2] = oUserTable.TableName;
 						for (j = 0; j <= Ncolumn - 1; j++)
 						{
 							temparraydb[j + 3] = oUserTable.UserFields.Fields.Item(j).Name;
 							temparraydbdesc[j + 3] = oUserTable.UserFields.Fields.Item(j).Description;
-							// The type list is filled with the field name, not a data type.
-							temparraydbtype[j + 3] = oUserTable.UserFields.Fields.Item(j).Name;
+							temparraydbtype[j + 3] = oUserTable.UserFields.Fields.Item(j).Type.ToString();
 							temparraydbsize[j + 3] = oUserTable.UserFields.Fields.Item(j).Size.ToString();
 							temparraydbtable[j + 3] = oUserTable.TableName;
 						}
@@ -116,13 +115,13 @@ public partial class clsSBOStructure
 						temparraydbsize[0] = "RecordKey";
 						temparraydbsize[1] = "LineNum";
 						temparraydbtable = new string[Ncolumn + 2];
-						temparraydbtable[0] = "RecordKey";
-						temparraydbtable[1] = "LineNum";
+						temparraydbtable[0] = oUserTable.TableName;
+						temparraydbtable[1] = oUserTable.TableName;
 						for (j = 0; j <= Ncolumn - 1; j++)
 						{
 							temparraydb[j + 2] = oUserTable.UserFields.Fields.Item(j).Name;
 							temparraydbdesc[j + 2] = oUserTable.UserFields.Fields.Item(j).Description;
-							temparraydbtype[j + 2] = oUserTable.UserFields.Fields.Item(j).Name;
+							temparraydbtype[j + 2] = oUserTable.UserFields.Fields.Item(j).Type.ToString();
 							temparraydbsize[j + 2] = oUserTable.UserFields.Fields.Item(j).Size.ToString();
 							temparraydbtable[j + 2] = oUserTable.TableName;
 						}

@@ -351,7 +351,7 @@ public partial class clsSBOStructure
                 }
             }
         }
-        else if (Strings.Left(strObjType,4)=="UDO_")
+        else if (Strings.Left(strObjType,4)=="UDO_" && !string.IsNullOrEmpty(strTable))
         {
             oBOOb = (SAPbobsCOM.SBObob)ModMain.vCmp.GetBusinessObject(BoObjectTypes.BoBridge);
             oRecOb = (Recordset)ModMain.vCmp.GetBusinessObject(BoObjectTypes.BoRecordset);
@@ -467,7 +467,7 @@ public partial class clsSBOStructure
             oRecOb = (Recordset)ModMain.vCmp.GetBusinessObject(BoObjectTypes.BoRecordset);
 
             // A flag of 1 means a user table, so "@" is put in front of the table name.
-            if (iUDTFlag == 1)
+            if (iUDTFlag == 1 && !string.IsNullOrEmpty(strTable))
             {
                 oRecOb = oBOOb.GetTableFieldList("@" + strTable);
             }

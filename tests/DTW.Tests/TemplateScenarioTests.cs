@@ -173,6 +173,39 @@ public class TemplateScenarioTests : IDisposable
     }
 
     [Fact]
+    public void Field_template_of_a_udo_child_table_gives_each_field_its_type_and_size()
+    {
+        // the user-defined object gets a child table with two user fields
+        var company = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
+        Assert.Equal(0, company.Connect());
+        var rs = (SAPbobsCOM.Recordset)company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
+        rs.DoQuery("insert into OUTB values ('MYUDOL', 'Lines of mine', 2)");
+        rs.DoQuery("insert into CUFD (\"TableID\", \"FieldID\", \"AliasID\", \"Descr\", \"TypeID\", \"EditSize\") values ('@MYUDOL', 0, 'Item', 'Item code', 'A', 20), ('@MYUDOL', 1, 'Amt', 'Amount', 'N', 11)");
+        rs.DoQuery("create table \"@MYUDOL\" (\"Code\" text, \"LineId\" integer, \"U_Item\" text, \"U_Amt\" real)");
+        rs.DoQuery("insert into UDO1 values ('MYUDO', 1, 'MYUDOL')");
+        company.Disconnect();
+        InProgram(() =>
+        {
+            modAPImetaMaintain.iTemplateCategory = 3;
+            frmUDF form = frmUDF.DefInstance;
+            form.Show();
+            Node(form.tvwObjectStructure, "UDO_MYUDO").Checked = true;
+            form.lblFolderPath.Text = dir;
+            form.cmdGenerateTemplate.PerformClick();
+            form.Close();
+        });
+
+        string file = Path.Combine(dir, "Demo", "User Defined Data", "Objects(UDO)", "UDO_MYUDO", "MYUDOL - MYUDOL.xlt");
+        using (var package = new ExcelPackage(new FileInfo(file)))
+        {
+            ExcelWorksheet sheet = package.Workbook.Worksheets[1];
+            Assert.Equal(new object[] { "ParentKey", "LineNum", "Code", "U_Item", "U_Amt" }, Enumerable.Range(1, 5).Select(c => sheet.Cells[1, c].Value));
+            Assert.Contains("Type: Alphanumeric\nField Length: 20", sheet.Cells[1, 4].Comment.Text.Replace("\r", ""));
+            Assert.Contains("Type: Numeric\nField Length: 11", sheet.Cells[1, 5].Comment.Text.Replace("\r", ""));
+        }
+    }
+
+    [Fact]
     public void Udo_templates_show_the_structure_of_the_chosen_object()
     {
         InProgram(() =>

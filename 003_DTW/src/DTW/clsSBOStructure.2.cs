@@ -710,7 +710,7 @@ namespace DTW
             string fullDescKey, fullDesc,strTemp;
             // For UDO_ objects the table is always read as a user table with the "@" prefix,
             // whatever iUDTFlag is. The key still carries the flag the caller passed.
-            if (Strings.Left(strBO, 4) == "UDO_") {
+            if (Strings.Left(strBO, 4) == "UDO_" && !string.IsNullOrEmpty(strTable)) {
                 Sboobj = (SAPbobsCOM.SBObob)((SAPbobsCOM.ICompany)ModMain.vCmp).GetBusinessObject(BoObjectTypes.BoBridge);
                 oRs = (SAPbobsCOM.Recordset)((SAPbobsCOM.ICompany)ModMain.vCmp).GetBusinessObject(BoObjectTypes.BoRecordset);
                 oRs = ((SAPbobsCOM.ISBObob)Sboobj).GetTableFieldList("@" + strTable);

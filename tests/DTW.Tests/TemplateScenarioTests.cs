@@ -108,6 +108,25 @@ public class TemplateScenarioTests : IDisposable
         timer.Start();
     }
 
+    // Shows message boxes while action runs and returns the text of the one it gave, closing it.
+    static string Box(Action action)
+    {
+        string text = null;
+        var timer = new Timer { Interval = 500 };
+        timer.Tick += (o, e) =>
+        {
+            timer.Stop();
+            Form box = Application.OpenForms.Cast<Form>().Last();
+            text = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
+            box.Close();
+        };
+        timer.Start();
+        ModMain.IsRunSilently = false;
+        action();
+        ModMain.IsRunSilently = true;
+        return text;
+    }
+
     static TreeNode Node(TreeView tree, string text)
     {
         return tree.GetAllRootNode().First(n => n.Text == text);
@@ -245,6 +264,30 @@ public class TemplateScenarioTests : IDisposable
         string[] lines = File.ReadAllLines(file);
         Assert.Equal(new[] { "BusinessPartners", "\tBusinessPartners", "\t\tCardCode", "\t\tPartnerName" }, lines.Take(4));
         Assert.Contains("\tContactEmployees", lines);
+    }
+
+    [Fact]
+    public void Api_metadata_shows_what_it_loaded_after_reset_and_a_category_and_saves_only_a_chosen_object()
+    {
+        InProgram(() =>
+        {
+            frmMaintainAPImeta form = frmMaintainAPImeta.DefInstance;
+            form.Show();
+            Assert.Equal("Please select object", Box(form.cmdSave.PerformClick));
+            form.cmdChangeObject.PerformClick();
+            frmChangeObject choose = frmChangeObject.DefInstance;
+            choose.tvwObjectStructure.SelectedNode = Node(choose.tvwObjectStructure, "Business Partner Master Data");
+            choose.cmdOK.PerformClick();
+            Node(form.APImetaTree, "CardName").Text = "PartnerName";
+            form.cmdReset.PerformClick();
+            Assert.Equal("CardName", Node(form.APImetaTree, "CardName").Text);
+            form.cmdChangeObject.PerformClick();
+            choose = frmChangeObject.DefInstance;
+            choose.tvwObjectStructure.SelectedNode = Node(choose.tvwObjectStructure, "Administration");
+            choose.cmdOK.PerformClick();
+            Assert.Equal(0, form.APImetaTree.Nodes.Count);
+            form.Close();
+        });
     }
 
     [Fact]

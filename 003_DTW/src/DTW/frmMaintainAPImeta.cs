@@ -160,12 +160,18 @@ namespace DTW
 		}
 
 		/// <summary>
-		/// Reads the chosen object's structure (all nodes, then metadata only) and lists it.
+		/// Reads the chosen object's structure (all nodes, then metadata only) and lists it; a
+		/// selection that names no object (a category) lists nothing.
 		/// </summary>
 		public void cboMI_SelectedIndexChanged(object eventSender, EventArgs eventArgs)
 		{
 			try
 			{
+				APImetaTree.Nodes.Clear();
+				if (string.IsNullOrEmpty(cboMI.Text))
+				{
+					return;
+				}
 				modAPImetaMaintain.iTemplateCategory = 1;
 				ModMain.vCmp.XmlExportType = SAPbobsCOM.BoXmlExportTypes.xet_AllNodes;
 				ModMain.cs.setCurrBO2(cboMI.Text);
@@ -199,6 +205,11 @@ namespace DTW
 		{
 			try
 			{
+				if (APImetaTree.Nodes.Count == 0)
+				{
+					ClassExtension.ErrorDealing("Please select object");
+					return;
+				}
 				APImetaTree.SelectedNode = APImetaTree.Nodes[0];
 				string text = modAPImetaMaintain.TreeViewToString(APImetaTree);
 				if (ModMain.loadTextControl(cdSave, lblInterface.Text, "APIFILE", true))
@@ -218,6 +229,8 @@ namespace DTW
 		{
 			modAPImetaMaintain.reSetInterface();
 			lblInterface.Text = modAPImetaMaintain.getInterfaceFilename();
+			// the shown structure goes back to the object as read, without the names changed in place
+			cboMI_SelectedIndexChanged(null, EventArgs.Empty);
 		}
 
 		private void cmdClose_Click(object eventSender, EventArgs eventArgs)

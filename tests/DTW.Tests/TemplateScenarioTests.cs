@@ -108,6 +108,25 @@ public class TemplateScenarioTests : IDisposable
         timer.Start();
     }
 
+    // Shows message boxes while action runs and returns the text of the one it gave, closing it.
+    static string Box(Action action)
+    {
+        string text = null;
+        var timer = new Timer { Interval = 500 };
+        timer.Tick += (o, e) =>
+        {
+            timer.Stop();
+            Form box = Application.OpenForms.Cast<Form>().Last();
+            text = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
+            box.Close();
+        };
+        timer.Start();
+        ModMain.IsRunSilently = false;
+        action();
+        ModMain.IsRunSilently = true;
+        return text;
+    }
+
     static TreeNode Node(TreeView tree, string text)
     {
         return tree.GetAllRootNode().First(n => n.Text == text);
@@ -139,7 +158,7 @@ public class TemplateScenarioTests : IDisposable
     }
 
     [Fact]
-    public void Field_template_of_a_business_object_holds_its_fields_and_user_fields()
+    public void Field_template_of_a_business_object_holds_the_record_key_its_fields_and_user_fields()
     {
         InProgram(() =>
         {
@@ -152,12 +171,13 @@ public class TemplateScenarioTests : IDisposable
             form.Close();
         });
 
-        // the header section lists the partner's own fields and its user field, the contacts section its lines
+        // the header section starts with the RecordKey the import reads as its first column, then lists the
+        // partner's own fields and its user field; the contacts section lists its lines
         string folder = Path.Combine(dir, "Demo", "Business Partners", "Business Partner Master Data");
         using (var package = new ExcelPackage(new FileInfo(Path.Combine(folder, "BusinessPartners - BusinessPartners.xlt"))))
         {
             ExcelWorksheet sheet = package.Workbook.Worksheets[1];
-            Assert.Equal(new object[] { "CardCode", "CardName" }, new[] { sheet.Cells[1, 1].Value, sheet.Cells[1, 2].Value });
+            Assert.Equal(new object[] { "RecordKey", "CardCode", "CardName" }, new[] { sheet.Cells[1, 1].Value, sheet.Cells[1, 2].Value, sheet.Cells[1, 3].Value });
             ExcelRange region = sheet.Cells[1, sheet.Dimension.End.Column];
             Assert.Equal("U_Region", region.Value);
             Assert.StartsWith("Description: Sales region", region.Comment.Text);
@@ -168,6 +188,39 @@ public class TemplateScenarioTests : IDisposable
             ExcelWorksheet sheet = package.Workbook.Worksheets[1];
             Assert.Equal(new object[] { "ParentKey", "CardCode", "DateOfBirth" }, new[] { sheet.Cells[1, 1].Value, sheet.Cells[2, 1].Value, sheet.Cells[1, sheet.Dimension.End.Column].Value });
             Assert.Contains("Format: YYYYMMDD", sheet.Cells[1, sheet.Dimension.End.Column].Comment.Text);
+        }
+    }
+
+    [Fact]
+    public void Field_template_of_a_udo_child_table_gives_each_field_its_type_and_size()
+    {
+        // the user-defined object gets a child table with two user fields
+        var company = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
+        Assert.Equal(0, company.Connect());
+        var rs = (SAPbobsCOM.Recordset)company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
+        rs.DoQuery("insert into OUTB values ('MYUDOL', 'Lines of mine', 2)");
+        rs.DoQuery("insert into CUFD (\"TableID\", \"FieldID\", \"AliasID\", \"Descr\", \"TypeID\", \"EditSize\") values ('@MYUDOL', 0, 'Item', 'Item code', 'A', 20), ('@MYUDOL', 1, 'Amt', 'Amount', 'N', 11)");
+        rs.DoQuery("create table \"@MYUDOL\" (\"Code\" text, \"LineId\" integer, \"U_Item\" text, \"U_Amt\" real)");
+        rs.DoQuery("insert into UDO1 values ('MYUDO', 1, 'MYUDOL')");
+        company.Disconnect();
+        InProgram(() =>
+        {
+            modAPImetaMaintain.iTemplateCategory = 3;
+            frmUDF form = frmUDF.DefInstance;
+            form.Show();
+            Node(form.tvwObjectStructure, "UDO_MYUDO").Checked = true;
+            form.lblFolderPath.Text = dir;
+            form.cmdGenerateTemplate.PerformClick();
+            form.Close();
+        });
+
+        string file = Path.Combine(dir, "Demo", "User Defined Data", "Objects(UDO)", "UDO_MYUDO", "MYUDOL - MYUDOL.xlt");
+        using (var package = new ExcelPackage(new FileInfo(file)))
+        {
+            ExcelWorksheet sheet = package.Workbook.Worksheets[1];
+            Assert.Equal(new object[] { "ParentKey", "LineNum", "Code", "U_Item", "U_Amt" }, Enumerable.Range(1, 5).Select(c => sheet.Cells[1, c].Value));
+            Assert.Contains("Type: Alphanumeric\nField Length: 20", sheet.Cells[1, 4].Comment.Text.Replace("\r", ""));
+            Assert.Contains("Type: Numeric\nField Length: 11", sheet.Cells[1, 5].Comment.Text.Replace("\r", ""));
         }
     }
 
@@ -211,6 +264,30 @@ public class TemplateScenarioTests : IDisposable
         string[] lines = File.ReadAllLines(file);
         Assert.Equal(new[] { "BusinessPartners", "\tBusinessPartners", "\t\tCardCode", "\t\tPartnerName" }, lines.Take(4));
         Assert.Contains("\tContactEmployees", lines);
+    }
+
+    [Fact]
+    public void Api_metadata_shows_what_it_loaded_after_reset_and_a_category_and_saves_only_a_chosen_object()
+    {
+        InProgram(() =>
+        {
+            frmMaintainAPImeta form = frmMaintainAPImeta.DefInstance;
+            form.Show();
+            Assert.Equal("Please select object", Box(form.cmdSave.PerformClick));
+            form.cmdChangeObject.PerformClick();
+            frmChangeObject choose = frmChangeObject.DefInstance;
+            choose.tvwObjectStructure.SelectedNode = Node(choose.tvwObjectStructure, "Business Partner Master Data");
+            choose.cmdOK.PerformClick();
+            Node(form.APImetaTree, "CardName").Text = "PartnerName";
+            form.cmdReset.PerformClick();
+            Assert.Equal("CardName", Node(form.APImetaTree, "CardName").Text);
+            form.cmdChangeObject.PerformClick();
+            choose = frmChangeObject.DefInstance;
+            choose.tvwObjectStructure.SelectedNode = Node(choose.tvwObjectStructure, "Administration");
+            choose.cmdOK.PerformClick();
+            Assert.Equal(0, form.APImetaTree.Nodes.Count);
+            form.Close();
+        });
     }
 
     [Fact]

@@ -75,6 +75,37 @@ public class MultiThreadTests : IDisposable
     }
 
     [Fact]
+    public void Saved_multi_threaded_run_keeps_the_lines_of_records_after_records_without_lines()
+    {
+        var partners = new StringBuilder("RecordKey,CardCode,CardName\r\nRecordKey,CardCode,CardName\r\n");
+        var contacts = new StringBuilder("RecordKey,LineNum,Name\r\nRecordKey,LineNum,Name\r\n");
+        int[] withLines = { 1, 2, 7, 15, 20 };
+        for (int i = 1; i <= 20; i++)
+        {
+            partners.AppendFormat("{0},C{0:000},Customer {0}\r\n", i);
+            if (withLines.Contains(i)) contacts.AppendFormat("{0},0,Ann {0}\r\n{0},1,Bob {0}\r\n", i);
+        }
+        File.WriteAllText(Path.Combine(dir, "partners.csv"), partners.ToString());
+        File.WriteAllText(Path.Combine(dir, "contacts.csv"), contacts.ToString());
+        string config = Path.Combine(dir, "run.xml");
+        File.WriteAllText(config,
+            "<Transfer><Logon><UserName>manager</UserName><Password>" + modXMLHelper.encode("manager") + "</Password><Company>Demo</Company>" +
+            "<Server>local</Server><UserAuthentication>False</UserAuthentication><Language/><LicenseServer/><ChooseDB>False</ChooseDB>" +
+            "<DBType>0</DBType><DBUser/><SybasePort/><DBPassword/></Logon><ObjectCode>oBusinessPartners</ObjectCode>" +
+            "<FileExtractor><Extorlogin><ExID/><ExPW/><ExDSN/><ExDB/><ExbHANA/><ExbSSL/></Extorlogin><FilesTypes>0</FilesTypes><Files>" +
+            "<BusinessPartners>" + Path.Combine(dir, "partners.csv") + "</BusinessPartners><ContactEmployees>" + Path.Combine(dir, "contacts.csv") + "</ContactEmployees></Files></FileExtractor>" +
+            "<Map><Fields><BusinessPartners><SourceFields/><TargetFields/></BusinessPartners><ContactEmployees><SourceFields/><TargetFields/></ContactEmployees></Fields></Map><Run><Import>1</Import><Rollback>False</Rollback><MaxError>10</MaxError><Update>0</Update><TestRun>0</TestRun>" +
+            "<AddAllItems>False</AddAllItems><LineData>0</LineData><DataType>1</DataType><MultiThread>True</MultiThread><ThreadNum>3</ThreadNum></Run></Transfer>");
+
+        Assert.Equal(0, StartTests.Start(config));
+
+        var company = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
+        Assert.Equal(0, company.Connect());
+        var bp = (SAPbobsCOM.BusinessPartners)company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.oBusinessPartners);
+        Assert.Equal(withLines.Select(i => 2), withLines.Select(i => bp.GetByKey("C" + i.ToString("000")) ? bp.ContactEmployees.Count : -1));
+    }
+
+    [Fact]
     public void Threads_take_every_record_once()
     {
         // rows 0 and 1 are the headers, records are rows 2 to 201

@@ -655,16 +655,16 @@ namespace DTW
                     j = Pointer[i];
                     while (j <= Microsoft.VisualBasic.Information.UBound(ModLoadSub.itemLineArray[i], 1))
                     {
-                        // Numerical keys are compared as numbers, so "007" and "7" match; other
-                        // keys have to match exactly, case included.
+                        // Lines are sorted by key: the pointer stops at the first line of this
+                        // record or, when it has none, at the first line of a later record.
                         if (ModLoadSub.recordKeyisNumerical)
                         {
-                            if (ClassExtension.DTWStringToInt(ModLoadSub.itemLineArray[i][j][0], 1) == ClassExtension.DTWStringToInt(keyValue, 0))
+                            if (ClassExtension.DTWStringToInt(ModLoadSub.itemLineArray[i][j][0], 1) >= ClassExtension.DTWStringToInt(keyValue, 0))
                                 break;
                         }
                         else
                         {
-                            if (string.Compare(ModLoadSub.itemLineArray[i][j][0], keyValue) == 0)
+                            if (string.Compare(ModLoadSub.itemLineArray[i][j][0], keyValue) >= 0)
                                 break;
                         }
 

@@ -436,10 +436,11 @@ internal sealed partial class ModLoadSub
 				return "\t";
 			}
 			
-			// An unknown format returns an empty string.
+			// Space-delimited format returns a tab, the same as tab-delimited. An unknown format
+			// returns an empty string.
 			case FileDelimiter.SpaceDelimitedWithColumnHeaders:
 			{
-				return " ";
+				return "\t";
 			}
 			
 			default:

@@ -699,6 +699,9 @@ internal class modODBCExtractor
                     }
 
                     ModLoadSub.itemLineArray[n] = ClassExtension.DeepCopy(currentResult);
+                    // As the file loader does, the level is marked loaded, so CreateErrorFiles
+                    // writes its error file.
+                    ModLoadSub.iSelectedNode[i - 1] = 1;
 
                     // n only advances for nodes that have a config entry, so itemLineArray is
                     // filled with no gaps.

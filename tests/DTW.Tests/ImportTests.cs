@@ -196,7 +196,6 @@ public class ImportTests : IDisposable, IClassFixture<ImportTests.ProgramCopy>
     [InlineData(0, ",")]
     [InlineData(1, ";")]
     [InlineData(2, "\t")]
-    [InlineData(3, " ")]
     public void Each_file_format_splits_its_rows_by_its_delimiter_and_drops_empty_rows(int fileType, string delimiter)
     {
         Assert.Equal(delimiter, ModLoadSub.Delimiter2(fileType));

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Data.Odbc;
 using System.IO;
 using DTW;
@@ -81,6 +83,22 @@ public class OdbcTests : IDisposable
         var c2 = Partner("C2");
         Assert.Equal(1, c2.ContactEmployees.Count);
         Assert.Equal("Cid", c2.ContactEmployees.Item(0).Name);
+    }
+
+    [Fact]
+    public void Saved_ODBC_run_files_a_refused_record_and_its_lines_tab_delimited()
+    {
+        string config = SaveRun("DTWTEST");
+        File.WriteAllText(config, File.ReadAllText(config).Replace("Code as CardCode", "case when Code = 'C2' then '' else Code end as CardCode"));
+        string errorFiles = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "error files");
+        var before = new HashSet<string>(Directory.Exists(errorFiles) ? Directory.GetDirectories(errorFiles) : new string[0]);
+
+        Assert.Equal(1, StartTests.Start(config));
+
+        string run = Assert.Single(Directory.GetDirectories(errorFiles).Where(d => !before.Contains(d)));
+        var files = Directory.GetFiles(run, "*", SearchOption.AllDirectories).ToDictionary(Path.GetFileNameWithoutExtension, File.ReadAllLines);
+        Assert.Contains("Beta", files["BusinessPartners"][2].Split('\t'));
+        Assert.Equal(new[] { "C2", "0", "Cid" }, files["ContactEmployees"][2].Split('\t'));
     }
 
     [Fact]

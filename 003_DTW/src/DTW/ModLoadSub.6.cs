@@ -17,6 +17,8 @@ namespace DTW
             public const int CommaDelimitedWithColumnHeaders = 0;
             public const int SemicolonDelimitedWithColumnHeaders = 1;
             public const int TabDelimitedWithColumnHeaders = 2;
+            // The list's entry 3 is ODBC: its rows come from the data source, and Delimiter2
+            // gives a tab for the error files it writes.
             public const int SpaceDelimitedWithColumnHeaders = 3;
         }
 

@@ -778,93 +778,101 @@ public partial class dlgDetailedLog : System.Windows.Forms.Form
 
     private void cmdRetry_Click(object sender, EventArgs e)
     {
-        // In multi-thread mode the handler's config is used instead. The paths below are rewritten
-        // in that shared document in place.
-        XmlDocument config = ModMain.config;
-        int i = 0;
-        string id = null;
-        string ext = null;
-        if (ModMain.IsMultiThread)
+        try
         {
-            config = MultiThreadHandler.Instance.Config;
-        }
-        else
-        {
-            config = ModMain.config;
-        }
-        Cursor = Cursors.WaitCursor;
-
-
-        if (!string.IsNullOrEmpty(modLogMgt.log.errorFilePath))
-        {
-            // Node 1 under section 2 picks the extension. "0" and "1" give .csv and "2" gives
-            // .txt. Any other value leaves ext null.
-            switch (config.ChildNodes[0].ChildNodes[2].ChildNodes[1].InnerText)
+            // In multi-thread mode the handler's config is used instead. The paths below are rewritten
+            // in that shared document in place.
+            XmlDocument config = ModMain.config;
+            int i = 0;
+            string id = null;
+            string ext = null;
+            if (ModMain.IsMultiThread)
             {
-                case "0":
-                    ext = ".csv";
-                    break;
-                case "2":
-                    ext = ".txt";
-                    break;
-                case "1":
-                    ext = ".csv";
-                    break;
+                config = MultiThreadHandler.Instance.Config;
             }
-
-            // Every non-empty source entry is pointed at its error file. For example, with folder
-            // "C:\App\error files\", run folder "R1", node 1 text "T", entry "E" and .csv, the
-            // path is "C:\App\error files\R1\T\E.csv".
-            for (i = 0; i <= config.ChildNodes[0].ChildNodes[2].ChildNodes[2].ChildNodes.Count - 1; i++)
+            else
             {
-                if (!string.IsNullOrEmpty(config.ChildNodes[0].ChildNodes[2].ChildNodes[2].ChildNodes[i].InnerText))
-                {
-                    config.ChildNodes[0].ChildNodes[2].ChildNodes[2].ChildNodes[i].InnerText.Trim();
-                    string errorfilepath = "";
+                config = ModMain.config;
+            }
+            Cursor = Cursors.WaitCursor;
 
-                    if (Sbo.Dtw.Env.IsHosting())
+
+            if (!string.IsNullOrEmpty(modLogMgt.log.errorFilePath))
+            {
+                // Node 1 under section 2 picks the extension. "0" and "1" give .csv and "2" gives
+                // .txt. Any other value leaves ext null.
+                switch (config.ChildNodes[0].ChildNodes[2].ChildNodes[1].InnerText)
+                {
+                    case "0":
+                        ext = ".csv";
+                        break;
+                    case "2":
+                        ext = ".txt";
+                        break;
+                    case "1":
+                        ext = ".csv";
+                        break;
+                }
+
+                // Every non-empty source entry is pointed at its error file. For example, with folder
+                // "C:\App\error files\", run folder "R1", node 1 text "T", entry "E" and .csv, the
+                // path is "C:\App\error files\R1\T\E.csv".
+                for (i = 0; i <= config.ChildNodes[0].ChildNodes[2].ChildNodes[2].ChildNodes.Count - 1; i++)
+                {
+                    if (!string.IsNullOrEmpty(config.ChildNodes[0].ChildNodes[2].ChildNodes[2].ChildNodes[i].InnerText))
                     {
-                        if (!string.IsNullOrEmpty(frmLogin.DefInstance.UserStorage))
+                        config.ChildNodes[0].ChildNodes[2].ChildNodes[2].ChildNodes[i].InnerText.Trim();
+                        string errorfilepath = "";
+
+                        if (Sbo.Dtw.Env.IsHosting())
                         {
-                            errorfilepath = frmLogin.DefInstance.UserStorage + "\\Data Transfer Workbench\\error files\\";
+                            if (!string.IsNullOrEmpty(frmLogin.DefInstance.UserStorage))
+                            {
+                                errorfilepath = frmLogin.DefInstance.UserStorage + "\\Data Transfer Workbench\\error files\\";
+                            }
+                            else
+                            {
+                                string Folderpath = System.Environment.GetFolderPath((System.Environment.SpecialFolder.LocalApplicationData));
+                                errorfilepath = Folderpath + "\\SAP\\Data Transfer Workbench\\error files\\";
+                            }
+                        
+                            // The folder is created only in hosting mode.
+                            System.IO.Directory.CreateDirectory(errorfilepath);
                         }
                         else
                         {
-                            string Folderpath = System.Environment.GetFolderPath((System.Environment.SpecialFolder.LocalApplicationData));
-                            errorfilepath = Folderpath + "\\SAP\\Data Transfer Workbench\\error files\\";
+                            errorfilepath = System.Windows.Forms.Application.StartupPath + "\\error files\\";
                         }
-                        
-                        // The folder is created only in hosting mode.
-                        System.IO.Directory.CreateDirectory(errorfilepath);
-                    }
-                    else
-                    {
-                        errorfilepath = System.Windows.Forms.Application.StartupPath + "\\error files\\";
-                    }
                     
-                    if (Microsoft.VisualBasic.FileSystem.Dir(errorfilepath, Microsoft.VisualBasic.FileAttribute.Normal) != "\\error files\\")
-                    {
-                        id = errorfilepath + modLogMgt.log.errorFilePath + "\\" + config.ChildNodes[0].ChildNodes[1].InnerText + "\\" + config.ChildNodes[0].ChildNodes[2].ChildNodes[2].ChildNodes[i].Name + ext;
+                        if (Microsoft.VisualBasic.FileSystem.Dir(errorfilepath, Microsoft.VisualBasic.FileAttribute.Normal) != "\\error files\\")
+                        {
+                            id = errorfilepath + modLogMgt.log.errorFilePath + "\\" + config.ChildNodes[0].ChildNodes[1].InnerText + "\\" + config.ChildNodes[0].ChildNodes[2].ChildNodes[2].ChildNodes[i].Name + ext;
+                        }
+                        config.ChildNodes[0].ChildNodes[2].ChildNodes[2].ChildNodes[i].InnerText = id;
                     }
-                    config.ChildNodes[0].ChildNodes[2].ChildNodes[2].ChildNodes[i].InnerText = id;
                 }
             }
+            // The rewritten config must be stored globally before LoadObject3 runs so the re-import
+            // reads the error files. The source-loaded flag is reset first.
+            frmWizard.DefInstance.globalconfig = config;
+            ModMain.config = config;
+            ModLoadSub.SourceDataLoaded = false;
+
+            ModLoadSub.LoadObject3(ref config);
+            Cursor = Cursors.Default;
+            // The dialog closes only after the re-import returns. The wizard is then closed as well.
+            this.Close();
+
+            frmWizard.DefInstance.globalconfig = config;
+
+            frmWizard.DefInstance.Close();
+            ModMain.vBP = null;
         }
-        // The rewritten config must be stored globally before LoadObject3 runs so the re-import
-        // reads the error files. The source-loaded flag is reset first.
-        frmWizard.DefInstance.globalconfig = config;
-        ModMain.config = config;
-        ModLoadSub.SourceDataLoaded = false;
-
-        ModLoadSub.LoadObject3(ref config);
-        Cursor = Cursors.Default;
-        // The dialog closes only after the re-import returns. The wizard is then closed as well.
-        this.Close();
-
-        frmWizard.DefInstance.globalconfig = config;
-
-        frmWizard.DefInstance.Close();
-        ModMain.vBP = null;
+        catch (Exception ex)
+        {
+            Cursor = Cursors.Default;
+            ex.ErrorDealing();
+        }
     }
 
     private void copyToolStripMenuItem_Click(object sender, EventArgs e)

@@ -175,7 +175,7 @@ public class ImportTests : IDisposable, IClassFixture<ImportTests.ProgramCopy>
 
         string[] errors = Directory.GetFiles(Path.Combine(Program, "error files"), "*.csv", SearchOption.AllDirectories);
         Assert.Equal(new[] { "BusinessPartners.csv", "ContactEmployees.csv" }, errors.Select(Path.GetFileName).OrderBy(f => f));
-        Assert.Equal(",No key,1", File.ReadAllLines(errors.Single(f => f.EndsWith("BusinessPartners.csv")))[2]);
+        Assert.Equal("2,,No key,1", File.ReadAllLines(errors.Single(f => f.EndsWith("BusinessPartners.csv")))[2]);
         Assert.Contains("Added 2, failed 1", File.ReadAllText(Directory.GetFiles(Path.Combine(Program, "log")).Single()));
         InProgram(nameof(Partners_C1_and_C3_are_stored));
     }
@@ -190,6 +190,35 @@ public class ImportTests : IDisposable, IClassFixture<ImportTests.ProgramCopy>
         Assert.Equal(new[] { "Ann", "Bob" }, Enumerable.Range(0, c1.ContactEmployees.Count).Select(i => c1.ContactEmployees.Item(i).Name));
         Assert.Equal(new DateTime(1980, 1, 15), c1.ContactEmployees.Item(0).DateOfBirth);
         Assert.Equal("Dan", Partner("C3").ContactEmployees.Item(0).Name);
+    }
+
+    [Fact]
+    public void Error_files_of_a_run_with_lines_are_imported_again_by_its_configuration_once_the_key_is_filled_in()
+    {
+        string config = Config("oBusinessPartners", 2, AddOnly,
+            "BusinessPartners", "RecordKey\tCardCode\tCardName\nRecordKey\tCardCode\tCardName\n1\t\tNo key\n",
+            "ContactEmployees", "RecordKey\tLineNum\tName\nRecordKey\tLineNum\tName\n1\t0\tAnn\n");
+        string output;
+        Assert.Equal(1, Start("DTW.exe", "\"" + config + "\"", out output));
+        // as Re-Import Errors does, the run's configuration is pointed at its error files
+        var run = new System.Xml.XmlDocument();
+        run.Load(config);
+        foreach (System.Xml.XmlNode file in run.SelectSingleNode("Transfer/FileExtractor/Files").ChildNodes)
+        {
+            file.InnerText = Path.Combine(dir, "error-" + file.Name + ".txt");
+            File.Copy(Directory.GetFiles(Path.Combine(Program, "error files"), file.Name + ".txt", SearchOption.AllDirectories).Single(), file.InnerText);
+        }
+        run.Save(config);
+        string header = Path.Combine(dir, "error-BusinessPartners.txt");
+        File.WriteAllText(header, File.ReadAllText(header).Replace("1\t\tNo key", "1\tC1\tNo key"));
+
+        Assert.Equal(0, Start("DTW.exe", "\"" + config + "\"", out output));
+
+        Environment.SetEnvironmentVariable("ERP_STORE_ROOT", dir);
+        var company = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
+        Assert.Equal(0, company.Connect());
+        ModMain.vCmp = company;
+        Assert.Equal("Ann", Partner("C1").ContactEmployees.Item(0).Name);
     }
 
     [Theory]

@@ -71,7 +71,7 @@ public class MultiThreadTests : IDisposable
 
         string run = Assert.Single(Directory.GetDirectories(errorFiles).Where(d => !before.Contains(d)));
         string[] failed = File.ReadAllLines(Assert.Single(Directory.GetFiles(run, "*.csv", SearchOption.AllDirectories)));
-        Assert.Equal(new[] { ",Customer 14,100", ",Customer 5,100" }, failed.Skip(2).OrderBy(l => l, StringComparer.Ordinal));
+        Assert.Equal(new[] { "14,,Customer 14,100", "5,,Customer 5,100" }, failed.Skip(2).OrderBy(l => l, StringComparer.Ordinal));
     }
 
     [Fact]

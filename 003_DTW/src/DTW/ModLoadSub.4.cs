@@ -81,14 +81,15 @@ namespace DTW
             // Remove RecordKey
             if (fieldRowBuffer[1].Length >= 9)
             {
-                if (fieldRowBuffer[1].Substring(0, 9) == "RecordKey")
+                // An object with lines reads column 0 as RecordKey (prepareHeader), so it keeps it.
+                if (fieldRowBuffer[1].Substring(0, 9) == "RecordKey" && Information.UBound(ModMain.cs.boTreeNodeArray(), 1) < 3)
                 {
                     // Keeps only the text after the first delimiter, which drops the leading
                     // RecordKey column. For "RecordKey,CardCode,CardName" the result is
                     // "CardCode,CardName". The data row at the next line is cut the same way, so
                     // header and data stay aligned.
                     fieldRowBuffer[1] = fieldRowBuffer[1].Substring(fieldRowBuffer[1].Length - (fieldRowBuffer[1].Length - (fieldRowBuffer[1].IndexOf(Delimiter2(fileType), 0) + 1))).Trim();
-                    oneRecordBuffer[1] = oneRecordBuffer[1].Substring(oneRecordBuffer[1].Length - (oneRecordBuffer[1].Length - (oneRecordBuffer[1].IndexOf(Delimiter2(fileType), 0) + 1))).Trim();
+                    oneRecordBuffer[1] = oneRecordBuffer[1].Substring(oneRecordBuffer[1].Length - (oneRecordBuffer[1].Length - (oneRecordBuffer[1].IndexOf(Delimiter2(fileType), 0) + 1)));
                 }
             }
             tmpStr = itemLineArray[1][k][0];

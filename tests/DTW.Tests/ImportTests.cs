@@ -215,10 +215,27 @@ public class ImportTests : IDisposable, IClassFixture<ImportTests.ProgramCopy>
         Assert.Equal(0, Start("DTW.exe", "\"" + config + "\"", out output));
 
         Environment.SetEnvironmentVariable("ERP_STORE_ROOT", dir);
-        var company = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
-        Assert.Equal(0, company.Connect());
-        ModMain.vCmp = company;
+        ModMain.vCmp = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
+        Assert.Equal(0, ModMain.vCmp.Connect());
         Assert.Equal("Ann", Partner("C1").ContactEmployees.Item(0).Name);
+    }
+
+    [Fact]
+    public void A_field_saved_with_a_conversion_table_gets_its_values_converted()
+    {
+        string config = Config("oBusinessPartners", 0, AddOnly,
+            "BusinessPartners", "RecordKey,CardCode,CardType\nRecordKey,CardCode,CardType\n1,C1,cCustomer\n2,C2,cLid\n");
+        string table = Path.Combine(dir, "types.csv");
+        File.WriteAllText(table, "Code,Member\ncCustomer,cSupplier\n");
+        File.WriteAllText(config, File.ReadAllText(config).Replace("<CardType>", "<CardType ConversionValues=\"" + table + "\">"));
+        string output;
+
+        Assert.Equal(0, Start("DTW.exe", "\"" + config + "\"", out output));
+
+        Environment.SetEnvironmentVariable("ERP_STORE_ROOT", dir);
+        ModMain.vCmp = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
+        Assert.Equal(0, ModMain.vCmp.Connect());
+        Assert.Equal(new[] { "cSupplier", "cLid" }, new[] { Partner("C1").CardType, Partner("C2").CardType });
     }
 
     [Theory]

@@ -27,7 +27,8 @@ namespace DTW
         /// <summary>
         /// Renames the field-name row of each loaded sheet from its source column names to the
         /// target fields of Transfer/Map/Fields/&lt;file&gt;/TargetFields (a column without a target
-        /// keeps its name), then sorts the sheets by record key unless they came from ODBC.
+        /// keeps its name; a field with a conversion table gets its values converted), then sorts
+        /// the sheets by record key unless they came from ODBC.
         /// Sheets follow the Files entries as LoadSourceData5 stores them: from slot 1 when the
         /// header file is the first entry, else from slot 2.
         /// </summary>
@@ -56,6 +57,17 @@ namespace DTW
                             if (target.Name == sheet[0][c].Trim() && target.InnerText != "")
                             {
                                 sheet[0][c] = target.InnerText;
+                                // A value found in the first column of the field's conversion table
+                                // (frmExpression; row 0 names the columns) becomes the second.
+                                if (target.Attributes["ConversionValues"] != null)
+                                {
+                                    string[][] table = ModLoadSub.ImportConversionValueDelimitedFile(false, target.Attributes["ConversionValues"].Value, ",");
+                                    for (int r = 2; r < sheet.Length; r++)
+                                    {
+                                        int t = System.Array.FindIndex(table, 1, row => row.Length > 1 && row[0] == sheet[r][c]);
+                                        sheet[r][c] = t > 0 ? table[t][1] : sheet[r][c];
+                                    }
+                                }
                                 break;
                             }
                         }

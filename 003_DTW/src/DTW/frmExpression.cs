@@ -9,7 +9,8 @@ namespace DTW
 	/// <summary>
 	/// Conversion values of the wizard's mapping step: the target field (cboFields, filled by the
 	/// wizard) and a conversion table (cboTT, the OTRT rows; new ones come from frmAddTT). OK maps
-	/// the field in the wizard's current grid cell; closing enables the wizard again.
+	/// the field in the wizard's current grid cell and keeps the table's file for it; closing
+	/// enables the wizard again.
 	/// </summary>
 	public class frmExpression : System.Windows.Forms.Form
 	{
@@ -184,6 +185,13 @@ namespace DTW
 			if (cell != null && !string.IsNullOrEmpty(cboFields.Text))
 			{
 				cell.Value = cboFields.Text;
+				// The chosen table's file goes with the field's mapping into the run's configuration.
+				clsADO dbApp = new clsADO();
+				dbApp.init();
+				dbApp.ConnectTT();
+				TreeNode level = frmWizard.DefInstance.tvBusinessObject.SelectedNode ?? frmWizard.DefInstance.tvBusinessObject.Nodes[0];
+				frmWizard.DefInstance.conversionFiles[level.Name + "/" + cboFields.Text] = dbApp.FindFileName(cboTT.Text);
+				dbApp.CloseTT();
 			}
 			this.Close();
 		}

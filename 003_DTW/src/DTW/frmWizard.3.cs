@@ -9,6 +9,12 @@ namespace DTW
     public partial class frmWizard : System.Windows.Forms.Form
     {
         /// <summary>
+        /// The conversion table file chosen in frmExpression for "level/target field"; CreatConfig5
+        /// saves it with that field's mapping, and ModMap.MapCollection converts its values.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, string> conversionFiles = new System.Collections.Generic.Dictionary<string, string>();
+
+        /// <summary>
         /// Rebuilds the settings document from scratch and fills it from the login form, the wizard
         /// controls and the ModLoadSub arrays. The caller's reference is replaced, so any document
         /// it held before is discarded.
@@ -203,6 +209,8 @@ namespace DTW
                                 {
                                     var nodetemp = config.CreateElement(srcMap[j]);
                                     nodetemp.InnerText = desMap[j];
+                                    if (conversionFiles.TryGetValue(allFiles[i].Name + "/" + desMap[j], out string conversionFile) && conversionFile != null)
+                                        nodetemp.SetAttribute("ConversionValues", conversionFile);
                                     config.SelectSingleNode("Transfer/Map/Fields/" + allFiles[i].Name + "/TargetFields").AppendChild(nodetemp);
                                 }
                             }
@@ -236,6 +244,8 @@ namespace DTW
                                 {
                                     var nodetemp = config.CreateElement(srcMap[j]);
                                     nodetemp.InnerText = desMap[j];
+                                    if (conversionFiles.TryGetValue(allFiles[i].Name + "/" + desMap[j], out string conversionFile) && conversionFile != null)
+                                        nodetemp.SetAttribute("ConversionValues", conversionFile);
                                     config.SelectSingleNode("Transfer/Map/Fields/" + allFiles[i].Name + "/TargetFields").AppendChild(nodetemp);
                                 }
                             }

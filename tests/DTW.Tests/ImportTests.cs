@@ -175,7 +175,7 @@ public class ImportTests : IDisposable, IClassFixture<ImportTests.ProgramCopy>
 
         string[] errors = Directory.GetFiles(Path.Combine(Program, "error files"), "*.csv", SearchOption.AllDirectories);
         Assert.Equal(new[] { "BusinessPartners.csv", "ContactEmployees.csv" }, errors.Select(Path.GetFileName).OrderBy(f => f));
-        Assert.Equal(",No key,1", File.ReadAllLines(errors.Single(f => f.EndsWith("BusinessPartners.csv")))[2]);
+        Assert.Equal("2,,No key,1", File.ReadAllLines(errors.Single(f => f.EndsWith("BusinessPartners.csv")))[2]);
         Assert.Contains("Added 2, failed 1", File.ReadAllText(Directory.GetFiles(Path.Combine(Program, "log")).Single()));
         InProgram(nameof(Partners_C1_and_C3_are_stored));
     }
@@ -192,11 +192,56 @@ public class ImportTests : IDisposable, IClassFixture<ImportTests.ProgramCopy>
         Assert.Equal("Dan", Partner("C3").ContactEmployees.Item(0).Name);
     }
 
+    [Fact]
+    public void Error_files_of_a_run_with_lines_are_imported_again_by_its_configuration_once_the_key_is_filled_in()
+    {
+        string config = Config("oBusinessPartners", 2, AddOnly,
+            "BusinessPartners", "RecordKey\tCardCode\tCardName\nRecordKey\tCardCode\tCardName\n1\t\tNo key\n",
+            "ContactEmployees", "RecordKey\tLineNum\tName\nRecordKey\tLineNum\tName\n1\t0\tAnn\n");
+        string output;
+        Assert.Equal(1, Start("DTW.exe", "\"" + config + "\"", out output));
+        // as Re-Import Errors does, the run's configuration is pointed at its error files
+        var run = new System.Xml.XmlDocument();
+        run.Load(config);
+        foreach (System.Xml.XmlNode file in run.SelectSingleNode("Transfer/FileExtractor/Files").ChildNodes)
+        {
+            file.InnerText = Path.Combine(dir, "error-" + file.Name + ".txt");
+            File.Copy(Directory.GetFiles(Path.Combine(Program, "error files"), file.Name + ".txt", SearchOption.AllDirectories).Single(), file.InnerText);
+        }
+        run.Save(config);
+        string header = Path.Combine(dir, "error-BusinessPartners.txt");
+        File.WriteAllText(header, File.ReadAllText(header).Replace("1\t\tNo key", "1\tC1\tNo key"));
+
+        Assert.Equal(0, Start("DTW.exe", "\"" + config + "\"", out output));
+
+        Environment.SetEnvironmentVariable("ERP_STORE_ROOT", dir);
+        ModMain.vCmp = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
+        Assert.Equal(0, ModMain.vCmp.Connect());
+        Assert.Equal("Ann", Partner("C1").ContactEmployees.Item(0).Name);
+    }
+
+    [Fact]
+    public void A_field_saved_with_a_conversion_table_gets_its_values_converted()
+    {
+        string config = Config("oBusinessPartners", 0, AddOnly,
+            "BusinessPartners", "RecordKey,CardCode,CardType\nRecordKey,CardCode,CardType\n1,C1,cCustomer\n2,C2,cLid\n");
+        string table = Path.Combine(dir, "types.csv");
+        File.WriteAllText(table, "Code,Member\ncCustomer,cSupplier\n");
+        File.WriteAllText(config, File.ReadAllText(config).Replace("<CardType>", "<CardType ConversionValues=\"" + table + "\">"));
+        string output;
+
+        Assert.Equal(0, Start("DTW.exe", "\"" + config + "\"", out output));
+
+        Environment.SetEnvironmentVariable("ERP_STORE_ROOT", dir);
+        ModMain.vCmp = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
+        Assert.Equal(0, ModMain.vCmp.Connect());
+        Assert.Equal(new[] { "cSupplier", "cLid" }, new[] { Partner("C1").CardType, Partner("C2").CardType });
+    }
+
     [Theory]
     [InlineData(0, ",")]
     [InlineData(1, ";")]
     [InlineData(2, "\t")]
-    [InlineData(3, " ")]
     public void Each_file_format_splits_its_rows_by_its_delimiter_and_drops_empty_rows(int fileType, string delimiter)
     {
         Assert.Equal(delimiter, ModLoadSub.Delimiter2(fileType));

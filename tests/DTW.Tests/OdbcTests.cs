@@ -12,14 +12,18 @@ using Xunit;
 public class OdbcTests : IDisposable
 {
     readonly string dir = Path.Combine(Path.GetTempPath(), "dtw-odbc-" + Guid.NewGuid().ToString("N"));
+    // unixODBC keeps what it read of odbc.ini in the process for a while, so the DSNs stay at one path
+    static readonly string source = Path.Combine(Path.GetTempPath(), "dtw-odbc-source");
 
     public OdbcTests()
     {
         Directory.CreateDirectory(dir);
+        Directory.CreateDirectory(source);
         Environment.SetEnvironmentVariable("ERP_STORE_ROOT", dir);
-        string ini = Path.Combine(dir, "odbc.ini");
-        File.WriteAllText(ini, "[DTWTEST]\nDriver=SQLite3\nDatabase=" + Path.Combine(dir, "source.db") + "\n\n" +
-            "[DTWMISSING]\nDriver=SQLite3\nDatabase=" + Path.Combine(dir, "none", "none.db") + "\nNoCreat=1\n");
+        string ini = Path.Combine(source, "odbc.ini");
+        File.Delete(Path.Combine(source, "source.db"));
+        File.WriteAllText(ini, "[DTWTEST]\nDriver=SQLite3\nDatabase=" + Path.Combine(source, "source.db") + "\n\n" +
+            "[DTWMISSING]\nDriver=SQLite3\nDatabase=" + Path.Combine(source, "none", "none.db") + "\nNoCreat=1\n");
         Environment.SetEnvironmentVariable("ODBCINI", ini);
         using (var source = new OdbcConnection("DSN=DTWTEST"))
         {

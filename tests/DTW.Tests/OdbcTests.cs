@@ -1,6 +1,9 @@
 using System;
 using System.Data.Odbc;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using DTW;
 using Xunit;
 
@@ -81,6 +84,86 @@ public class OdbcTests : IDisposable
         var c2 = Partner("C2");
         Assert.Equal(1, c2.ContactEmployees.Count);
         Assert.Equal("Cid", c2.ContactEmployees.Item(0).Name);
+    }
+
+    // The wizard's ODBC source as a user picks it: the first level's browse button opens the ODBC
+    // dialog, Test runs the statement on the DSN and Open takes it. The wizard is usable again and
+    // its next step maps the statement's columns over the connection the dialog left open. The
+    // program runs in a process of its own (dtw-odbc-host.exe beside the tests, whose Main is Host),
+    // as the environment handle it leaves open keeps unixODBC's DSN list of this test's odbc.ini.
+    [Fact]
+    public void Statement_opened_in_the_ODBC_dialog_is_mapped_by_the_wizard()
+    {
+        string folder = AppDomain.CurrentDomain.BaseDirectory;
+        string exe = Path.Combine(folder, "dtw-odbc-host.exe");
+        if (!File.Exists(exe))
+        {
+            ImportTests.WriteHostExe(folder, "dtw-odbc-host", typeof(OdbcTests).GetMethod("Host"));
+        }
+        bool mono = Type.GetType("Mono.Runtime") != null;
+        var start = new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\"" : "") { UseShellExecute = false, RedirectStandardOutput = true };
+        start.EnvironmentVariables["MONO_IOMAP"] = "all";
+        using (Process p = Process.Start(start))
+        {
+            string output = p.StandardOutput.ReadToEnd();
+            Assert.True(p.WaitForExit(120000));
+            Assert.True(p.ExitCode == 0, output);
+        }
+    }
+
+    public static int Host(string[] args)
+    {
+        try
+        {
+            TemplateScenarioTests.InProgram(() =>
+            {
+                ModMain.IsMultiThread = false;
+                frmWizard wizard = frmWizard.DefInstance;
+                wizard.Show();
+                if (wizard._fraStep_0.Left == 0)
+                {
+                    wizard._cmdNav_3.PerformClick();
+                }
+                wizard.optMaster.Checked = true;
+                wizard._cmdNav_3.PerformClick();
+                wizard._cmdNav_3.PerformClick();
+                wizard.tvwObjectStructure.SelectedNode = wizard.tvwObjectStructure.GetAllRootNode().First(n => n.Text == "Business Partner Master Data");
+                wizard._cmdNav_3.PerformClick();
+                wizard.cboFileFormat.SelectedIndex = 3;
+                var timer = new Timer { Interval = 300 };
+                timer.Tick += (o, e) =>
+                {
+                    timer.Stop();
+                    frmODBC odbc = frmODBC.DefInstance;
+                    odbc.txSQLstmt.Text = "select Code as RecordKey, Code as CardCode, Name as CardName from BP";
+                    odbc.cboDSN.Text = "DTWTEST";
+                    odbc.txUID.Text = "dtw";
+                    odbc.txPW.Text = "dtw";
+                    odbc._ToolbarMapRule_Button4.PerformClick();
+                    odbc._ToolbarMapRule_Button1.PerformClick();
+                };
+                timer.Start();
+                wizard._cmdBrowse_0.PerformClick();
+                try
+                {
+                    wizard._cmdNav_3.PerformClick();
+
+                    Assert.True(wizard._fraStep_5.Left == 0, "the wizard did not move on to the mapping");
+                    Assert.Equal(new object[] { "CardCode", "CardName" }, wizard._fgStructList_0.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+                }
+                finally
+                {
+                    // a main window left disabled would not close, and the program would not end
+                    MDIMain.DefInstance.Enabled = true;
+                }
+            });
+            return 0;
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine(e);
+            return 1;
+        }
     }
 
     [Fact]

@@ -50,7 +50,8 @@ public class TemplateScenarioTests : IDisposable
     }
 
     // Starts the main window, logs on through the logon form, runs the job, closes the window.
-    static void InProgram(Action job)
+    // OdbcTests works the import wizard through it too.
+    internal static void InProgram(Action job)
     {
         ModMain.apiVer = new clsAPIVersion();
         ModMain.config = new XmlDocument();

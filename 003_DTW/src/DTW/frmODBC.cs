@@ -202,10 +202,13 @@ namespace DTW
                     "The maxinum length is less than 10000000".ErrorDealing();
                     return;
                 }
-                // The wizard is re-enabled before its selected row gets the delete picture and
-                // query box over subitems 2 and 3. The row's Tag and iSelectedNode record that
-                // this row now has a query.
+                // Hiding ends the modal dialog but leaves it open (its connection stays for the
+                // import). The main window and the wizard are re-enabled (Mono enables the forms
+                // a dialog disabled only when it closes) before the selected row gets the delete
+                // picture and query box over subitems 2 and 3. The row's Tag and iSelectedNode
+                // record that this row now has a query.
                 this.Hide();
+                MDIMain.DefInstance.Enabled = true;
                 frmWizard.DefInstance.Enabled = true;
                 frmWizard.DefInstance.picDel[frmWizard.DefInstance.iODBCSelectedIndex].Visible = true;
                 frmWizard.DefInstance.picDel[frmWizard.DefInstance.iODBCSelectedIndex].Bounds = frmWizard.DefInstance.tvwSelectFiles.Items[frmWizard.DefInstance.iODBCSelectedIndex].SubItems[2].Bounds;

@@ -278,7 +278,8 @@ namespace DTW
 
         void dlgProgress_FormClosed(object eventSender, System.Windows.Forms.FormClosedEventArgs eventArgs)
         {
-
+            // The next run's dialog gets the progress; this closed one no longer can.
+            MultiThreadHandler.Instance.SetProgressEvent -= new EventHandler<ProgressEventArgs>(Instance_SetProgressEvent);
         }
         
         public dlgProgress()

@@ -758,12 +758,14 @@ namespace DTW
                         }
 
 
-                        // The result counts are shown here only for single-threaded runs. In
-                        // multi-threaded mode HandleFinishStepUI is public and is left to its
-                        // other callers. The wait cursor set above is reset only by
+                        // The result counts are shown here only for single-threaded runs, once the
+                        // run is over and the form enabled again (a disabled form reads its buttons
+                        // as disabled). In multi-threaded mode HandleFinishStepUI is public and is
+                        // left to its other callers. The wait cursor set above is reset only by
                         // HandleFinishStepUI.
                         if (!ModMain.IsMultiThread)
                         {
+                            this.Enabled = true;
                             HandleFinishStepUI(cmdNav[3].Enabled);
                         }
                         break;
@@ -785,10 +787,11 @@ namespace DTW
         /// the add counts, Create unchecked shows the update counts, and both checked shows both.
         /// The counts go in only when bFinishedEnable is true. The heading shows success only when
         /// add plus update failures are zero. This method also restores the cursor, saves the file
-        /// format, and shows step 8.
+        /// format, and shows step 8 on the form, enabled again so that it can be closed.
         /// </summary>
         public void HandleFinishStepUI(bool bFinishedEnable)
         {
+            this.Enabled = true;
             if ((bFinishedEnable))
             {
                 if (ckUpdate.CheckState != System.Windows.Forms.CheckState.Checked)
@@ -831,7 +834,7 @@ namespace DTW
             fraStep[nStep].Left = 0;
             if (nStep != mnCurStep)
             {
-                fraStep[(short)mnCurStep].Left = (int)Microsoft.VisualBasic.Compatibility.VB6.Support.TwipsToPixelsX(-10000d);
+                fraStep[(short)mnCurStep].Left = -fraStep[(short)mnCurStep].Width;
             }
             // 执行(E)
             if (nStep == 7)

@@ -16,9 +16,6 @@ namespace DTW
 	{
 		public frmWizard() : base()
 		{
-            FormClosed += frmWizard_FormClosed;
-            Load += frmWizard_Load;
-            KeyDown += frmWizard_KeyDown;
             strLineDatas = new string[] {"Keep Existing Lines and Add Source Lines", "Delete Existing Lines and Add Source Lines"};
 			// The previous-tab value is created lazily on the first SelectedIndexChanged; this
 			// flag tracks whether that first-time setup has run.
@@ -513,11 +510,11 @@ namespace DTW
             this.SetBounds((int)VB6.Support.TwipsToPixelsX(VB6.Support.PixelsToTwipsX((double)MDIMain.DefInstance.Width) / 2d - VB6.Support.PixelsToTwipsX((double)this.Width) / 2d), (int)VB6.Support.TwipsToPixelsY(VB6.Support.PixelsToTwipsY((double)MDIMain.DefInstance.Height) / 2d - VB6.Support.PixelsToTwipsY((double)this.Height) / 2d - 900d), 0, 0, System.Windows.Forms.BoundsSpecified.Location);
             mbFinishOK = false;
             FileSystem.ChDir(System.Windows.Forms.Application.StartupPath);
-            // All nine step frames are parked far off-screen to the left, and SetStep then brings
-            // the current step into view.
+            // All nine step frames are parked off-screen, their own width to the left, and SetStep
+            // then brings the current step into view.
             for (i = 0; i <= 8; i++)
             {
-                this.fraStep[(short)i].Left = (int)VB6.Support.TwipsToPixelsX(-10000);
+                this.fraStep[(short)i].Left = -this.fraStep[(short)i].Width;
             }
             optSetup.Checked = frmLogin.DefInstance.bOptSetup;
             optMaster.Checked = frmLogin.DefInstance.bOptMaster;

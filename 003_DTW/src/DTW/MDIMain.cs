@@ -320,7 +320,7 @@ namespace DTW
 		private void mnuScenario_Click(object eventSender, EventArgs eventArgs)
 		{
 			frmScenario.DefInstance.method = (int)((ToolStripMenuItem)eventSender).Tag;
-			frmScenario.DefInstance.inputFile.Visible = frmScenario.DefInstance.method == 2;
+			frmScenario.DefInstance.Label1.Visible = frmScenario.DefInstance.Command1.Visible = frmScenario.DefInstance.inputFile.Visible = frmScenario.DefInstance.method == 2;
 			frmScenario.DefInstance.ShowDialog(this);
 		}
 

@@ -156,6 +156,10 @@ namespace DTW
 		}
 		private void Command1_Click(Object eventSender, System.EventArgs eventArgs)
 		{
+			if (ModMain.loadTextControl(cdOpen, " ", DTW.Properties.Resources.str30062, false))
+			{
+				inputFile.Text = cdOpen.FileName;
+			}
 		}
 		/// <summary>
 		/// Each key row is fetched into one business object, and its XML is merged into a single

@@ -22,7 +22,8 @@ public class OdbcTests : IDisposable
         File.WriteAllText(ini, "[DTWTEST]\nDriver=SQLite3\nDatabase=" + Path.Combine(dir, "source.db") + "\n\n" +
             "[DTWMISSING]\nDriver=SQLite3\nDatabase=" + Path.Combine(dir, "none", "none.db") + "\nNoCreat=1\n");
         Environment.SetEnvironmentVariable("ODBCINI", ini);
-        using (var source = new OdbcConnection("DSN=DTWTEST"))
+        // filled through the driver and file, not the DSN: this process keeps an earlier odbc.ini's DSN
+        using (var source = new OdbcConnection("Driver=SQLite3;Database=" + Path.Combine(dir, "source.db")))
         {
             source.Open();
             foreach (string sql in new[] {

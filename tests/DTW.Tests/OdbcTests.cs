@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Data.Odbc;
 using System.Diagnostics;
 using System.IO;
@@ -15,18 +14,14 @@ using Xunit;
 public class OdbcTests : IDisposable
 {
     readonly string dir = Path.Combine(Path.GetTempPath(), "dtw-odbc-" + Guid.NewGuid().ToString("N"));
-    // unixODBC keeps what it read of odbc.ini in the process for a while, so the DSNs stay at one path
-    static readonly string source = Path.Combine(Path.GetTempPath(), "dtw-odbc-source");
 
     public OdbcTests()
     {
         Directory.CreateDirectory(dir);
-        Directory.CreateDirectory(source);
         Environment.SetEnvironmentVariable("ERP_STORE_ROOT", dir);
-        string ini = Path.Combine(source, "odbc.ini");
-        File.Delete(Path.Combine(source, "source.db"));
-        File.WriteAllText(ini, "[DTWTEST]\nDriver=SQLite3\nDatabase=" + Path.Combine(source, "source.db") + "\n\n" +
-            "[DTWMISSING]\nDriver=SQLite3\nDatabase=" + Path.Combine(source, "none", "none.db") + "\nNoCreat=1\n");
+        string ini = Path.Combine(dir, "odbc.ini");
+        File.WriteAllText(ini, "[DTWTEST]\nDriver=SQLite3\nDatabase=" + Path.Combine(dir, "source.db") + "\n\n" +
+            "[DTWMISSING]\nDriver=SQLite3\nDatabase=" + Path.Combine(dir, "none", "none.db") + "\nNoCreat=1\n");
         Environment.SetEnvironmentVariable("ODBCINI", ini);
         // filled through the driver and file, not the DSN: this process keeps an earlier odbc.ini's DSN
         using (var source = new OdbcConnection("Driver=SQLite3;Database=" + Path.Combine(dir, "source.db")))

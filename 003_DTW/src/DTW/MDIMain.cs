@@ -322,23 +322,27 @@ namespace DTW
 			frmScenario.DefInstance.method = (int)((ToolStripMenuItem)eventSender).Tag;
 			frmScenario.DefInstance.Label1.Visible = frmScenario.DefInstance.Command1.Visible = frmScenario.DefInstance.inputFile.Visible = frmScenario.DefInstance.method == 2;
 			frmScenario.DefInstance.ShowDialog(this);
+			frmScenario.DefInstance.Dispose();
 		}
 
 		private void mnuMapTemplates_Click(object eventSender, EventArgs eventArgs)
 		{
 			frmMapTempMain.DefInstance.ShowDialog(this);
+			frmMapTempMain.DefInstance.Dispose();
 		}
 
 		private void mnuUDFTemplates_Click(object eventSender, EventArgs eventArgs)
 		{
 			modAPImetaMaintain.iTemplateCategory = 3;
 			frmUDF.DefInstance.ShowDialog(this);
+			frmUDF.DefInstance.Dispose();
 		}
 
 		private void mnuUDOTemplates_Click(object eventSender, EventArgs eventArgs)
 		{
 			modAPImetaMaintain.iTemplateCategory = 2;
 			frmUDO.DefInstance.ShowDialog(this);
+			frmUDO.DefInstance.Dispose();
 		}
 
 		private void mnuAPImeta_Click(object eventSender, EventArgs eventArgs)

@@ -133,19 +133,25 @@ public class TemplateScenarioTests : IDisposable
         return tree.GetAllRootNode().First(n => n.Text == text);
     }
 
-    [Fact]
-    public void Field_template_of_a_user_table_holds_its_fields_with_their_descriptions()
+    // Field Templates: the object's box checked, the target folder typed, Generate Templates
+    void GenerateFieldTemplate(string node)
     {
         InProgram(() =>
         {
             modAPImetaMaintain.iTemplateCategory = 3;
             frmUDF form = frmUDF.DefInstance;
             form.Show();
-            Node(form.tvwObjectStructure, "U_MYTAB").Checked = true;
+            Node(form.tvwObjectStructure, node).Checked = true;
             form.lblFolderPath.Text = dir;
             form.cmdGenerateTemplate.PerformClick();
             form.Close();
         });
+    }
+
+    [Fact]
+    public void Field_template_of_a_user_table_holds_its_fields_with_their_descriptions()
+    {
+        GenerateFieldTemplate("U_MYTAB");
 
         string file = Path.Combine(dir, "Demo", "User Defined Data", "Tables(UDT)", "U_MYTAB", "U_MYTAB - U_MYTAB.xlt");
         using (var package = new ExcelPackage(new FileInfo(file)))
@@ -161,16 +167,7 @@ public class TemplateScenarioTests : IDisposable
     [Fact]
     public void Field_template_of_a_business_object_holds_the_record_key_its_fields_and_user_fields()
     {
-        InProgram(() =>
-        {
-            modAPImetaMaintain.iTemplateCategory = 3;
-            frmUDF form = frmUDF.DefInstance;
-            form.Show();
-            Node(form.tvwObjectStructure, "Business Partner Master Data").Checked = true;
-            form.lblFolderPath.Text = dir;
-            form.cmdGenerateTemplate.PerformClick();
-            form.Close();
-        });
+        GenerateFieldTemplate("Business Partner Master Data");
 
         // the header section starts with the RecordKey the import reads as its first column, then lists the
         // partner's own fields and its user field; the contacts section lists its lines
@@ -204,16 +201,7 @@ public class TemplateScenarioTests : IDisposable
         rs.DoQuery("create table \"@MYUDOL\" (\"Code\" text, \"LineId\" integer, \"U_Item\" text, \"U_Amt\" real)");
         rs.DoQuery("insert into UDO1 values ('MYUDO', 1, 'MYUDOL')");
         company.Disconnect();
-        InProgram(() =>
-        {
-            modAPImetaMaintain.iTemplateCategory = 3;
-            frmUDF form = frmUDF.DefInstance;
-            form.Show();
-            Node(form.tvwObjectStructure, "UDO_MYUDO").Checked = true;
-            form.lblFolderPath.Text = dir;
-            form.cmdGenerateTemplate.PerformClick();
-            form.Close();
-        });
+        GenerateFieldTemplate("UDO_MYUDO");
 
         string file = Path.Combine(dir, "Demo", "User Defined Data", "Objects(UDO)", "UDO_MYUDO", "MYUDOL - MYUDOL.xlt");
         using (var package = new ExcelPackage(new FileInfo(file)))

@@ -134,9 +134,7 @@ public class ImportTests : IDisposable, IClassFixture<ImportTests.ProgramCopy>
         }
         string config = Path.Combine(dir, "run" + Directory.GetFiles(dir, "run*.xml").Length + ".xml");
         File.WriteAllText(config,
-            "<Transfer><Logon><UserName>manager</UserName><Password>" + modXMLHelper.encode("manager") + "</Password><Company>Demo</Company>" +
-            "<Server>local</Server><UserAuthentication>False</UserAuthentication><Language/><LicenseServer/><ChooseDB>False</ChooseDB>" +
-            "<DBType>0</DBType><DBUser/><SybasePort/><DBPassword/></Logon><ObjectCode>" + objectCode + "</ObjectCode>" +
+            StartTests.RunHead("manager", objectCode) +
             "<FileExtractor><Extorlogin><ExID/><ExPW/><ExDSN/><ExDB/><ExbHANA/><ExbSSL/></Extorlogin><FilesTypes>" + fileType + "</FilesTypes>" +
             "<Files>" + sources + "</Files></FileExtractor><Map><Fields>" + map + "</Fields></Map>" +
             "<Run>" + run + "<AddAllItems>False</AddAllItems><LineData>0</LineData><DataType>1</DataType><MultiThread>False</MultiThread><ThreadNum>4</ThreadNum></Run></Transfer>");

@@ -72,9 +72,7 @@ public class LogTemplateTests
         File.WriteAllText(file, "Date,Currency,Value\r\nDate,Currency,Value\r\n" + rates);
         string config = Path.Combine(dir, name + ".xml");
         File.WriteAllText(config,
-            "<Transfer><Logon><UserName>manager</UserName><Password>" + modXMLHelper.encode("manager") + "</Password><Company>Demo</Company>" +
-            "<Server>local</Server><UserAuthentication>False</UserAuthentication><Language/><LicenseServer/><ChooseDB>False</ChooseDB>" +
-            "<DBType>0</DBType><DBUser/><SybasePort/><DBPassword/></Logon><ObjectCode>BoBridge</ObjectCode>" +
+            StartTests.RunHead("manager", "BoBridge") +
             "<FileExtractor><Extorlogin><ExID/><ExPW/><ExDSN/><ExDB/><ExbHANA/><ExbSSL/></Extorlogin><FilesTypes>0</FilesTypes>" +
             "<Files><BoBridge>" + file + "</BoBridge></Files></FileExtractor>" +
             "<Map><Fields><BoBridge><SourceFields><Date/><Currency/><Value/></SourceFields>" +

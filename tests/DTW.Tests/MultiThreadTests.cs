@@ -43,9 +43,7 @@ public class MultiThreadTests : IDisposable
         File.WriteAllText(source, file.ToString());
         string config = Path.Combine(dir, "run.xml");
         File.WriteAllText(config,
-            "<Transfer><Logon><UserName>manager</UserName><Password>" + modXMLHelper.encode("manager") + "</Password><Company>Demo</Company>" +
-            "<Server>local</Server><UserAuthentication>False</UserAuthentication><Language/><LicenseServer/><ChooseDB>False</ChooseDB>" +
-            "<DBType>0</DBType><DBUser/><SybasePort/><DBPassword/></Logon><ObjectCode>oBusinessPartners</ObjectCode>" +
+            StartTests.RunHead("manager", "oBusinessPartners") +
             "<FileExtractor><Extorlogin><ExID/><ExPW/><ExDSN/><ExDB/><ExbHANA/><ExbSSL/></Extorlogin><FilesTypes>0</FilesTypes>" +
             "<Files><BusinessPartners>" + source + "</BusinessPartners></Files></FileExtractor>" +
             "<Map><Fields><BusinessPartners><SourceFields><RecordKey/><CardCode/><CardName/><GroupCode/></SourceFields>" +
@@ -89,9 +87,7 @@ public class MultiThreadTests : IDisposable
         File.WriteAllText(Path.Combine(dir, "contacts.csv"), contacts.ToString());
         string config = Path.Combine(dir, "run.xml");
         File.WriteAllText(config,
-            "<Transfer><Logon><UserName>manager</UserName><Password>" + modXMLHelper.encode("manager") + "</Password><Company>Demo</Company>" +
-            "<Server>local</Server><UserAuthentication>False</UserAuthentication><Language/><LicenseServer/><ChooseDB>False</ChooseDB>" +
-            "<DBType>0</DBType><DBUser/><SybasePort/><DBPassword/></Logon><ObjectCode>oBusinessPartners</ObjectCode>" +
+            StartTests.RunHead("manager", "oBusinessPartners") +
             "<FileExtractor><Extorlogin><ExID/><ExPW/><ExDSN/><ExDB/><ExbHANA/><ExbSSL/></Extorlogin><FilesTypes>0</FilesTypes><Files>" +
             "<BusinessPartners>" + Path.Combine(dir, "partners.csv") + "</BusinessPartners><ContactEmployees>" + Path.Combine(dir, "contacts.csv") + "</ContactEmployees></Files></FileExtractor>" +
             "<Map><Fields><BusinessPartners><SourceFields/><TargetFields/></BusinessPartners><ContactEmployees><SourceFields/><TargetFields/></ContactEmployees></Fields></Map><Run><Import>1</Import><Rollback>False</Rollback><MaxError>10</MaxError><Update>0</Update><TestRun>0</TestRun>" +

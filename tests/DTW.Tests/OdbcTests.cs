@@ -58,9 +58,7 @@ public class OdbcTests : IDisposable
     {
         string config = Path.Combine(dir, "run.xml");
         File.WriteAllText(config,
-            "<Transfer><Logon><UserName>manager</UserName><Password>" + modXMLHelper.encode("manager") + "</Password><Company>Demo</Company>" +
-            "<Server>local</Server><UserAuthentication>False</UserAuthentication><Language/><LicenseServer/><ChooseDB>False</ChooseDB>" +
-            "<DBType>0</DBType><DBUser/><SybasePort/><DBPassword/></Logon><ObjectCode>oBusinessPartners</ObjectCode>" +
+            StartTests.RunHead("manager", "oBusinessPartners") +
             "<FileExtractor><Extorlogin><ExID>dtw</ExID><ExPW>" + modXMLHelper.encode("dtw") + "</ExPW><ExDSN>" + dsn + "</ExDSN><ExDB/>" +
             "<ExbHANA>False</ExbHANA><ExbSSL>False</ExbSSL></Extorlogin><FilesTypes>3</FilesTypes><Files>" +
             "<BusinessPartners>select Code as RecordKey, Code as CardCode, Name as CardName, Credit as CreditLimit from BP</BusinessPartners>" +

@@ -46,15 +46,21 @@ public class StartTests : IDisposable
         return rs;
     }
 
+    // the start of a saved run: the logon as the wizard saves it, then the object code
+    internal static string RunHead(string password, string objectCode)
+    {
+        return "<Transfer><Logon><UserName>manager</UserName><Password>" + modXMLHelper.encode(password) + "</Password><Company>Demo</Company>" +
+            "<Server>local</Server><UserAuthentication>False</UserAuthentication><Language/><LicenseServer/><ChooseDB>False</ChooseDB>" +
+            "<DBType>0</DBType><DBUser/><SybasePort/><DBPassword/></Logon><ObjectCode>" + objectCode + "</ObjectCode>";
+    }
+
     string SaveRun(string password)
     {
         string rates = Path.Combine(dir, "rates.csv");
         File.WriteAllText(rates, "Date,Currency,Value\r\nDate,Currency,Value\r\n2024-01-16,USD,1.2\r\n2024-01-15,EUR,1.1\r\n");
         string config = Path.Combine(dir, "run.xml");
         File.WriteAllText(config,
-            "<Transfer><Logon><UserName>manager</UserName><Password>" + modXMLHelper.encode(password) + "</Password><Company>Demo</Company>" +
-            "<Server>local</Server><UserAuthentication>False</UserAuthentication><Language/><LicenseServer/><ChooseDB>False</ChooseDB>" +
-            "<DBType>0</DBType><DBUser/><SybasePort/><DBPassword/></Logon><ObjectCode>BoBridge</ObjectCode>" +
+            RunHead(password, "BoBridge") +
             "<FileExtractor><Extorlogin><ExID/><ExPW/><ExDSN/><ExDB/><ExbHANA/><ExbSSL/></Extorlogin><FilesTypes>0</FilesTypes>" +
             "<Files><BoBridge>" + rates + "</BoBridge></Files></FileExtractor>" +
             "<Map><Fields><BoBridge><SourceFields><Date/><Currency/><Value/></SourceFields>" +

@@ -23,6 +23,7 @@ namespace SAPbobsCOM
         private readonly Company m_company;
         internal DataTable m_table = new DataTable();
         internal int m_pos;
+        private string m_sql;
 
         internal Recordset(Company company)
         {
@@ -39,6 +40,7 @@ namespace SAPbobsCOM
             try
             {
                 m_table = m_company.Store.Query(queryStr);
+                m_sql = queryStr;
                 m_pos = 0;
             }
             catch (Exception ex)
@@ -80,7 +82,8 @@ namespace SAPbobsCOM
                 foreach (DataColumn c in m_table.Columns)
                 {
                     var col = c;
-                    fields.Add(new Field(col.ColumnName, () => Current == null || Current[col] is DBNull ? null : Current[col], null));
+                    fields.Add(new Field(col.ColumnName, () => Current == null || Current[col] is DBNull ? null : Current[col], null)
+                        { m_describe = m_sql == null ? null : (Func<object, string>)(v => m_company.Store.ValidValue(m_sql, col.Ordinal, v)) });
                 }
                 return fields;
             }
@@ -155,6 +158,7 @@ namespace SAPbobsCOM
     {
         private readonly Func<object> m_get;
         private readonly Action<object> m_set;
+        internal Func<object, string> m_describe;
 
         internal Field(string name, Func<object> get, Action<object> set)
         {
@@ -179,9 +183,10 @@ namespace SAPbobsCOM
             }
         }
 
-        public object ValidValue
+        /// <summary>The description of the value among the valid values of its column, else the value.</summary>
+        public string ValidValue
         {
-            get { return Value; }
+            get { return (m_describe == null ? null : m_describe(Value)) ?? Convert.ToString(Value); }
         }
 
         public override bool TryGetMember(GetMemberBinder binder, out object result)

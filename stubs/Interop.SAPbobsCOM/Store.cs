@@ -115,6 +115,17 @@ namespace SAPbobsCOM
                 return cmd.ExecuteNonQuery();
         }
 
+        /// <summary>The description of a value among the valid values (VLV) of the table column behind a column of sql's result; null when it has none.</summary>
+        public string ValidValue(string sql, int column, object value)
+        {
+            DataRow source;
+            using (var cmd = Command(sql, new object[0]))
+            using (var reader = cmd.ExecuteReader(CommandBehavior.SchemaOnly))
+                source = reader.GetSchemaTable().Rows[column];
+            return (string)Scalar("select \"Descr\" from VLV where \"TableName\" = @p0 and \"Column\" = @p1 and \"Value\" = @p2",
+                source["BaseTableName"], source["BaseColumnName"], Convert.ToString(value));
+        }
+
         /// <summary>Column names of a table, empty when the table does not exist.</summary>
         public List<string> Columns(string table)
         {

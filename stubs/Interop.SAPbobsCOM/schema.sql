@@ -13,6 +13,9 @@ create table ONNM ("ObjType" text not null, "Field" text not null, "Last" intege
 -- User-defined objects, their child tables, user tables and user fields.
 -- DTW reads the type of a user-defined object as the fifth column of "select * from OUDO".
 create table OUDO ("Code" text primary key, "Name" text, "TableName" text, "LogTable" text, "TYPE" integer);
+-- Valid values of system columns with their descriptions (a recordset field's ValidValue).
+create table VLV ("TableName" text not null, "Column" text not null, "Value" text not null, "Descr" text, primary key ("TableName", "Column", "Value"));
+insert into VLV values ('OUDO', 'TYPE', '1', 'Master Data'), ('OUDO', 'TYPE', '3', 'Document');
 create table UDO1 ("Code" text not null, "SonNum" integer not null, "TableName" text, primary key ("Code", "SonNum"));
 create table OUTB ("TableName" text primary key, "Descr" text, "ObjectType" integer not null default 0);
 create table CUFD ("TableID" text not null, "FieldID" integer not null, "AliasID" text not null, "Descr" text,

@@ -94,14 +94,21 @@ public class OdbcTests : IDisposable
     [Fact]
     public void Statement_opened_in_the_ODBC_dialog_is_mapped_by_the_wizard()
     {
+        InHost("dtw-odbc-host", typeof(OdbcTests), "");
+    }
+
+    // Runs the class's Host(args) in <name>.exe beside the tests, where the program's files
+    // (dtw.mdb, ...) are, and asserts that it ends with 0. TemplateScenarioTests' wizard run uses it too.
+    internal static void InHost(string name, Type tests, string args)
+    {
         string folder = AppDomain.CurrentDomain.BaseDirectory;
-        string exe = Path.Combine(folder, "dtw-odbc-host.exe");
+        string exe = Path.Combine(folder, name + ".exe");
         if (!File.Exists(exe))
         {
-            ImportTests.WriteHostExe(folder, "dtw-odbc-host", typeof(OdbcTests).GetMethod("Host"));
+            ImportTests.WriteHostExe(folder, name, tests.GetMethod("Host"));
         }
         bool mono = Type.GetType("Mono.Runtime") != null;
-        var start = new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\"" : "") { UseShellExecute = false, RedirectStandardOutput = true };
+        var start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + args) { UseShellExecute = false, RedirectStandardOutput = true };
         start.EnvironmentVariables["MONO_IOMAP"] = "all";
         using (Process p = Process.Start(start))
         {

@@ -93,7 +93,7 @@ public class TemplateScenarioTests : IDisposable
     }
 
     // Answers the next file dialog with the file name.
-    static void SaveAs(string file)
+    static void SaveAs(string file, string button = "Save")
     {
         var timer = new Timer { Interval = 500 };
         timer.Tick += (o, e) =>
@@ -104,7 +104,7 @@ public class TemplateScenarioTests : IDisposable
             walk = c => { controls.Add(c); foreach (Control child in c.Controls) walk(child); };
             walk(Application.OpenForms.Cast<Form>().Last());
             controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = file;
-            controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            controls.OfType<Button>().First(b => b.Text == button).PerformClick();
         };
         timer.Start();
     }
@@ -210,6 +210,110 @@ public class TemplateScenarioTests : IDisposable
             Assert.Equal(new object[] { "ParentKey", "LineNum", "Code", "U_Item", "U_Amt" }, Enumerable.Range(1, 5).Select(c => sheet.Cells[1, c].Value));
             Assert.Contains("Type: Alphanumeric\nField Length: 20", sheet.Cells[1, 4].Comment.Text.Replace("\r", ""));
             Assert.Contains("Type: Numeric\nField Length: 11", sheet.Cells[1, 5].Comment.Text.Replace("\r", ""));
+        }
+    }
+
+    // The header and first line of a generated template, then the rows
+    static string Filled(string file, string rows)
+    {
+        using (var package = new ExcelPackage(new FileInfo(file)))
+        {
+            ExcelWorksheet sheet = package.Workbook.Worksheets[1];
+            return string.Join("\n", new[] { 1, 2 }.Select(r => string.Join(",", Enumerable.Range(1, sheet.Dimension.End.Column).Select(c => sheet.Cells[r, c].Value)))) + "\n" + rows;
+        }
+    }
+
+    static string[] Stored(string sql)
+    {
+        var company = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
+        Assert.Equal(0, company.Connect());
+        var rs = (SAPbobsCOM.Recordset)company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
+        rs.DoQuery(sql);
+        var rows = new List<string>();
+        for (; !rs.EoF; rs.MoveNext())
+            rows.Add(string.Join(" ", Enumerable.Range(0, rs.Fields.Count).Select(i => rs.Fields.Item(i).Value)));
+        company.Disconnect();
+        return rows.ToArray();
+    }
+
+    // A master-data UDO with service lines: its field templates, filled, go in through the wizard
+    // under Master Data keyed by their Code, and the run the wizard saved converts dates as it did.
+    [Fact]
+    public void Udo_field_templates_filled_go_in_as_master_data_through_the_wizard_and_its_saved_run()
+    {
+        var company = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
+        Assert.Equal(0, company.Connect());
+        var rs = (SAPbobsCOM.Recordset)company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
+        foreach (string sql in new[]
+        {
+            "insert into OUTB values ('VEHMD', 'Vehicles', 1), ('VEHSVC', 'Services', 2)",
+            "insert into CUFD (\"TableID\", \"FieldID\", \"AliasID\", \"TypeID\", \"EditSize\") values ('@VEHMD', 0, 'Brand', 'A', 30), ('@VEHMD', 1, 'Regist', 'D', 8), ('@VEHSVC', 0, 'SvcDate', 'D', 8), ('@VEHSVC', 1, 'Garage', 'A', 40)",
+            "create table \"@VEHMD\" (\"Code\" text primary key, \"Name\" text, \"U_Brand\" text, \"U_Regist\" text)",
+            "create table \"@VEHSVC\" (\"Code\" text, \"LineId\" integer, \"U_SvcDate\" text, \"U_Garage\" text)",
+            "insert into OUDO (\"Code\", \"Name\", \"TableName\", \"TYPE\") values ('VEH', 'Vehicles', 'VEHMD', 1)",
+            "insert into UDO1 values ('VEH', 1, 'VEHSVC')",
+        })
+        {
+            rs.DoQuery(sql);
+        }
+        company.Disconnect();
+        GenerateFieldTemplate("UDO_VEH");
+        string folder = Path.Combine(dir, "Demo", "User Defined Data", "Objects(UDO)", "UDO_VEH");
+        string header = Path.Combine(dir, "vehicles.csv"), lines = Path.Combine(dir, "services.csv"), run = Path.Combine(dir, "run.xml");
+        string headerTemplate = Filled(Path.Combine(folder, "VEHMD - VEHMD.xlt"), ""), linesTemplate = Filled(Path.Combine(folder, "VEHSVC - VEHSVC.xlt"), "");
+        Assert.StartsWith("RecordKey,Code,Name,U_Brand,U_Regist\n", headerTemplate);
+        File.WriteAllText(header, headerTemplate + "1,V1,Van,Ford,20240115\n2,V2,Bus,MAN,20240116\n");
+        File.WriteAllText(lines, linesTemplate + "1,0,,20240301,North\n1,1,,20240302,South\n2,0,,20240303,East\n");
+        OdbcTests.InHost("dtw-udo-host", typeof(TemplateScenarioTests), "\"" + header + "\" \"" + lines + "\" \"" + run + "\"");
+
+        Assert.Equal(new[] { "V1 Van Ford 2024-01-15", "V2 Bus MAN 2024-01-16" }, Stored("select * from \"@VEHMD\" order by \"Code\""));
+        Assert.Equal(new[] { "V1 1 2024-03-01 North", "V1 2 2024-03-02 South", "V2 1 2024-03-03 East" }, Stored("select * from \"@VEHSVC\" order by \"Code\", \"LineId\""));
+        File.WriteAllText(header, headerTemplate + "1,V3,Car,Fiat,20240117\n");
+        File.WriteAllText(lines, linesTemplate + "1,0,,20240304,West\n");
+        Assert.Equal(0, StartTests.Start(run));
+        Assert.Equal("V3 Car Fiat 2024-01-17", Stored("select * from \"@VEHMD\" order by \"Code\"")[2]);
+        Assert.Equal(new[] { "V3 1 2024-03-04 West" }, Stored("select * from \"@VEHSVC\" where \"Code\" = 'V3'"));
+    }
+
+    // The wizard run of the test above (args: the two source files and the run to save), in a
+    // process started beside the program's files, which the import keeps beside its exe
+    public static int Host(string[] args)
+    {
+        try
+        {
+            InProgram(() =>
+            {
+                ModMain.IsMultiThread = false;
+                frmWizard wizard = frmWizard.DefInstance;
+                wizard.Show();
+                if (wizard._fraStep_0.Left == 0)
+                {
+                    wizard._cmdNav_3.PerformClick();
+                }
+                wizard.optMaster.Checked = true;
+                wizard._cmdNav_3.PerformClick();
+                wizard.optAdd.Checked = true;
+                wizard._cmdNav_3.PerformClick();
+                wizard.tvwObjectStructure.SelectedNode = Node(wizard.tvwObjectStructure, "UDO_VEH");
+                wizard._cmdNav_3.PerformClick();
+                wizard.cboFileFormat.SelectedIndex = 0;
+                SaveAs(args[0], "Open");
+                wizard._cmdBrowse_0.PerformClick();
+                SaveAs(args[1], "Open");
+                wizard._cmdBrowse_1.PerformClick();
+                for (int step = 5; step <= 7; step++)
+                    wizard._cmdNav_3.PerformClick();
+                SaveAs(args[2]);
+                wizard.Command2.PerformClick();
+                wizard._cmdNav_3.PerformClick();
+                wizard.Close();
+            });
+            return 0;
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine(e);
+            return 1;
         }
     }
 

@@ -143,6 +143,8 @@ namespace DTW
             MDIMain.DefInstance.iSR = 1;
             RunDataType = (ModCommon.DataType)DTW.ClassExtension.DTWStringToInt(config.SelectSingleNode("Transfer/Run/DataType").InnerText, 0);
             vCmp.XmlExportType = SAPbobsCOM.BoXmlExportTypes.xet_ExportImportMode;
+            // field types are looked up for the wizard's object (frmWizard's load sets this)
+            modAPImetaMaintain.iTemplateCategory = 4;
             cs.setCurrBO2(config.SelectSingleNode("Transfer/ObjectCode").InnerText);
             // the saved run's choice of threads, as CreatConfig5 wrote it from these settings
             IsMultiThread = config.SelectSingleNode(ModCommon.C_RUN_MULTI_THREAD) != null && DTW.ClassExtension.convertStrToBool(config.SelectSingleNode(ModCommon.C_RUN_MULTI_THREAD).InnerText);

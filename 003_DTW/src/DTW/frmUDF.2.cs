@@ -170,10 +170,6 @@ namespace DTW
 				{
 					pos = 1;
 				}
-				if (Strings.Left(cboMI.Text, 4) == "UDO_")
-				{
-					pos = 1;
-				}
 
 				if (sEntryArr != null)
 				{

@@ -191,31 +191,31 @@ public class ImportTests : IDisposable, IClassFixture<ImportTests.ProgramCopy>
     }
 
     [Fact]
-    public void Error_files_of_a_run_with_lines_are_imported_again_by_its_configuration_once_the_key_is_filled_in()
+    public void Error_files_of_a_run_with_lines_are_imported_again_from_its_log_once_the_key_is_filled_in()
     {
-        string config = Config("oBusinessPartners", 2, AddOnly,
+        InProgram(nameof(ReImportBody));
+    }
+
+    void ReImportBody()
+    {
+        Run(Config("oBusinessPartners", 2, AddOnly,
             "BusinessPartners", "RecordKey\tCardCode\tCardName\nRecordKey\tCardCode\tCardName\n1\t\tNo key\n",
-            "ContactEmployees", "RecordKey\tLineNum\tName\nRecordKey\tLineNum\tName\n1\t0\tAnn\n");
-        string output;
-        Assert.Equal(1, Start("DTW.exe", "\"" + config + "\"", out output));
-        // as Re-Import Errors does, the run's configuration is pointed at its error files
-        var run = new System.Xml.XmlDocument();
-        run.Load(config);
-        foreach (System.Xml.XmlNode file in run.SelectSingleNode("Transfer/FileExtractor/Files").ChildNodes)
-        {
-            file.InnerText = Path.Combine(dir, "error-" + file.Name + ".txt");
-            File.Copy(Directory.GetFiles(Path.Combine(Program, "error files"), file.Name + ".txt", SearchOption.AllDirectories).Single(), file.InnerText);
-        }
-        run.Save(config);
-        string header = Path.Combine(dir, "error-BusinessPartners.txt");
+            "ContactEmployees", "RecordKey\tLineNum\tName\nRecordKey\tLineNum\tName\n1\t0\tAnn\n1\t1\tBob\n"));
+        string header = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "error files"), "BusinessPartners.txt", SearchOption.AllDirectories).Single();
         File.WriteAllText(header, File.ReadAllText(header).Replace("1\t\tNo key", "1\tC1\tNo key"));
+        // in the main window, a single-threaded run's wizard closes once the run is over and Finish
+        // shows the run's log
+        LogTemplateTests.OpenLogManager().Close();
+        frmWizard.DefInstance.Show();
+        frmWizard.DefInstance.Close();
+        dlgDetailedLog.DefInstance.currLogId = ModLoadSub.logSt.logID;
+        dlgDetailedLog.DefInstance.Show();
 
-        Assert.Equal(0, Start("DTW.exe", "\"" + config + "\"", out output));
+        dlgDetailedLog.DefInstance.cmdRetry.PerformClick();
 
-        Environment.SetEnvironmentVariable("ERP_STORE_ROOT", dir);
-        ModMain.vCmp = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
-        Assert.Equal(0, ModMain.vCmp.Connect());
-        Assert.Equal("Ann", Partner("C1").ContactEmployees.Item(0).Name);
+        Assert.Equal(new[] { 1, 1 }, new[] { ModLoadSub.logSt.TotalRecord, ModLoadSub.logSt.AddSucCnt });
+        var c1 = Partner("C1");
+        Assert.Equal(new[] { "Ann", "Bob" }, Enumerable.Range(0, c1.ContactEmployees.Count).Select(i => c1.ContactEmployees.Item(i).Name));
     }
 
     [Fact]

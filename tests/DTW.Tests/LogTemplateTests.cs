@@ -86,7 +86,8 @@ public class LogTemplateTests
     }
 
     // The log manager is a child of the main window, which asks for a logon when it is shown.
-    static frmLog OpenLogManager()
+    // ImportTests opens the main window through it too.
+    internal static frmLog OpenLogManager()
     {
         if (!MDIMain.DefInstance.Visible)
         {

@@ -566,7 +566,7 @@ namespace DTW
 
         /// <summary>
         /// The file format is saved on every close so that the next load can restore it; the shared
-        /// config is cleared so later runs rebuild it.
+        /// config stays, as Re-Import Errors in the log of the run runs it again once this has closed.
         /// </summary>
         private void frmWizard_FormClosed(System.Object eventSender, System.Windows.Forms.FormClosedEventArgs eventArgs)
         {
@@ -575,7 +575,6 @@ namespace DTW
             dlgError.DefInstance.Close();
             utbl = null;
             UserTables = null;
-            ModMain.config = null;
             // After a successful finish with logging on, the form is hidden and given a short
             // pause before the closing work goes on.
             if (ckLog.CheckState == System.Windows.Forms.CheckState.Checked & mbFinishOK)

@@ -227,6 +227,7 @@ public partial class dlgDetailedLog : System.Windows.Forms.Form
             // 
             // lblUpdateFail
             // 
+            this.lblUpdateFail.AutoSize = true;
             this.lblUpdateFail.BackColor = System.Drawing.SystemColors.Control;
             this.lblUpdateFail.Cursor = System.Windows.Forms.Cursors.Default;
             this.lblUpdateFail.Font = new System.Drawing.Font("Arial", 8F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -240,6 +241,7 @@ public partial class dlgDetailedLog : System.Windows.Forms.Form
             // 
             // lblCreateFail
             // 
+            this.lblCreateFail.AutoSize = true;
             this.lblCreateFail.BackColor = System.Drawing.SystemColors.Control;
             this.lblCreateFail.Cursor = System.Windows.Forms.Cursors.Default;
             this.lblCreateFail.Font = new System.Drawing.Font("Arial", 8F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -253,6 +255,7 @@ public partial class dlgDetailedLog : System.Windows.Forms.Form
             // 
             // lblCreateSuccess
             // 
+            this.lblCreateSuccess.AutoSize = true;
             this.lblCreateSuccess.BackColor = System.Drawing.SystemColors.Control;
             this.lblCreateSuccess.Cursor = System.Windows.Forms.Cursors.Default;
             this.lblCreateSuccess.Font = new System.Drawing.Font("Arial", 8F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -266,6 +269,7 @@ public partial class dlgDetailedLog : System.Windows.Forms.Form
             // 
             // lblUpdateSuccess
             // 
+            this.lblUpdateSuccess.AutoSize = true;
             this.lblUpdateSuccess.BackColor = System.Drawing.SystemColors.Control;
             this.lblUpdateSuccess.Cursor = System.Windows.Forms.Cursors.Default;
             this.lblUpdateSuccess.Font = new System.Drawing.Font("Arial", 8F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));

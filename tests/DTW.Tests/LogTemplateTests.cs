@@ -170,6 +170,16 @@ public class LogTemplateTests
             details.currLogId = failed.ToString();
             details.Show();
             Assert.Equal(3, details.lvwDescription.Items.Count);
+            // the Loading Summary draws the run's counts: 2 created, 1 not, no updates
+            Label[] counts = { details.lblCreateSuccess, details.lblCreateFail, details.lblUpdateSuccess, details.lblUpdateFail };
+            Assert.Equal(new[] { "2", "1", "0", "0" }, counts.Select(l => l.Text.Split(' ').Last()));
+            foreach (Label count in counts)
+            {
+                var drawn = new System.Drawing.Bitmap(count.Width, count.Height);
+                count.DrawToBitmap(drawn, new System.Drawing.Rectangle(0, 0, count.Width, count.Height));
+                Assert.Contains(Enumerable.Range(0, count.Width * count.Height), p => drawn.GetPixel(p % count.Width, p / count.Width).ToArgb() != count.BackColor.ToArgb());
+            }
+
 
             details.cboFilter.SelectedIndex = 2;
             ListViewItem only = Assert.Single(details.lvwDescription.Items.Cast<ListViewItem>());

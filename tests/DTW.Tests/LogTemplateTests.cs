@@ -147,6 +147,12 @@ public class LogTemplateTests
         {
             Assert.Equal(new[] { "Successful", "2", "2", "0" }, new[] { 6, 7, 8, 9 }.Select(c => Row(form, ok).SubItems[c].Text));
             Assert.Equal(new[] { "Failed", "3", "2", "1" }, new[] { 6, 7, 8, 9 }.Select(c => Row(form, failed).SubItems[c].Text));
+
+            // sorted by a column header, Refresh lists them all again
+            typeof(ListView).GetMethod("OnColumnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form.lvwLog, new object[] { new ColumnClickEventArgs(1) });
+            form.cmdRefresh.PerformClick();
+            Assert.NotNull(Row(form, ok));
+            Assert.NotNull(Row(form, failed));
         }
         finally
         {
@@ -179,7 +185,6 @@ public class LogTemplateTests
                 count.DrawToBitmap(drawn, new System.Drawing.Rectangle(0, 0, count.Width, count.Height));
                 Assert.Contains(Enumerable.Range(0, count.Width * count.Height), p => drawn.GetPixel(p % count.Width, p / count.Width).ToArgb() != count.BackColor.ToArgb());
             }
-
 
             details.cboFilter.SelectedIndex = 2;
             ListViewItem only = Assert.Single(details.lvwDescription.Items.Cast<ListViewItem>());

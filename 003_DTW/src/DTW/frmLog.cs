@@ -442,8 +442,9 @@ namespace DTW
                     {
                         // Sub-item 0 is the Log ID. Each insert below lands at its column's index,
                         // which only works while the inserts run in ascending column order:
-                        // inserting past the current sub-item count throws.
-                        it = lvwLog.Items.Add("key" + DTW.modLogMgt.log.logID, DTW.modLogMgt.log.logID, "");
+                        // inserting past the current sub-item count throws. The item joins the list
+                        // once complete, as a column sorter compares it on adding.
+                        it = new ListViewItem(DTW.modLogMgt.log.logID, "") { Name = "key" + DTW.modLogMgt.log.logID };
                         it.SubItems.Insert(lvwLog.Columns["DateTime"].Index, new ListViewItem.ListViewSubItem(null, DTW.modLogMgt.log.dateTime));
 
                         it.SubItems.Insert(lvwLog.Columns["UserCode"].Index, new ListViewItem.ListViewSubItem(null, DTW.modLogMgt.log.userName));
@@ -475,6 +476,7 @@ namespace DTW
                         it.SubItems.Insert(lvwLog.Columns["Created2"].Index, new ListViewItem.ListViewSubItem(null, Convert.ToString(DTW.modLogMgt.log.AddFaiCnt)));
                         it.SubItems.Insert(lvwLog.Columns["Updated1"].Index, new ListViewItem.ListViewSubItem(null, Convert.ToString(DTW.modLogMgt.log.UpdSucCnt)));
                         it.SubItems.Insert(lvwLog.Columns["Updated2"].Index, new ListViewItem.ListViewSubItem(null, Convert.ToString(DTW.modLogMgt.log.UpdFaiCnt)));
+                        lvwLog.Items.Add(it);
                         i = i + 1;
                     }
                 }

@@ -86,7 +86,8 @@ public class LogTemplateTests
     }
 
     // The log manager is a child of the main window, which asks for a logon when it is shown.
-    static frmLog OpenLogManager()
+    // ImportTests opens the main window through it too.
+    internal static frmLog OpenLogManager()
     {
         if (!MDIMain.DefInstance.Visible)
         {
@@ -146,6 +147,12 @@ public class LogTemplateTests
         {
             Assert.Equal(new[] { "Successful", "2", "2", "0" }, new[] { 6, 7, 8, 9 }.Select(c => Row(form, ok).SubItems[c].Text));
             Assert.Equal(new[] { "Failed", "3", "2", "1" }, new[] { 6, 7, 8, 9 }.Select(c => Row(form, failed).SubItems[c].Text));
+
+            // sorted by a column header, Refresh lists them all again
+            typeof(ListView).GetMethod("OnColumnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form.lvwLog, new object[] { new ColumnClickEventArgs(1) });
+            form.cmdRefresh.PerformClick();
+            Assert.NotNull(Row(form, ok));
+            Assert.NotNull(Row(form, failed));
         }
         finally
         {
@@ -169,6 +176,15 @@ public class LogTemplateTests
             details.currLogId = failed.ToString();
             details.Show();
             Assert.Equal(3, details.lvwDescription.Items.Count);
+            // the Loading Summary draws the run's counts: 2 created, 1 not, no updates
+            Label[] counts = { details.lblCreateSuccess, details.lblCreateFail, details.lblUpdateSuccess, details.lblUpdateFail };
+            Assert.Equal(new[] { "2", "1", "0", "0" }, counts.Select(l => l.Text.Split(' ').Last()));
+            foreach (Label count in counts)
+            {
+                var drawn = new System.Drawing.Bitmap(count.Width, count.Height);
+                count.DrawToBitmap(drawn, new System.Drawing.Rectangle(0, 0, count.Width, count.Height));
+                Assert.Contains(Enumerable.Range(0, count.Width * count.Height), p => drawn.GetPixel(p % count.Width, p / count.Width).ToArgb() != count.BackColor.ToArgb());
+            }
 
             details.cboFilter.SelectedIndex = 2;
             ListViewItem only = Assert.Single(details.lvwDescription.Items.Cast<ListViewItem>());

@@ -86,9 +86,9 @@ public class OdbcTests : IDisposable
         Assert.Equal("Cid", c2.ContactEmployees.Item(0).Name);
     }
 
-    // The wizard's ODBC source as a user picks it: the first level's browse button opens the ODBC
+    // The wizard's ODBC source as a user picks it: each level's browse button opens the ODBC
     // dialog, Test runs the statement on the DSN and Open takes it. The wizard is usable again and
-    // its next step maps the statement's columns over the connection the dialog left open. The
+    // its next step maps the statements' columns over the connection the dialog left open. The
     // program runs in a process of its own (dtw-odbc-host.exe beside the tests, whose Main is Host),
     // as the environment handle it leaves open keeps unixODBC's DSN list of this test's odbc.ini.
     [Fact]
@@ -130,20 +130,24 @@ public class OdbcTests : IDisposable
                 wizard.tvwObjectStructure.SelectedNode = wizard.tvwObjectStructure.GetAllRootNode().First(n => n.Text == "Business Partner Master Data");
                 wizard._cmdNav_3.PerformClick();
                 wizard.cboFileFormat.SelectedIndex = 3;
-                var timer = new Timer { Interval = 300 };
-                timer.Tick += (o, e) =>
+                foreach (var row in new[] { Tuple.Create(wizard._cmdBrowse_0, "select Code as RecordKey, Code as CardCode, Name as CardName from BP"),
+                    Tuple.Create(wizard._cmdBrowse_1, "select Code as RecordKey, Line as LineNum, Name from BPC") })
                 {
-                    timer.Stop();
-                    frmODBC odbc = frmODBC.DefInstance;
-                    odbc.txSQLstmt.Text = "select Code as RecordKey, Code as CardCode, Name as CardName from BP";
-                    odbc.cboDSN.Text = "DTWTEST";
-                    odbc.txUID.Text = "dtw";
-                    odbc.txPW.Text = "dtw";
-                    odbc._ToolbarMapRule_Button4.PerformClick();
-                    odbc._ToolbarMapRule_Button1.PerformClick();
-                };
-                timer.Start();
-                wizard._cmdBrowse_0.PerformClick();
+                    var timer = new Timer { Interval = 300 };
+                    timer.Tick += (o, e) =>
+                    {
+                        timer.Stop();
+                        frmODBC odbc = frmODBC.DefInstance;
+                        odbc.txSQLstmt.Text = row.Item2;
+                        odbc.cboDSN.Text = "DTWTEST";
+                        odbc.txUID.Text = "dtw";
+                        odbc.txPW.Text = "dtw";
+                        odbc._ToolbarMapRule_Button4.PerformClick();
+                        odbc._ToolbarMapRule_Button1.PerformClick();
+                    };
+                    timer.Start();
+                    row.Item1.PerformClick();
+                }
                 try
                 {
                     wizard._cmdNav_3.PerformClick();

@@ -203,10 +203,12 @@ namespace DTW
                     return;
                 }
                 // Hiding ends the modal dialog but leaves it open (its connection stays for the
-                // import). The main window and the wizard are re-enabled (Mono enables the forms
-                // a dialog disabled only when it closes) before the selected row gets the delete
-                // picture and query box over subitems 2 and 3. The row's Tag and iSelectedNode
-                // record that this row now has a query.
+                // import); its result is cleared first, as Mono closes a hidden dialog that still
+                // has one (Cancel, from its previous display). The main window and the wizard are
+                // re-enabled (Mono enables the forms a dialog disabled only when it closes) before
+                // the selected row gets the delete picture and query box over subitems 2 and 3.
+                // The row's Tag and iSelectedNode record that this row now has a query.
+                this.DialogResult = DialogResult.None;
                 this.Hide();
                 MDIMain.DefInstance.Enabled = true;
                 frmWizard.DefInstance.Enabled = true;

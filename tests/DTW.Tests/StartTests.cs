@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Windows.Forms;
+using System.Xml;
 using DTW;
 using Xunit;
 
@@ -24,9 +26,9 @@ public class StartTests : IDisposable
 
     // Starts the program as a user does; its files (dtw.mdb, ...) are beside it in this folder.
     // The other classes that run a saved configuration start it through this too.
-    internal static int Start(string config)
+    internal static int Start(string config, string program = "DTW.exe")
     {
-        string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DTW.exe");
+        string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, program);
         bool mono = Type.GetType("Mono.Runtime") != null;
         var start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "\"" + config + "\"") { UseShellExecute = false };
         start.EnvironmentVariables["MONO_IOMAP"] = "all";
@@ -88,5 +90,56 @@ public class StartTests : IDisposable
         Assert.Equal(1, Start(SaveRun("wrong")));
 
         Assert.Equal(0, Rates().RecordCount);
+    }
+
+    // File -> Exit after a logon refused once. Mono gives a message box shown without an owner the
+    // dialog being shown as its owner, so the logon form owns the refusal's box. Left to its
+    // finalizer at exit, the logon form laid out its text boxes after their fonts were finalized,
+    // and the program ended with 255. The finalizers' order varies: the old code failed 10 runs of 12.
+    [Fact]
+    public void Exit_after_a_refused_logon_ends_the_program_with_0()
+    {
+        if (!File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dtw-exit-host.exe")))
+        {
+            ImportTests.WriteHostExe(AppDomain.CurrentDomain.BaseDirectory, "dtw-exit-host", typeof(StartTests).GetMethod("ExitHost"));
+        }
+        for (int run = 0; run < 3; run++)
+        {
+            Assert.Equal(0, Start("", "dtw-exit-host.exe"));
+        }
+    }
+
+    public static int ExitHost(string[] args)
+    {
+        ModMain.apiVer = new clsAPIVersion();
+        ModMain.config = new XmlDocument();
+        int step = 0;
+        var timer = new Timer { Interval = 300 };
+        timer.Tick += (o, e) =>
+        {
+            // a wrong password, whose box the next tick closes, then the right one (OK is clicked
+            // after the tick, as a timer does not tick again inside its own tick); then File -> Exit
+            frmLogin logon = frmLogin.DefInstance;
+            switch (step++)
+            {
+                case 1:
+                    Application.OpenForms[Application.OpenForms.Count - 1].Close();
+                    break;
+                case 3:
+                    timer.Stop();
+                    MDIMain.DefInstance.mnuExit.PerformClick();
+                    break;
+                default:
+                    logon.txtServer.Text = "local";
+                    logon.txtCompany.Text = "Demo";
+                    logon.txtUserName.Text = "manager";
+                    logon.txtPassword.Text = step == 1 ? "wrong" : "manager";
+                    logon.BeginInvoke(new Action(() => logon.cmdOK_Click(null, EventArgs.Empty)));
+                    break;
+            }
+        };
+        timer.Start();
+        Application.Run(MDIMain.DefInstance);
+        return 0;
     }
 }

@@ -273,6 +273,9 @@ namespace DTW
 
 		private void MDIMain_FormClosed(object eventSender, FormClosedEventArgs eventArgs)
 		{
+			// The logon form is kept for its values; it owns the boxes shown over it (Mono's owner
+			// for a box without one), so it is disposed here, not left to a finalizer at exit.
+			frmLogin.DefInstance.Dispose();
 			MultiThreadHandler.Instance.MsgReceived -= new EventHandler<logEventArgs>(this.Instance_MsgReceived);
 			if (ModMain.vCmp != null && ModMain.vCmp.Connected)
 			{

@@ -304,6 +304,7 @@ namespace DTW
 		private void cmdLicenseServer_Click(object eventSender, EventArgs eventArgs)
 		{
 			frmLicenseServer.DefInstance.ShowDialog(this);
+			frmLicenseServer.DefInstance.Dispose();
 		}
 
 		private void cmdCancel_Click(object eventSender, EventArgs eventArgs)

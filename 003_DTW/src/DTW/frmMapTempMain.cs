@@ -519,6 +519,7 @@ namespace DTW
 					case "Save" :
 						
 						frmSave.DefInstance.ShowDialog();
+						frmSave.DefInstance.Dispose();
 						if (ModLoadSub.cancFlg)
 						{
 							//if user canceled, nothing to do

@@ -379,6 +379,12 @@ namespace DTW
             {
                 iODBCSelectedIndex = Index;
                 frmODBC.DefInstance.ShowDialog();
+                // Closed without Open (its FormClosed cleared the flag), the dialog is done with; it
+                // is disposed so that no box it owns is left to a finalizer at exit.
+                if (ModLoadSub.iODBCFlag == 0)
+                {
+                    frmODBC.DefInstance.Dispose();
+                }
             }
             else
             {

@@ -124,18 +124,7 @@ public class OdbcTests : IDisposable
         {
             TemplateScenarioTests.InProgram(() =>
             {
-                ModMain.IsMultiThread = false;
-                frmWizard wizard = frmWizard.DefInstance;
-                wizard.Show();
-                if (wizard._fraStep_0.Left == 0)
-                {
-                    wizard._cmdNav_3.PerformClick();
-                }
-                wizard.optMaster.Checked = true;
-                wizard._cmdNav_3.PerformClick();
-                wizard._cmdNav_3.PerformClick();
-                wizard.tvwObjectStructure.SelectedNode = wizard.tvwObjectStructure.GetAllRootNode().First(n => n.Text == "Business Partner Master Data");
-                wizard._cmdNav_3.PerformClick();
+                frmWizard wizard = TemplateScenarioTests.WizardAtSources("Business Partner Master Data");
                 wizard.cboFileFormat.SelectedIndex = 3;
                 foreach (var row in new[] { Tuple.Create(wizard._cmdBrowse_0, "select Code as RecordKey, Code as CardCode, Name as CardName from BP"),
                     Tuple.Create(wizard._cmdBrowse_1, "select Code as RecordKey, Line as LineNum, Name from BPC") })

@@ -133,6 +133,25 @@ public class TemplateScenarioTests : IDisposable
         return tree.GetAllRootNode().First(n => n.Text == text);
     }
 
+    // A single-threaded wizard at its source step: Master Data, Add, the object's node
+    internal static frmWizard WizardAtSources(string node)
+    {
+        ModMain.IsMultiThread = false;
+        frmWizard wizard = frmWizard.DefInstance;
+        wizard.Show();
+        if (wizard._fraStep_0.Left == 0)
+        {
+            wizard._cmdNav_3.PerformClick();
+        }
+        wizard.optMaster.Checked = true;
+        wizard._cmdNav_3.PerformClick();
+        wizard.optAdd.Checked = true;
+        wizard._cmdNav_3.PerformClick();
+        wizard.tvwObjectStructure.SelectedNode = Node(wizard.tvwObjectStructure, node);
+        wizard._cmdNav_3.PerformClick();
+        return wizard;
+    }
+
     // Field Templates: the object's box checked, the target folder typed, Generate Templates
     void GenerateFieldTemplate(string node)
     {
@@ -283,19 +302,7 @@ public class TemplateScenarioTests : IDisposable
         {
             InProgram(() =>
             {
-                ModMain.IsMultiThread = false;
-                frmWizard wizard = frmWizard.DefInstance;
-                wizard.Show();
-                if (wizard._fraStep_0.Left == 0)
-                {
-                    wizard._cmdNav_3.PerformClick();
-                }
-                wizard.optMaster.Checked = true;
-                wizard._cmdNav_3.PerformClick();
-                wizard.optAdd.Checked = true;
-                wizard._cmdNav_3.PerformClick();
-                wizard.tvwObjectStructure.SelectedNode = Node(wizard.tvwObjectStructure, "UDO_VEH");
-                wizard._cmdNav_3.PerformClick();
+                frmWizard wizard = WizardAtSources("UDO_VEH");
                 wizard.cboFileFormat.SelectedIndex = 0;
                 SaveAs(args[0], "Open");
                 wizard._cmdBrowse_0.PerformClick();

@@ -20,26 +20,12 @@ public class LogTemplateCollection
 [Collection("LogTemplate")]
 public class LogTemplateTests
 {
-    static readonly string Folder = AppDomain.CurrentDomain.BaseDirectory;
     readonly string dir = Path.Combine(Path.GetTempPath(), "dtw-logs-" + Guid.NewGuid().ToString("N"));
 
     // Starts <test folder>/dtw-logs-host.exe, whose Main is Host below, for one test body.
     static void InProgramFolder(string body)
     {
-        string exe = Path.Combine(Folder, "dtw-logs-host.exe");
-        if (!File.Exists(exe))
-        {
-            ImportTests.WriteHostExe(Folder, "dtw-logs-host", typeof(LogTemplateTests).GetMethod("Host"));
-        }
-        bool mono = Type.GetType("Mono.Runtime") != null;
-        var start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + body) { UseShellExecute = false, RedirectStandardOutput = true };
-        start.EnvironmentVariables["MONO_IOMAP"] = "all";
-        using (Process p = Process.Start(start))
-        {
-            string output = p.StandardOutput.ReadToEnd();
-            Assert.True(p.WaitForExit(180000));
-            Assert.True(p.ExitCode == 0, output);
-        }
+        OdbcTests.InHost("dtw-logs-host", typeof(LogTemplateTests), body, 180000);
     }
 
     public static int Host(string[] args)

@@ -98,8 +98,9 @@ public class OdbcTests : IDisposable
     }
 
     // Runs the class's Host(args) in <name>.exe beside the tests, where the program's files
-    // (dtw.mdb, ...) are, and asserts that it ends with 0. TemplateScenarioTests' wizard run uses it too.
-    internal static void InHost(string name, Type tests, string args)
+    // (dtw.mdb, ...) are, and asserts that it ends with 0 within wait ms. TemplateScenarioTests' wizard
+    // run and LogTemplateTests' bodies use it too.
+    internal static void InHost(string name, Type tests, string args, int wait = 120000)
     {
         string folder = AppDomain.CurrentDomain.BaseDirectory;
         string exe = Path.Combine(folder, name + ".exe");
@@ -113,7 +114,7 @@ public class OdbcTests : IDisposable
         using (Process p = Process.Start(start))
         {
             string output = p.StandardOutput.ReadToEnd();
-            Assert.True(p.WaitForExit(120000));
+            Assert.True(p.WaitForExit(wait));
             Assert.True(p.ExitCode == 0, output);
         }
     }

@@ -339,9 +339,9 @@ namespace PackagerLogic
         {
             Logger.GetLogger().Write("DBAccessLayer.CallStoredProc", TraceLevel.Info);
 
-            // Only SQL2K/2K5/2K8 run the procedure. Later SQL Server types return null, as
+            // Only the SQL Server types run the procedure. Other types return null, as
             // failures do.
-            if (m_dbType == DBTYPE.SQL2K || m_dbType == DBTYPE.SQL2K5 || m_dbType == DBTYPE.SQL2K8)
+            if (m_dbType == DBTYPE.SQL2K || m_dbType == DBTYPE.SQL2K5 || m_dbType == DBTYPE.SQL2K8 || m_dbType == DBTYPE.SQL2K12 || m_dbType == DBTYPE.SQL2K14 || m_dbType == DBTYPE.SQL2K16)
             {
                 try
                 {
@@ -805,10 +805,10 @@ namespace PackagerLogic
                             // name. The name returned to the caller stays the same whichever path
                             // is taken.
                             SQLScriptGenerator.Helper.FileMove(strRealFile, strTempFile);
-                            // StreamReader decodes with its default (UTF-8 unless a marker is
-                            // found). Non-ASCII bytes from a single-byte code page are decoded
+                            // StreamReader decodes with the system ANSI code page unless a marker
+                            // is found. Non-ASCII bytes from a single-byte code page are decoded
                             // under that rule.
-                            using (StreamReader sr = new StreamReader(strTempFile))
+                            using (StreamReader sr = new StreamReader(strTempFile, Encoding.Default))
                             {
                                 using (StreamWriter ifs = new StreamWriter(strRealFile, false, Encoding.Unicode))
                                 {

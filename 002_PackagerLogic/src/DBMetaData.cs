@@ -141,6 +141,9 @@ namespace PackagerLogic
                 case "ISV":
                     m_TableType = TABLETYPE.ISV;
                     break;
+                case "XLR":
+                    m_TableType = TABLETYPE.XLR;
+                    break;
                 default:
                     m_TableType = TABLETYPE.OTHERS;
                     break;

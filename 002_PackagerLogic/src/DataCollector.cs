@@ -350,9 +350,8 @@ namespace PackagerLogic
                             // value in the output; only fields without a default keep their data.
                             CreateFieldNode(dc, cnt, dr[dc.ColumnName].GetType(), dr[dc.ColumnName], md.m_FieldList[cnt].m_strFieldName, md.m_FieldList[cnt].m_strDefaultValue, bIsUDF);
                         }
-                        // The index only advances after a successful field; a non-IO exception is
-                        // logged and swallowed, which leaves cnt behind and shifts later columns
-                        // onto the wrong metadata entries.
+                        // The index only advances after a successful field; any exception is
+                        // logged and ends the table with a failure.
                         cnt++;
                     }
                     catch (IOException ex)
@@ -363,6 +362,7 @@ namespace PackagerLogic
                     catch (System.Exception ex)
                     {
                         Logger.GetLogger().Write("DataCollector.CreateTableNode: " + ex.Message, TraceLevel.Error);
+                        return false;
                     }
                 }
                 m_XmlWriter.WriteEndElement();
@@ -619,7 +619,8 @@ namespace PackagerLogic
             Global.m_strMsgList[(int)PackagerGlobal.MSG_LEVEL.ENC] = new MsgItem(TraceLevel.Warning);
 
             //Custom scripts (Before) at first
-            GenerateCustomScripts((int)PackagerGlobal.ISV_SCRIPT_RUNTIME.BEFORE);
+            if (!GenerateCustomScripts((int)PackagerGlobal.ISV_SCRIPT_RUNTIME.BEFORE))
+                return false;
 
             // Filter rules must be set for every object type before GenerateScripts runs, since
             // the generator uses them to choose which objects to script.
@@ -651,7 +652,8 @@ namespace PackagerLogic
             GeneratePostScript();
 
             //Custom scripts (After) at last
-            GenerateCustomScripts((int)PackagerGlobal.ISV_SCRIPT_RUNTIME.AFTER);
+            if (!GenerateCustomScripts((int)PackagerGlobal.ISV_SCRIPT_RUNTIME.AFTER))
+                return false;
 
             PackageZipper.CreateXmlFile("ISV\\Scripts", "ISVScript.xml", m_XmlDoc, true, PackageZipper.EncryptType.UID);
             return true;
@@ -913,6 +915,7 @@ namespace PackagerLogic
                         catch (System.Exception ex)
                         {
                             Logger.GetLogger().Write("DataCollector.GenerateISVDataXml: " + ex.Message, TraceLevel.Error);
+                            return false;
                         }
                     }
                     m_XmlWriter.WriteEndElement();

@@ -651,8 +651,8 @@ namespace PackagerLogic
 
         /// <summary>
         /// Writes one data XML covering all tables in B1MetaDataList. Returns the number of tables
-        /// that produced at least one row, or -1 on the first failed fill. When that happens the
-        /// header has already been written and no footer follows.
+        /// that produced at least one row, or -1 on the first failed fill or write. After a failed
+        /// fill the header has already been written and no footer follows.
         /// </summary>
         public int ExtractB1TableData()
         {
@@ -700,7 +700,11 @@ namespace PackagerLogic
                     return -1;
                 ProcessExtractedDataSet(tableMeta, dataSet);
 
-                dataCollector.GenerateDataXml(dataSet.Tables[0], index);
+                if (!dataCollector.GenerateDataXml(dataSet.Tables[0], index))
+                {
+                    dataCollector.m_XmlWriter.Close();
+                    return -1;
+                }
                 // A table that returned no rows is still written and still gets m_nRowCount = 0,
                 // but it is not counted in the return value.
                 nTableCount += dataSet.Tables[0].Rows.Count == 0 ? 0 : 1;

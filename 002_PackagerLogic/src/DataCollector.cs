@@ -121,7 +121,8 @@ namespace PackagerLogic
                     {
                         m_GenerateStep.Invoke(nStep++, GENERATETYPE.TXT, strTableName);
                     }
-                    GenerateMetaFile(strTableName, reader.GetAttribute("Category"), reader);
+                    if (!GenerateMetaFile(strTableName, reader.GetAttribute("Category"), reader))
+                        return false;
                 }
 
                 return true;
@@ -197,13 +198,12 @@ namespace PackagerLogic
             // tables under Data\LS, and anything else, including the chart-of-accounts code
             // written for COA tables, under Data\LS\<COA code>.
             if (strCategory == DBMetaData.TYPENAME[(int)DBMetaData.TYPEID.UDT])
-                PackageZipper.CreateFile(@"Data\" + DBMetaData.TABLETYPE.UDT, strTableName + ".txt", Encoding.Unicode.GetBytes(sbr.ToString()), true, PackageZipper.EncryptType.UID);
+                return PackageZipper.CreateFile(@"Data\" + DBMetaData.TABLETYPE.UDT, strTableName + ".txt", Encoding.Unicode.GetBytes(sbr.ToString()), true, PackageZipper.EncryptType.UID);
             else if (strCategory == DBMetaData.TYPENAME[(int)DBMetaData.TYPEID.LS] || 
                 strCategory == DBMetaData.TYPENAME[(int)DBMetaData.TYPEID.SYSTEM])
-                PackageZipper.CreateFile(@"Data\LS", strTableName + ".txt", Encoding.Unicode.GetBytes(sbr.ToString()), true, PackageZipper.EncryptType.UID);
+                return PackageZipper.CreateFile(@"Data\LS", strTableName + ".txt", Encoding.Unicode.GetBytes(sbr.ToString()), true, PackageZipper.EncryptType.UID);
             else
-                PackageZipper.CreateFile(@"Data\LS\" + Global.CompanyInfo.COACode, strTableName + ".txt", Encoding.Unicode.GetBytes(sbr.ToString()), true, PackageZipper.EncryptType.UID);
-            return true;
+                return PackageZipper.CreateFile(@"Data\LS\" + Global.CompanyInfo.COACode, strTableName + ".txt", Encoding.Unicode.GetBytes(sbr.ToString()), true, PackageZipper.EncryptType.UID);
         }
         #endregion
 
@@ -655,8 +655,7 @@ namespace PackagerLogic
             if (!GenerateCustomScripts((int)PackagerGlobal.ISV_SCRIPT_RUNTIME.AFTER))
                 return false;
 
-            PackageZipper.CreateXmlFile("ISV\\Scripts", "ISVScript.xml", m_XmlDoc, true, PackageZipper.EncryptType.UID);
-            return true;
+            return PackageZipper.CreateXmlFile("ISV\\Scripts", "ISVScript.xml", m_XmlDoc, true, PackageZipper.EncryptType.UID);
         }
 
         /// <summary>
@@ -928,7 +927,8 @@ namespace PackagerLogic
                 m_XmlWriter.Flush();
                 m_XmlWriter.Close();
 
-                PackageZipper.EncryptFile(tempFolderForFTdat + "\\" + dt.TableName, tempFolderForFTdat + "\\" + dt.TableName, PackageZipper.EncryptType.UID);
+                if (!PackageZipper.EncryptFile(tempFolderForFTdat + "\\" + dt.TableName, tempFolderForFTdat + "\\" + dt.TableName, PackageZipper.EncryptType.UID))
+                    return false;
             }
             catch (System.Exception ex)
             {

@@ -297,7 +297,11 @@ namespace PackagerLogic
                     }
 
                 }
-                EncryptFile(strIsvDBfullName, strIsvDBfullName, EncryptType.UID);
+                if (!EncryptFile(strIsvDBfullName, strIsvDBfullName, EncryptType.UID))
+                {
+                    Logger.GetLogger().Write("PackageZipper.PackageISVDB:Failed to encrypt file:" + strIsvDBfullName, System.Diagnostics.TraceLevel.Error);
+                    return false;
+                }
             }
 
             return true;

@@ -187,6 +187,20 @@ namespace PackagerLogic.Tests
         }
 
         [Fact]
+        public void GenerateTxtPack_FailsWhenATableFileCannotBeEncrypted()
+        {
+            Global.CompanyInfo = new B1CompanyInDB("Company", "COMPANYDB", "900000", "US", DBAccessLayer.DBTYPE.SQL2K16, true);
+            Global.m_DataExtractor.B1MetaDataList.Add(Meta("OUSR", "Admin", "USER_CODE"));
+            DataCollector collector = new DataCollector();
+            Assert.True(collector.GenerateDataXmlHeader());
+            Assert.True(collector.GenerateDataXml(Table("OUSR", new[] { "USER_CODE" }, new object[] { "manager" }), 0));
+            Assert.True(collector.GenerateDataXmlFooter());
+            PackageZipper.Initialize(Encoding.ASCII.GetBytes("another signature"));
+
+            Assert.False(collector.GenerateTxtPack());
+        }
+
+        [Fact]
         public void CreateSummaryXML_AddsTheFolderSizeAndEncryptsWithTheStandardKey()
         {
             Directory.CreateDirectory(PackageZipper.TempFolderForPackage);

@@ -40,7 +40,16 @@ namespace DTW
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public void SetIndex(DataGridView o, short Index)
 		{
-			this.controlList.Add(o);
+			int existing = this.controlList.IndexOf(o);
+			if (existing >= 0)
+			{
+				this.controlList[existing] = null;
+			}
+			while (this.controlList.Count <= Index)
+			{
+				this.controlList.Add(null);
+			}
+			this.controlList[(int)Index] = o;
 		}
 		
 		/// <summary>

@@ -47,9 +47,10 @@ namespace DTW
                 {
                     FAAccountDeterminationParams eFAAccDetParams = (FAAccountDeterminationParams)oSvr.GetDataInterface(FAAccountDeterminationsServiceDataInterfaces.faadsFAAccountDeterminationParams);
                     eFAAccDetParams.Code = Convert.ToInt32(key);
-                    // The fetched record is assigned to the captured local, not to the object
-                    // passed to NewVersionExposeObj above.
+                    // The fetched record is assigned to the captured local and also becomes the
+                    // handler's exposed object.
                     oFAAccDet = oSvr.GetByParams(eFAAccDetParams);
+                    AccountDeterminationobj.exposeObj = oFAAccDet;
                 };
                 AccountDeterminationobj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -112,6 +113,7 @@ namespace DTW
                     BinLocationParams subParams = (BinLocationParams)binSrv.GetDataInterface(BinLocationsServiceDataInterfaces.blsBinLocationParams);
                     subParams.AbsEntry = Convert.ToInt32(key);
                     oBin = binSrv.GetByParams(subParams);
+                    binObj.exposeObj = oBin;
                 };
                 binObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -168,6 +170,7 @@ namespace DTW
                     WarehouseSublevelCodeParams subParams = (WarehouseSublevelCodeParams)bslSrv.GetDataInterface(WarehouseSublevelCodesServiceDataInterfaces.bslWarehouseSublevelCodeParams);
                     subParams.AbsEntry = Convert.ToInt32(key);
                     oBsl = bslSrv.GetByParams(subParams);
+                    bslObj.exposeObj = oBsl;
                 };
                 bslObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -226,6 +229,7 @@ namespace DTW
                     BinLocationAttributeParams subParams = (BinLocationAttributeParams)batSrv.GetDataInterface(BinLocationAttributesServiceDataInterfaces.battBinLocationAttributeParams);
                     subParams.AbsEntry = Convert.ToInt32(key);
                     oBat = batSrv.GetByParams(subParams);
+                    batObj.exposeObj = oBat;
                 };
                 batObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -282,6 +286,7 @@ namespace DTW
                     DepreciationTypeParams eDtpParams = (DepreciationTypeParams)oSvr.GetDataInterface(DepreciationTypesServiceDataInterfaces.dtsDepreciationTypeParams);
                     eDtpParams.Code = Convert.ToInt32(key);
                     oDtp = oSvr.GetByParams(eDtpParams);
+                    dtpObj.exposeObj = oDtp;
                 };
                 dtpObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -341,6 +346,7 @@ namespace DTW
                     DepreciationTypePoolParams eDppParams = (DepreciationTypePoolParams)oSvr.GetDataInterface(DepreciationTypePoolsServiceDataInterfaces.dtppsDepreciationTypePoolParams);
                     eDppParams.Code = Convert.ToInt32(key);
                     oDpp = oSvr.GetByParams(eDppParams);
+                    dppObj.exposeObj = oDpp;
                 };
                 dppObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -396,6 +402,7 @@ namespace DTW
                     DepreciationAreaParams eDtpParams = (DepreciationAreaParams)oSvr.GetDataInterface(DepreciationAreasServiceDataInterfaces.dasDepreciationAreaParams);
                     eDtpParams.Code = Convert.ToInt32(key);
                     oDpa = oSvr.GetByParams(eDtpParams);
+                    dpaObj.exposeObj = oDpa;
                 };
                 dpaObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -454,6 +461,7 @@ namespace DTW
                     AssetClassParams eAssetClassParams = (AssetClassParams)oSvr.GetDataInterface(AssetClassesServiceDataInterfaces.acsAssetClassParams);
                     eAssetClassParams.Code = Convert.ToInt32(key);
                     oAcs = oSvr.GetByParams(eAssetClassParams);
+                    acsObj.exposeObj = oAcs;
                 };
                 acsObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -512,6 +520,7 @@ namespace DTW
                     AssetGroupParams eAssetGroupParams = (AssetGroupParams)oSvr.GetDataInterface(AssetGroupsServiceDataInterfaces.agsAssetGroupParams);
                     eAssetGroupParams.Code = Convert.ToInt32(key);
                     oAgs = oSvr.GetByParams(eAssetGroupParams);
+                    agsObj.exposeObj = oAgs;
                 };
                 agsObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -570,6 +579,7 @@ namespace DTW
                     AssetDepreciationGroupParams eAssetDepreciationGroupParams = (AssetDepreciationGroupParams)oSvr.GetDataInterface(AssetDepreciationGroupsServiceDataInterfaces.adgsAssetDepreciationGroupParams);
                     eAssetDepreciationGroupParams.Code = Convert.ToInt32(key);
                     oAdg = oSvr.GetByParams(eAssetDepreciationGroupParams);
+                    adgObj.exposeObj = oAdg;
                 };
                 adgObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -629,6 +639,7 @@ namespace DTW
                     EnhancedDiscountGroupParams eDcgParams = (EnhancedDiscountGroupParams)oSvr.GetDataInterface(EnhancedDiscountGroupsServiceDataInterfaces.dcgsEnhancedDiscountGroupParams);
                     eDcgParams.AbsEntry = Convert.ToInt32(key);
                     oDcg = oSvr.GetByParams(eDcgParams);
+                    dcgObj.exposeObj = oDcg;
                 };
                 dcgObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -687,6 +698,7 @@ namespace DTW
                     BinLocationFieldParams eBlaParams = (BinLocationFieldParams)oSvr.GetDataInterface(BinLocationFieldsServiceDataInterfaces.blfsBinLocationFieldParams);
                     eBlaParams.AbsEntry = Convert.ToInt32(key);
                     oBla = oSvr.GetByParams(eBlaParams);
+                    blaObj.exposeObj = oBla;
                 };
                 blaObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -751,6 +763,7 @@ namespace DTW
                     BarCodeParams eBcsParams = (BarCodeParams)oSvr.GetDataInterface(BarCodesServiceDataInterfaces.bcsBarCodeParams);
                     eBcsParams.AbsEntry = Convert.ToInt32(key);
                     oBcs = oSvr.GetByParams(eBcsParams);
+                    bcsObj.exposeObj = oBcs;
                 };
                 bcsObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -808,6 +821,7 @@ namespace DTW
                     UnitOfMeasurementParams eUomParams = (UnitOfMeasurementParams)oSvr.GetDataInterface(UnitOfMeasurementsServiceDataInterfaces.uSUnitOfMeasurementParams);
                     eUomParams.AbsEntry = Convert.ToInt32(key);
                     oUom = oSvr.GetByParams(eUomParams);
+                    uomObj.exposeObj = oUom;
                 };
                 uomObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -873,6 +887,7 @@ namespace DTW
                     UnitOfMeasurementGroupParams eUgpParams = (UnitOfMeasurementGroupParams)oSvr.GetDataInterface(UnitOfMeasurementGroupsServiceDataInterfaces.ugsUnitOfMeasurementGroupParams);
                     eUgpParams.AbsEntry = Convert.ToInt32(key);
                     oUgp = oSvr.GetByParams(eUgpParams);
+                    ugpObj.exposeObj = oUgp;
                 };
                 ugpObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -969,6 +984,7 @@ namespace DTW
                         AssetDocumentParams eDocParams = (AssetDocumentParams)oSvr.GetDataInterface(AssetDocumentServiceDataInterfaces.adsAssetDocumentParams);
                         eDocParams.DocEntry = Convert.ToInt32(key);
                         oDoc = oSvr.GetByParams(eDocParams);
+                        faDocumentObj.exposeObj = oDoc;
                     };
                     faDocumentObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                     {
@@ -1042,6 +1058,7 @@ namespace DTW
                     // here.
                     eFaaParams.Code = Convert.ToString(key);
                     oFaa = oSvr.GetByParams(eFaaParams);
+                    faaObj.exposeObj = oFaa;
                 };
                 faaObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -1099,6 +1116,7 @@ namespace DTW
                     ActivitiesParams eClgParams = (ActivitiesParams)oSvr.GetDataInterface(ActivitiesServiceDataInterfaces.asActivityParams);
                     eClgParams.ActivityCode = Convert.ToInt32(key);
                     oClg = oSvr.GetByParams(eClgParams);
+                    clgObj.exposeObj = oClg;
                 };
                 clgObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -1161,6 +1179,7 @@ namespace DTW
                     // up by the Params AbsEntry. The same value is used for both.
                     eIncParams.AbsEntry = Convert.ToInt32(key);
                     oInc = oSvr.GetByParams(eIncParams);
+                    incObj.exposeObj = oInc;
                 };
                 incObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -1220,6 +1239,7 @@ namespace DTW
                     InventoryPostingParams eIqrParams = (InventoryPostingParams)oSvr.GetDataInterface(InventoryPostingsServiceDataInterfaces.ipsInventoryPostingParams);
                     eIqrParams.AbsEntry = Convert.ToInt32(key);
                     oIqr = oSvr.GetByParams(eIqrParams);
+                    iqrObj.exposeObj = oIqr;
                 };
                 iqrObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -1277,6 +1297,7 @@ namespace DTW
                     InventoryOpeningBalanceParams eIqiParams = (InventoryOpeningBalanceParams)oSvr.GetDataInterface(InventoryOpeningBalancesServiceDataInterfaces.iobsInventoryOpeningBalanceParams);
                     eIqiParams.AbsEntry = Convert.ToInt32(key);
                     oIqi = oSvr.GetByParams(eIqiParams);
+                    iqiObj.exposeObj = oIqi;
                 };
                 iqiObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -1414,6 +1435,7 @@ namespace DTW
                     EmailGroupParams eEgpParams = (EmailGroupParams)oSvr.GetDataInterface(EmailGroupsServiceDataInterfaces.egsEmailGroupParams);
                     eEgpParams.EmailGroupCode = Convert.ToString(key);
                     oEgp = oSvr.GetByParams(eEgpParams);
+                    egpObj.exposeObj = oEgp;
                 };
                 egpObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -1472,6 +1494,7 @@ namespace DTW
                     CycleCountDeterminationParams eCcsParams = (CycleCountDeterminationParams)oSvr.GetDataInterface(CycleCountDeterminationsServiceDataInterfaces.ccdsCycleCountDeterminationParams);
                     eCcsParams.WarehouseCode = Convert.ToString(key);
                     oCcs = oSvr.GetByParams(eCcsParams);
+                    ccsObj.exposeObj = oCcs;
                 };
                 ccsObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -1543,8 +1566,8 @@ namespace DTW
                         WTDCode updatedWtd = wtdSrv.Update(subParams, (WTDCode)wtdObj.exposeObj);
                         wtdObj.primaryKeyValue = updatedWtd.AbsoluteEntry.ToString();
                     };
-                    // Unlike the other handlers, this fetch replaces exposeObj and records the
-                    // key, so Update works on the fetched record.
+                    // As in the other handlers, this fetch replaces exposeObj; it also records
+                    // the key, so Update works on the fetched record.
                     wtdObj.GetByKey = delegate(string key)
                     {
                         WTDCodeParams subParams = (WTDCodeParams)wtdSrv.GetDataInterface(WitholdingTaxDefinitionServiceDataInterfaces.wtdsWTDCodeParams);
@@ -1607,6 +1630,7 @@ namespace DTW
                     ResourceGroupParams eRsbParams = (ResourceGroupParams)oSvr.GetDataInterface(ResourceGroupsServiceDataInterfaces.rgsResourceGroupParams);
                     eRsbParams.Code = Convert.ToString(key);
                     oRsb = oSvr.GetByParams(eRsbParams);
+                    rsbObj.exposeObj = oRsb;
                 };
                 rsbObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -1667,6 +1691,7 @@ namespace DTW
                     ResourcePropertyParams eRsgParams = (ResourcePropertyParams)oSvr.GetDataInterface(ResourcePropertiesServiceDataInterfaces.rpsResourcePropertyParams);
                     eRsgParams.Code = Convert.ToString(key);
                     oRsg = oSvr.GetByParams(eRsgParams);
+                    rsgObj.exposeObj = oRsg;
                 };
                 rsgObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -1730,6 +1755,7 @@ namespace DTW
                     // Resource codes are passed to the service as given, without conversion.
                     eRscParams.Code = key;
                     oRsc = oSvr.GetByParams(eRscParams);
+                    rscObj.exposeObj = oRsc;
                 };
                 rscObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -1789,6 +1815,7 @@ namespace DTW
                     OriginalItemParams eAliParams = (OriginalItemParams)oSvr.GetDataInterface(AlternativeItemsServiceDataInterfaces.aisOriginalItemParams);
                     eAliParams.ItemCode = key;
                     oAli = oSvr.GetByParams(eAliParams);
+                    aliObj.exposeObj = oAli;
                 };
                 aliObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -1847,6 +1874,7 @@ namespace DTW
                     GLAccountAdvancedRuleParams eAliParams = (GLAccountAdvancedRuleParams)oSvr.GetDataInterface(GLAccountAdvancedRulesServiceDataInterfaces.galrsGLAccountAdvancedRuleParams);
                     eAliParams.AbsoluteEntry = Convert.ToInt32(key);
                     oAli = oSvr.GetByParams(eAliParams);
+                    aliObj.exposeObj = oAli;
                 };
                 aliObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -1904,6 +1932,7 @@ namespace DTW
                     DeterminationCriteriaParams eAliParams = (DeterminationCriteriaParams)oSvr.GetDataInterface(DeterminationCriteriasServiceDataInterfaces.dctsDeterminationCriteriaParams);
                     eAliParams.DmcId = Convert.ToInt32(key);
                     oAli = oSvr.GetByParams(eAliParams);
+                    aliObj.exposeObj = oAli;
                 };
                 aliObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -1960,6 +1989,7 @@ namespace DTW
                     IntrastatConfigurationParams eAliParams = (IntrastatConfigurationParams)oSvr.GetDataInterface(IntrastatConfigurationServiceDataInterfaces.iscsIntrastatConfigurationParams);
                     eAliParams.AbsEntry = Convert.ToInt32(key);
                     oAli = oSvr.GetByParams(eAliParams);
+                    aliObj.exposeObj = oAli;
                 };
                 aliObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -2018,6 +2048,7 @@ namespace DTW
                     SerialNumberDetailParams eAliParams = (SerialNumberDetailParams)oSvr.GetDataInterface(SerialNumberDetailsServiceDataInterfaces.snsSerialNumberDetailParams);
                     eAliParams.DocEntry = Convert.ToInt32(key);
                     oAli = oSvr.GetByParams(eAliParams);
+                    aliObj.exposeObj = oAli;
                 };
                 aliObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -2076,6 +2107,7 @@ namespace DTW
                     BatchNumberDetailParams eAliParams = (BatchNumberDetailParams)oSvr.GetDataInterface(BatchNumberDetailsServiceDataInterfaces.bnsBatchNumberDetailParams);
                     eAliParams.DocEntry = Convert.ToInt32(key);
                     oAli = oSvr.GetByParams(eAliParams);
+                    aliObj.exposeObj = oAli;
                 };
                 aliObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {
@@ -2133,6 +2165,7 @@ namespace DTW
                     NCMCodeSetupParams eAliParams = (NCMCodeSetupParams)oSvr.GetDataInterface(NCMCodesSetupServiceDataInterfaces.ncssNCMCodeSetupParams);
                     eAliParams.AbsEntry = Convert.ToInt32(key);
                     oAli = oSvr.GetByParams(eAliParams);
+                    ncmObj.exposeObj = oAli;
                 };
                 ncmObj.GetObjFromXmlString = delegate(string xml, string keyStr)
                 {

@@ -1007,19 +1007,19 @@ namespace DTW
                 return 0;
             }
 
-            // The result is shifted down by one to match the 1-based convention used by
-            // get_RowHeight, and both row 0 and "no current cell" map to 0.
+            // The result is shifted up by one to match the 1-based convention used by
+            // get_RowHeight, and only "no current cell" maps to 0.
             int row = view.CurrentCell.RowIndex;
 
             if (row == 0)
             {
 
-                return 0;
+                return 1;
             }
             else
             {
 
-                return row - 1;
+                return row + 1;
             }
 
 

@@ -284,8 +284,8 @@ namespace DTW
 		}
 
 		/// <summary>
-		/// Copies only the outer array: the returned rows are the same inner string arrays as the
-		/// source, so editing a cell through either array changes both.
+		/// Copies the outer array and each inner row, so editing a cell through one array does not
+		/// change the other.
 		/// </summary>
 		public static string[][] DeepCopy(string[][] source)
 		{
@@ -294,7 +294,10 @@ namespace DTW
 				return null;
 			}
 			string[][] result = new string[source.Length][];
-			source.CopyTo(result, 0);
+			for (int i = 0; i < source.Length; i++)
+			{
+				result[i] = DeepCopy(source[i]);
+			}
 			return result;
 		}
 

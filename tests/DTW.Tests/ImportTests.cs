@@ -317,6 +317,30 @@ public class ImportTests : IDisposable, IClassFixture<ImportTests.ProgramCopy>
     }
 
     [Fact]
+    public void A_refused_row_of_a_user_defined_object_is_filed_and_the_run_goes_on()
+    {
+        InProgram(nameof(UdoRefusedRowBody));
+    }
+
+    void UdoRefusedRowBody()
+    {
+        ModMain.vCmp = new SAPbobsCOM.Company { Server = "local", CompanyDB = "Demo", UserName = "manager", Password = "manager" };
+        Assert.Equal(0, ModMain.vCmp.Connect());
+        var rs = (SAPbobsCOM.Recordset)ModMain.vCmp.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
+        rs.DoQuery("insert into OUTB values ('MYU', 'Mine', 1)");
+        rs.DoQuery("create table \"@MYU\" (\"Code\" text primary key, \"Name\" text)");
+        rs.DoQuery("insert into OUDO (\"Code\", \"Name\", \"TableName\", \"TYPE\") values ('MYU', 'Mine', 'MYU', 1)");
+
+        Run(Config("UDO_MYU", 0, AddOnly, "MYU", "RecordKey,Code,Name\nRecordKey,Code,Name\n1,A1,One\n2,A1,Again\n3,A3,Three\n"));
+
+        string errors = Assert.Single(Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "error files"), "*.csv", SearchOption.AllDirectories));
+        Assert.Equal("A1,Again", File.ReadAllLines(errors)[2]);
+        rs = (SAPbobsCOM.Recordset)ModMain.vCmp.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
+        rs.DoQuery("select \"Code\" from \"@MYU\" order by \"Code\"");
+        Assert.Equal(new[] { "A1", "A3" }, Enumerable.Range(0, rs.RecordCount).Select(i => { string code = (string)rs.Fields.Item(0).Value; rs.MoveNext(); return code; }).ToArray());
+    }
+
+    [Fact]
     public void Ignoring_up_to_a_maximum_of_errors_stops_the_run_at_that_error()
     {
         InProgram(nameof(MaximumErrorsBody));

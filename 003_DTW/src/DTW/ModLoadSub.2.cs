@@ -402,7 +402,7 @@ namespace DTW
                                         break;
                                     case 3:
                                         //-- DocEntry as Key
-                                        if (objKeyCol == "DocEntry")
+                                        if (objKeyCol == "DocNum")
                                         {
                                             //-- If the Returning Entry is not Number
                                             //-- Return -1
@@ -513,6 +513,7 @@ namespace DTW
                             {
                                 errNum = -2;
                             }
+                            rowStatus = -1;
 
                             //''--Check That the Status of the Failed Line
                             IsAdd = 25;

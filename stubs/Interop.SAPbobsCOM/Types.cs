@@ -239,6 +239,7 @@ namespace SAPbobsCOM
     public class ReportLayoutsService : Service<ReportLayout, ReportLayoutParams>
     {
         public ReportLayoutParams AddReportLayout(ReportLayout data) { return Add(data); }
+        public void UpdateReportLayout(ReportLayout data) { Update(data); }
         public ReportLayout GetReportLayout(ReportLayoutParams keys) { return GetByParams(keys); }
     }
     public class ReportTypesService : Service<ReportType, ReportTypeParams>

@@ -317,6 +317,20 @@ public class ImportTests : IDisposable, IClassFixture<ImportTests.ProgramCopy>
     }
 
     [Fact]
+    public void A_test_run_of_a_service_leaves_the_company_as_it_was()
+    {
+        InProgram(nameof(ServiceTestRunBody));
+    }
+
+    void ServiceTestRunBody()
+    {
+        Run(Config("ReportTypesService", 0, AddOnly.Replace("<TestRun>0", "<TestRun>1"), "ReportType", "RecordKey,TypeCode\nRecordKey,TypeCode\n1,RT1\n"));
+
+        Assert.Equal(1, ModLoadSub.logSt.AddSucCnt);
+        Assert.False(ModLoadSub.SeekServiceDataByKey3("RT1"));
+    }
+
+    [Fact]
     public void A_refused_row_of_a_user_defined_object_is_filed_and_the_run_goes_on()
     {
         InProgram(nameof(UdoRefusedRowBody));

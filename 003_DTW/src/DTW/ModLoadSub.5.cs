@@ -2004,7 +2004,7 @@ namespace DTW
                                     else if (iMode == 2)
                                     {
                                         oDepositParams = (SAPbobsCOM.DepositParams)oDepositsService.GetDataInterface(DepositsServiceDataInterfaces.dsDepositParams);
-                                        oDepositParams.DepositNumber = sKeyvalue.Trim().DTWStringToInt();
+                                        oDepositParams.AbsEntry = sKeyvalue.Trim().DTWStringToInt();
                                         oDeposit = oDepositsService.GetDeposit(oDepositParams);
 
                                         if (oDeposit.AbsEntry != double.Parse(sKeyvalue))
@@ -2794,7 +2794,7 @@ namespace DTW
 
                                 case "ReportLayoutsService":
                                     {
-                                        oReportLayoutsService.AddReportLayout(oReportLayout);
+                                        oReportLayoutsService.UpdateReportLayout(oReportLayout);
                                         break;
                                     }
 
@@ -4928,10 +4928,10 @@ namespace DTW
 
             try
             {
-                // A commit happens only in rollback or test mode, when the last row did not end
+                // A commit happens only in rollback mode outside a test run, when the last row did not end
                 // the loop with iMode 25 and a transaction is open. The non-short-circuit &
                 // evaluates InTransaction in every case.
-                if (((bRollback || bTestRunFlag)) & (iMode != 25 & ModMain.vCmp.InTransaction))
+                if (((bRollback && !bTestRunFlag)) & (iMode != 25 & ModMain.vCmp.InTransaction))
                 {
                     try
                     {

@@ -2,6 +2,7 @@
 
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using DTW.Properties;
@@ -58,13 +59,13 @@ namespace DTW
         public static extern int ShellExecute(int hwnd, string lpOperation, string lpFile, string lpParameters, string lpDirectory, int nShowCmd);
 
         [DllImport("advapi32.dll", EntryPoint = "GetUserNameA", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        private static extern int GetUserName(string lpBuffer, int nSize);
+        private static extern int GetUserName(StringBuilder lpBuffer, ref int nSize);
 
         [DllImport("winmm.dll", EntryPoint = "timeGetTime", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
         private static extern int timeGetTime();
 
         [DllImport("kernel32", EntryPoint = "GetComputerNameA", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        private static extern int GetComputerName(string lpBuffer, int nSize);
+        private static extern int GetComputerName(StringBuilder lpBuffer, ref int nSize);
 
         public static RunMode DTWRunMode
         {
@@ -335,14 +336,13 @@ namespace DTW
         public static string userName()
         {
             string result = null;
-            VB6.FixedLengthString buffer = new VB6.FixedLengthString(512);
-            int length = 0;
-            // The buffer length is passed by value, so the reported length is not read back; the
-            // name is cut at the first NUL instead.
-            if (GetUserName(buffer.Value, Strings.Len(buffer.Value)) != 0)
+            StringBuilder buffer = new StringBuilder(512);
+            int length = buffer.Capacity;
+            // The buffer length is passed by reference, and the name is marshalled back into the
+            // buffer, ending at the first NUL.
+            if (GetUserName(buffer, ref length) != 0)
             {
-                length = Strings.InStr(buffer.Value, "\0", CompareMethod.Binary) - 1;
-                result = Strings.Left(buffer.Value, length);
+                result = buffer.ToString();
             }
             return result;
         }
@@ -352,13 +352,12 @@ namespace DTW
             get
             {
                 string result = null;
-                VB6.FixedLengthString buffer = new VB6.FixedLengthString(512);
-                int length = Strings.Len(buffer.Value);
-                if (GetComputerName(buffer.Value, length) != 0)
+                StringBuilder buffer = new StringBuilder(512);
+                int length = buffer.Capacity;
+                if (GetComputerName(buffer, ref length) != 0)
                 {
-                    // Cuts at the full buffer length, not at a NUL, so any padding past the name
-                    // stays in the result.
-                    result = Strings.Left(buffer.Value, length);
+                    // On success the length holds the name's length without the terminating NUL.
+                    result = Strings.Left(buffer.ToString(), length);
                 }
                 return result;
             }
@@ -408,9 +407,9 @@ namespace DTW
                 isOpen = true;
                 FileSystem.FileClose(fileNumber);
                 FileSystem.FileOpen(fileNumber, fileName, OpenMode.Binary, OpenAccess.Default, OpenShare.Default, -1);
-                // Reads LOF / 2 characters, which assumes two bytes per character in the file; for
-                // example, a 1000-byte file yields 500 characters.
-                content = FileSystem.InputString(fileNumber, (int)FileSystem.LOF(fileNumber) / 2);
+                // Reads LOF characters, so the whole file content is returned; for example, a
+                // 1000-byte file yields 1000 characters.
+                content = FileSystem.InputString(fileNumber, (int)FileSystem.LOF(fileNumber));
                 FileSystem.FileClose(fileNumber);
                 return content;
             }

@@ -391,6 +391,22 @@ public class TemplateScenarioTests : IDisposable
     }
 
     [Fact]
+    public void Api_metadata_shows_the_structure_of_an_asset_document()
+    {
+        InProgram(() =>
+        {
+            frmMaintainAPImeta form = frmMaintainAPImeta.DefInstance;
+            form.Show();
+            form.cmdChangeObject.PerformClick();
+            frmChangeObject choose = frmChangeObject.DefInstance;
+            choose.tvwObjectStructure.SelectedNode = Node(choose.tvwObjectStructure, "Capitalization");
+            choose.cmdOK.PerformClick();
+            Assert.Contains("DocEntry", form.APImetaTree.GetAllRootNode().Select(n => n.Text));
+            form.Close();
+        });
+    }
+
+    [Fact]
     public void Scenario_exports_the_schema_and_the_records_of_the_keys_into_one_file()
     {
         string schema = Path.Combine(dir, "schema.xml");

@@ -2713,6 +2713,7 @@ namespace DTW
 				// schema is returned unchanged.
 				switch (bo)
 				{
+					case 1:
 					case 2:
 					case 4:
 					case 7:
@@ -2799,7 +2800,7 @@ namespace DTW
 									// intFinish is 0, intStart becomes -14, and the check below
 									// skips the cut.
 									intStart = intFinish - 14;
-									if (IsAssetDocumentByObjectNumber(bo) == true)
+									if (IsAssetDocumentByObjectNumber(bo) == true && intFinish > 0)
 									{
 										// Asset schemas do not follow the fixed layout, so the cut
 										// starts at the nearest '<' at or before the field name.

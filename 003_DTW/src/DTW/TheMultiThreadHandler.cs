@@ -284,7 +284,10 @@ namespace DTW
                 // again.
                 if (!IsOption2Checked && this.errorCount >= maxerr)
                 {
-                    this.m_Index = -1;
+                    lock (IndexLock)
+                    {
+                        this.m_Index = Information.UBound((Array)ModLoadSub.itemLineArray[1], 1) + 1;
+                    }
                     HitMaxerr = true;
                 }
 

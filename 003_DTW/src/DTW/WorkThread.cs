@@ -78,7 +78,7 @@ namespace DTW
                     else if (m_bInited == InitStatus.Init_Maximum_login_Attempt_Exceed)
                     {
                         log("max login attempt reached, work stopped!");
-                        break;
+                        throw new System.Runtime.InteropServices.COMException("max login attempt reached, work stopped!");
                     }
 
                     log("import start");

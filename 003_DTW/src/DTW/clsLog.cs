@@ -195,8 +195,8 @@ internal class clsLog
 
 	/// <summary>
 	/// When the commit flag is 0, every buffered line is stored as failed: its status ID is raised
-	/// by one and its description replaced by the commit error. Any error stops the loop silently,
-	/// leaving the lines written so far.
+	/// by one and its description replaced by the commit error. Any error stops the loop and is
+	/// reported, leaving the lines written so far.
 	/// </summary>
 	public void CreateSublog2(ref string pLogID, ref bool pLdsf)
 	{
@@ -257,8 +257,9 @@ internal class clsLog
 
 			ca.RefreshRecordset();
 		}
-		catch
+		catch (Exception e)
 		{
+			e.ErrorDealing();
 		}
 	}
 	public void UpdateLog(ref string pLogID, ref int pTotal, ref int pCSld, ref int pCFld, ref int pUSld, ref int pUFld, ref string pErrorfile)

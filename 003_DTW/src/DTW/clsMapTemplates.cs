@@ -86,9 +86,9 @@ internal class clsMapTemplates
 			mapName = (string)ad.rsOsmp.Fields["mapName"].Value;
 			desc = (string)ad.rsOsmp.Fields["description"].Value;
 			owner = (string)ad.rsOsmp.Fields["owner"].Value;
-			createdOn = (string)ad.rsOsmp.Fields["createdOn"].Value;
-			lastChangedBy = (string)ad.rsOsmp.Fields["lastChangedBy"].Value;
-			lastChangedOn = (string)ad.rsOsmp.Fields["lastChangedOn"].Value;
+			createdOn = ad.rsOsmp.Fields["createdOn"].Value as string;
+			lastChangedBy = ad.rsOsmp.Fields["lastChangedBy"].Value as string;
+			lastChangedOn = ad.rsOsmp.Fields["lastChangedOn"].Value as string;
 			delFlag = (bool)ad.rsOsmp.Fields["delFlag"].Value;
 
 			ad.rsOsmp.MoveNext();

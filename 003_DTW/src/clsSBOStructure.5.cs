@@ -401,13 +401,13 @@ public partial class clsSBOStructure
                             // System.Nullable`1[SAPbobsCOM.BoRptContentTypeEnum]：RptTypeParams
                             // SAPbobsCOM.ReportLayoutsParams： RplTypeParams
                             string proName = ((propInfo.Name) ?? "");
-                            // Only the first enum property of each matching type is recorded,
-                            // because the loop breaks after it. Its value is the comma-joined list
-                            // of enum names.
+                            // Every enum property of each matching type is recorded. Its value is
+                            // the comma-joined list of enum names.
                             if (propInfo.PropertyType.IsEnum)
                             {
                                 // System.String[]：SevKeys，例：[SAPbobsCOM.ServiceKeys, SAPbobsCOM, Version=14.28.0.0, Culture=neutral, PublicKeyToken=null]
                                 string[] listEnum = propInfo.PropertyType.GetEnumNames();
+                                size = string.Empty;
 
                                 int subLst = 0;
                                 for (subLst = 0; subLst < listEnum.Length; subLst++)
@@ -422,12 +422,9 @@ public partial class clsSBOStructure
                                 // kept.
                                 if (tmpKeys.ContainsKey(proName))
                                 {
-                                    break;
+                                    continue;
                                 }
                                 tmpKeys.Add(proName, size);
-
-                                // 修改于20121120 改成找到立即终止循环
-                                break;
                             }
                         }
                     }

@@ -597,14 +597,12 @@ namespace DTW
                                         var props1 = it.GetProperties();
                                         foreach (var it2 in props1)
                                         {
-                                            // The break stops after the first enum-typed property
-                                            // of each matching type. Only that one property per
-                                            // type is recorded, so any later enum properties are
-                                            // not found here.
+                                            // Every enum-typed property of each matching type is
+                                            // recorded.
                                             if (it2.PropertyType.IsEnum)
                                             {
                                                 props.Add(it2.Name);
-                                                break;
+                                                continue;
                                             }
                                         }
                                     }

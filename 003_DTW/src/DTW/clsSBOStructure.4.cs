@@ -78,10 +78,10 @@ namespace DTW
 							// The cut is made only when the character 100 before the start is "1",
 							// or the five characters 104 before it read "Lines". Either check ties
 							// this "LineNum" to a lines table and not a header. The single |
-							// evaluates both Mid calls. Mid yields an empty string when its start
-							// is below 1, so that branch is simply false near the head of the
+							// evaluates both checks. Each Mid call runs only when its start is at
+							// least 1, so that branch is simply false near the head of the
 							// schema.
-							if (nEnd > 1 && nEnd > nStart && (Strings.Mid(strSchema, nStart - 100, 1) == "1" | Strings.Mid(strSchema, nStart - 104, 5) == "Lines"))
+							if (nEnd > 1 && nEnd > nStart && ((nStart > 100 && Strings.Mid(strSchema, nStart - 100, 1) == "1") | (nStart > 104 && Strings.Mid(strSchema, nStart - 104, 5) == "Lines")))
 							{
 								// Keeps everything before nStart and everything after the first
 								// ">" past it. The removed span runs from nStart to nEnd

@@ -276,6 +276,7 @@ namespace DTW
 							}
 						}
 						i = j_i;
+						j_i = 0;
 						tmpArray = new string[i];
 						tmpArray2 = new string[i];
 						//UDO
@@ -285,12 +286,14 @@ namespace DTW
 							}
 							if (MyNode.ChildNodes.Count > 0) {
 								if (MyNode.ChildNodes[0].Name == "simpleType") {
-									tmpArray[j] = MyNode.Attributes.GetNamedItem("name").InnerText;
-									tmpArray2[j] = MyNode.Attributes.GetNamedItem("name").InnerText;
+									tmpArray[j_i] = MyNode.Attributes.GetNamedItem("name").InnerText;
+									tmpArray2[j_i] = MyNode.Attributes.GetNamedItem("name").InnerText;
+									j_i = j_i + 1;
 								}
 							} else {
-								tmpArray[j] = MyNode.Attributes.GetNamedItem("name").InnerText;
-								tmpArray2[j] = MyNode.Attributes.GetNamedItem("name").InnerText;
+								tmpArray[j_i] = MyNode.Attributes.GetNamedItem("name").InnerText;
+								tmpArray2[j_i] = MyNode.Attributes.GetNamedItem("name").InnerText;
+								j_i = j_i + 1;
 							}
 						}
 					}

@@ -225,6 +225,34 @@ public class LogTemplateTests
     }
 
     [Fact]
+    public void Delete_all_after_refresh_deletes_every_run()
+    {
+        InProgramFolder(nameof(Delete_all_after_refresh_deletes_every_runBody));
+    }
+
+    void Delete_all_after_refresh_deletes_every_runBody()
+    {
+        Import("first", "2024-06-01,EUR,1.1\r\n");
+        Import("second", "2024-06-02,EUR,1.2\r\n");
+        frmLog form = OpenLogManager();
+        try
+        {
+            // the rebuilt list has no focused row
+            form.cmdRefresh.PerformClick();
+            // a Delete All that never ends fails the test instead of hanging it
+            var watchdog = new System.Threading.Timer(_ => Environment.Exit(1), null, 60000, System.Threading.Timeout.Infinite);
+            form.cmdDelAll.PerformClick();
+            watchdog.Dispose();
+            Assert.Empty(form.lvwLog.Items);
+            Assert.True(form.Enabled);
+        }
+        finally
+        {
+            form.Close();
+        }
+    }
+
+    [Fact]
     public void Retry_imports_only_the_records_of_the_error_files()
     {
         InProgramFolder(nameof(Retry_imports_only_the_records_of_the_error_filesBody));

@@ -663,14 +663,20 @@ namespace DTW
                         this.Enabled = false;
                         // Each pass deletes the focused row and then focuses another, so the next
                         // pass has a focused row to delete.
+                        if (lvwLog.FocusedItem == null && lvwLog.Items.Count > 0)
+                        {
+                            selectedItemIndex = 0;
+                            lvwLog.Items[0].Focused = true;
+                        }
                         while (!(lvwLog.Items.Count == 0))
                         {
                             if (!((lvwLog.FocusedItem == null)))
                             {
+                                int countBefore = lvwLog.Items.Count;
                                 cmdDel_click();
                                 ShowLogList();
                                 disableBTN();
-                                if (lvwLog.Items.Count != 0)
+                                if (lvwLog.Items.Count != 0 && lvwLog.Items.Count < countBefore)
                                 {
                                     // Resolve the problem that the latest log won't be selected.
                                     if (selectedItemIndex >= lvwLog.Items.Count)
@@ -686,6 +692,10 @@ namespace DTW
                                 {
                                     break;
                                 }
+                            }
+                            else
+                            {
+                                break;
                             }
                         }
                         this.Enabled = true;

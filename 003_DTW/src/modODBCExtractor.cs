@@ -467,9 +467,9 @@ internal class modODBCExtractor
         //totaling the column
         int read_size = 10000;
         // The read size is 10000 chars unless the max-length box is checked and its value is
-        // larger; double.Parse throws if the box is checked and not a number.
+        // larger; a box that is empty or not a whole number keeps 10000.
         if (System.Windows.Forms.CheckState.Checked == frmODBC.DefInstance.chkSettingMaxLength.CheckState &&
-            double.Parse(frmODBC.DefInstance.txtMaxLength.Text) > read_size)
+            ClassExtension.DTWStringToInt(frmODBC.DefInstance.txtMaxLength.Text, 0) > read_size)
         {
             read_size = ClassExtension.DTWStringToInt(frmODBC.DefInstance.txtMaxLength.Text, 0);
         }
@@ -551,7 +551,7 @@ internal class modODBCExtractor
         // Same bound as above, worked out again before the fetch loop.
         read_size = 10000;
         if (System.Windows.Forms.CheckState.Checked == frmODBC.DefInstance.chkSettingMaxLength.CheckState &&
-            double.Parse(frmODBC.DefInstance.txtMaxLength.Text) > read_size)
+            ClassExtension.DTWStringToInt(frmODBC.DefInstance.txtMaxLength.Text, 0) > read_size)
         {
             read_size = ClassExtension.DTWStringToInt(frmODBC.DefInstance.txtMaxLength.Text, 0);
         }

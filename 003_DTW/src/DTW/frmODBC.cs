@@ -197,7 +197,8 @@ namespace DTW
 			string switchexpr = sCaption;
 			//Open
 			if (switchexpr == "Open") {
-                if (Convert.ToDouble(txtMaxLength.Text) > 10000000)
+                double dMaxLength;
+                if (double.TryParse(txtMaxLength.Text, out dMaxLength) && dMaxLength > 10000000)
                 {
                     "The maxinum length is less than 10000000".ErrorDealing();
                     return;
@@ -222,7 +223,8 @@ namespace DTW
 				//Test
 			} else if (switchexpr == "Test") {
 				//use query provided in textbox
-                if (Convert.ToDouble(txtMaxLength.Text) > 10000000)
+                double dMaxLength;
+                if (double.TryParse(txtMaxLength.Text, out dMaxLength) && dMaxLength > 10000000)
                 {
                     "The maximum length cann't larger than 10000000".ErrorDealing();
                     return;

@@ -186,9 +186,8 @@ namespace DTW
                         config.SelectSingleNode("Transfer/Map/Fields").AppendChild(config.CreateElement(allFiles[i].Name));
                         config.SelectSingleNode("Transfer/Map/Fields/" + allFiles[i].Name).AppendChild(config.CreateElement("SourceFields"));
                         config.SelectSingleNode("Transfer/Map/Fields/" + allFiles[i].Name).AppendChild(config.CreateElement("TargetFields"));
-                        // UBound on a null header array throws here. The branch below guards
-                        // against null; this one does not.
-                        for (int j = 0; j <= Information.UBound(strTemp, 1); j++)
+                        // A null header array adds no source fields, as in the branch below.
+                        for (int j = 0; strTemp != null && j <= Information.UBound(strTemp, 1); j++)
                         {
                             config.SelectSingleNode("Transfer/Map/Fields/" + allFiles[i].Name + "/SourceFields").AppendChild(config.CreateElement(strTemp[j]));
                         }

@@ -156,9 +156,9 @@ internal sealed partial class ModLoadSub
 		}
 		
 		// attrDescr starts as null and each flag adds " Name", so Substring(1) removes the leading
-		// space. A file with none of the five flags leaves attrDescr null, and this line then
-		// throws.
-		return attrDescr.Substring(1);
+		// space. A file with none of the five flags leaves attrDescr null, and an empty string is
+		// returned.
+		return attrDescr == null ? string.Empty : attrDescr.Substring(1);
 	} //End Function
 	
 	public static bool fileExists(string fileName)
@@ -288,12 +288,11 @@ internal sealed partial class ModLoadSub
 		
 		// Trims leading fields from both lines until the original line starts with the first name
 		// in FieldsArray()[1]. If that name never appears, Substring eventually throws for lack of
-		// length. Line 283 measures the cut on the already shortened original line, so the current
-		// line is trimmed by that line's delimiter offset.
+		// length. Each line is cut after its own first delimiter.
 		while (strOriginalLine.Substring(0, ModMain.cs.FieldsArray()[1][0].ToString().Length) != ModMain.cs.FieldsArray()[1][0])
 		{
 			strOriginalLine = strOriginalLine.Substring(strOriginalLine.Length - (strOriginalLine.Length - (strOriginalLine.IndexOf(Conversions.ToString(strDelimiter), 0) + 1)));
-			strCurrentLine = strCurrentLine.Substring(strCurrentLine.Length - (strCurrentLine.Length - (strOriginalLine.IndexOf(Conversions.ToString(strDelimiter), 0) + 1)));
+			strCurrentLine = strCurrentLine.Substring(strCurrentLine.Length - (strCurrentLine.Length - (strCurrentLine.IndexOf(Conversions.ToString(strDelimiter), 0) + 1)));
 		} //End While
 		
 		positionOfDelimiter = strCurrentLine.IndexOf(Conversions.ToString(strDelimiter), 0) + 1;
@@ -627,7 +626,11 @@ internal sealed partial class ModLoadSub
 				var loopTo = Information.UBound(Source, 1);
 				// With no destination fields, source columns from index 2 up to but not including
 				// the last are listed, skipping RecordKey and ParentKey*. They are written to
-				// Rows[i], which requires enough rows already added.
+				// Rows[i], so rows are added first when too few exist.
+				if (frmWizard.DefInstance.fgStructList[TITLELINE].Rows.Count < loopTo)
+				{
+					frmWizard.DefInstance.fgStructList[TITLELINE].Rows.Add(loopTo - frmWizard.DefInstance.fgStructList[TITLELINE].Rows.Count);
+				}
 				for (i = ModLoadSub.startcolumn; i < loopTo; i++)
 				{
 					if (Source[i] != "RecordKey")

@@ -202,7 +202,7 @@ public class clsAPIVersion
 			registryKey = new UIntPtr(HKEY_LOCAL_MACHINE);
 		}
 
-		lRet = RegOpenKeyEx(registryKey, valueKeyPath, 0, KEY_ALL_ACCESS, out hiKEY);
+		lRet = RegOpenKeyEx(registryKey, valueKeyPath, 0, System.Convert.ToInt32(KEY_READ), out hiKEY);
 		int i = 0;
 		if (lRet == 0)
 		{

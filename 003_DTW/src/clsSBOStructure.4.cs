@@ -329,6 +329,7 @@ public partial class clsSBOStructure
 			
 			if (ModMain.vCmp.XmlExportType == SAPbobsCOM.BoXmlExportTypes.xet_AllNodes)
 			{
+				boCount = (int)m_bo;
 				if (boCount == 540000006)
 				{
 					txtStructure = ModMain.cs.EliminateReadOnlyFields(txtStructure, 3006);
@@ -417,6 +418,7 @@ public partial class clsSBOStructure
 				boChild = apiBO.SelectNodes(boPath);
 				// An empty XmlNodeList returns null for index 0, so this check keeps a missing
 				// level from throwing here.
+				boPathCount = 0;
 				if (!(boChild[0] == null))
 				{
 					boPathCount = boChild[0].ChildNodes.Count;
@@ -844,7 +846,7 @@ public partial class clsSBOStructure
 										udfType = "double";
 										break;
 								}
-								boUDFs = boUDFs + "<element maxOccurs=\"1\" minOccurs=\"0\" name=\" " + userField.Name + "\" type=\"" + udfType + "\"/>";
+								boUDFs = boUDFs + "<element maxOccurs=\"1\" minOccurs=\"0\" name=\"" + userField.Name + "\" type=\"" + udfType + "\"/>";
 							}
 							// Example: if "</all>" starts at position 101, boEndUDF is 100. The
 							// first 100 characters are kept, the new elements follow, and the rest

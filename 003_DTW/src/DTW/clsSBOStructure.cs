@@ -256,8 +256,8 @@ namespace DTW
 						}
 					} else {
 						MyNodeList = _with1.SelectNodes(strPath);
-						// When the path matches nothing, i keeps its value from the previous slot,
-						// and the loops below run over a null list.
+						// When the path matches nothing, i is 0 and the level gets no fields.
+						i = 0;
 						if (MyNodeList[0] != null) {
 							i = MyNodeList[0].ChildNodes.Count;
 						}

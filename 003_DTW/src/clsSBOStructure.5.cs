@@ -238,7 +238,8 @@ public partial class clsSBOStructure
                 }
             }
         }
-        else if ((Strings.Left(strObjectName, 5) == "Appro" || Strings.Left(strTable, 5) == "Appro") && ClassExtension.versionHighEightOne())
+        else if ((Strings.Left(strObjectName, 5) == "Appro" || Strings.Left(strTable, 5) == "Appro") && ClassExtension.versionHighEightOne()
+            && strObjectName != "ApprovalTemplate" && strTable != "ApprovalTemplate")
         {
             // Inside this branch, only "ApprovalStage" is looked up.
             if ((strObjectName == "ApprovalStage" || strTable == "ApprovalStage")&& ClassExtension.versionHighEightOne())
@@ -496,10 +497,11 @@ public partial class clsSBOStructure
 
     public string getSize(string strTable, string strField, int iUDTFlag = 0, string strObjectName = "", string strPropertyName = "")
     {
-        // The key joins all five arguments with commas, e.g. table "OCRD", field "CardCode", flag
-        // 0 and no object or property gives "OCRD,CardCode,0,,". Any change to the arguments that
+        // The key joins all five arguments and the form's object type with commas, e.g. table
+        // "OCRD", field "CardCode", flag 0 and no object, property or object type gives
+        // "OCRD,CardCode,0,,,". Any change to the arguments that
         // getSizeCahce reads must also change this key.
-        string strCacheKey = strTable + "," + strField + "," + iUDTFlag + "," + strObjectName + "," + strPropertyName;
+        string strCacheKey = strTable + "," + strField + "," + iUDTFlag + "," + strObjectName + "," + strPropertyName + "," + getCurrentObjType();
 
         if (SizeDic.ContainsKey(strCacheKey))
         {
@@ -515,6 +517,15 @@ public partial class clsSBOStructure
         SizeDic[strCacheKey] = strResult;
 
         return strResult;
+    }
+
+    private string getCurrentObjType()
+    {
+        if (modAPImetaMaintain.iTemplateCategory == 1) return frmMaintainAPImeta.DefInstance.cboMI.Text;
+        if (modAPImetaMaintain.iTemplateCategory == 2) return frmUDO.DefInstance.cboMI.Text;
+        if (modAPImetaMaintain.iTemplateCategory == 3) return frmUDF.DefInstance.cboMI.Text;
+        if (modAPImetaMaintain.iTemplateCategory == 4) return ModMain.cs.m_boName;
+        return string.Empty;
     }
 
     #region Updated 20170330

@@ -697,15 +697,16 @@ namespace DTW
             return strTypeOfStandardFiled;
         }
         /// <summary>
-        /// Caching wrapper around getTypeCache. Every argument goes into the key, so the same field
-        /// asked for with a different flag, object or property is resolved separately.
+        /// Caching wrapper around getTypeCache. Every argument and the form's object type go into
+        /// the key, so the same field asked for with a different flag, object, property or object
+        /// type is resolved separately.
         /// </summary>
         public string getType_Renamed(string strTable, string strField, int iUDTFlag = 0, string strObjectName = "", string strPropertyName = "")
         {
             // The parts are joined with commas and nothing is escaped. Table "A", field "B", flag
-            // 0 and empty names give "A,B,0,,". A comma inside any part could make two different
-            // requests share one key.
-            var key = strTable + "," + strField + "," + iUDTFlag + "," + strObjectName + "," + strPropertyName;
+            // 0 and empty names and object type give "A,B,0,,,". A comma inside any part could
+            // make two different requests share one key.
+            var key = strTable + "," + strField + "," + iUDTFlag + "," + strObjectName + "," + strPropertyName + "," + getCurrentObjType();
             if (TypeDic.ContainsKey(key))
             {
                 return TypeDic[key];

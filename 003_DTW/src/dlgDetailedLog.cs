@@ -641,7 +641,7 @@ public partial class dlgDetailedLog : System.Windows.Forms.Form
             // help code was found in the description.
             if ((lvwDescription.FocusedItem.SubItems[3].Text != ""))
             {
-                id = lvwDescription.FocusedItem.SubItems[3].Text;
+                id = Strings.Left(lvwDescription.FocusedItem.SubItems[4].Text, 8);
                 dlgReason.DefInstance.ShowReasons(ref id);
                 Microsoft.VisualBasic.Compatibility.VB6.Support.ShowForm(dlgReason.DefInstance, Microsoft.VisualBasic.Compatibility.VB6.FormShowConstants.Modeless, this);
 
@@ -877,8 +877,12 @@ public partial class dlgDetailedLog : System.Windows.Forms.Form
 
     private void copyToolStripMenuItem_Click(object sender, EventArgs e)
     {
-        // Five columns are copied, separated by tabs with a trailing tab. A row must be focused
-        // and have the Description column.
+        // Five columns of the focused row are copied, separated by tabs with a trailing tab; with
+        // no focused row nothing is copied.
+        if (lvwDescription.FocusedItem == null)
+        {
+            return;
+        }
         string textToCopy = lvwDescription.FocusedItem.SubItems[0].Text + "\t"
                                  + lvwDescription.FocusedItem.SubItems[1].Text + "\t"
                                  + lvwDescription.FocusedItem.SubItems[2].Text + "\t"

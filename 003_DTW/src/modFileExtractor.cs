@@ -718,7 +718,7 @@ static internal class modFileExtractor
 			string[] tempByteArray2 = null;
 
 			for (i = 1; i <= frmWizard.DefInstance.tvBusinessObject.Nodes.Count; i++) {
-				tempFileItem = (string)frmWizard.DefInstance.tvBusinessObject.Nodes[i].Tag;
+				tempFileItem = (string)frmWizard.DefInstance.tvBusinessObject.Nodes[i - 1].Tag;
 
 				if (tempFileItem == "Not Applied") {
 					numOfKeys = ModMain.cs.getKeysNum();
@@ -739,7 +739,7 @@ static internal class modFileExtractor
 						oDT = ModLoadSub.ImportConversionValueDelimitedFile(true, tempFileItem, ModLoadSub.Delimiter2(frmWizard.DefInstance.cboFileFormat.SelectedIndex));
 					}
 
-					ModLoadSub.boHeaderArray[i] = oDT[0];
+					ModLoadSub.boHeaderArray[i] = oDT != null ? oDT[0] : null;
 					oDT = null;
 				}
 			}
@@ -1798,9 +1798,8 @@ static internal class modFileExtractor
 							}
 						}
 
-						// The closing tag always uses index i−2, whichever index was used for the
-						// opening tag above.
-						nStr = nStr + iStr + "</" + config.ChildNodes[0].ChildNodes[3].ChildNodes[0].ChildNodes[i - 2].Name + ">";
+						// The closing tag uses the same index as the opening tag above.
+						nStr = nStr + iStr + "</" + config.ChildNodes[0].ChildNodes[3].ChildNodes[0].ChildNodes[ModLoadSub.iSelectedNode[0] == 0 ? i - 2 : i - 1].Name + ">";
 					}
 
 					i = i + 1;
@@ -2348,6 +2347,8 @@ static internal class modFileExtractor
 								// into the collection with no row element around them.
 								if (!string.IsNullOrEmpty(RowName)) {
 									T = "<" + RowName + ">";
+								} else {
+									T = null;
 								}
 
 								L = 1;
@@ -2364,7 +2365,7 @@ static internal class modFileExtractor
 										FValue = ClassExtension.FormatXmlSpecalStr(FValue);
 
 										//支援UTC時間
-										FType = ModMain.cs.getType_Renamed(Convert.ToString(ModMain.cs.boTreeNodeArray()[2]), FName);
+										FType = ModMain.cs.getType_Renamed(NodeName, FName);
 
 										if (Strings.LCase(FType) == "date" && !(Strings.Mid(FValue, 5, 1) == "-" & Strings.Mid(FValue, 7, 1) == "-" & Strings.Len(FValue) == 10) && Strings.Len(FValue) == 8) {
 											FValue = Strings.Left(FValue, 4) + "-" + Strings.Mid(FValue, 5, 2) + "-" + Strings.Right(FValue, 2);
@@ -2895,15 +2896,14 @@ static internal class modFileExtractor
 
 								for (m = 2; m <= Information.UBound(ModLoadSub.itemLineArray, 1); m++) {
 									if (ModLoadSub.itemLineArray[m][0][4] == "AgreementEffectiveRowNumber") {
-										if (ClassExtension.DTWStringToInt(ModLoadSub.itemLineArray[m][p][4], 0) > oBlanketAgreement.BlanketAgreements_ItemsLines.Item(iPos).BlanketAgreements_DetailsLines.Count - 1 | string.IsNullOrEmpty(ModLoadSub.itemLineArray[m][p][4])) {
-											oBlanketAgreement.BlanketAgreements_ItemsLines.Item(iPos).BlanketAgreements_DetailsLines.Add();
-											m2 = oBlanketAgreement.BlanketAgreements_ItemsLines.Item(iPos).BlanketAgreements_DetailsLines.Count - 1;
-										} else {
-											m2 = ClassExtension.DTWStringToInt(ModLoadSub.itemLineArray[m][p][4], 0);
-										}
-
 										for (j = 2; j <= Information.UBound(ModLoadSub.itemLineArray[m], 1); j++) {
-											if (ClassExtension.DTWStringToInt(ModLoadSub.itemLineArray[m][j][3], 0) == iPos) {
+											if (ModLoadSub.itemLineArray[m][j][0] == lheadStr && ClassExtension.DTWStringToInt(ModLoadSub.itemLineArray[m][j][3], 0) == iPos) {
+												if (ClassExtension.DTWStringToInt(ModLoadSub.itemLineArray[m][j][4], 0) > oBlanketAgreement.BlanketAgreements_ItemsLines.Item(iPos).BlanketAgreements_DetailsLines.Count - 1 | string.IsNullOrEmpty(ModLoadSub.itemLineArray[m][j][4])) {
+													oBlanketAgreement.BlanketAgreements_ItemsLines.Item(iPos).BlanketAgreements_DetailsLines.Add();
+													m2 = oBlanketAgreement.BlanketAgreements_ItemsLines.Item(iPos).BlanketAgreements_DetailsLines.Count - 1;
+												} else {
+													m2 = ClassExtension.DTWStringToInt(ModLoadSub.itemLineArray[m][j][4], 0);
+												}
 												for (n = 1; n <= Information.UBound(ModLoadSub.itemLineArray[m][j], 1); n++) {
 													fName = ModLoadSub.itemLineArray[m][0][n];
 													fValue = Strings.Trim(ModLoadSub.itemLineArray[m][j][n]);

@@ -393,6 +393,7 @@ internal partial class ModLoadSub
         catch (Exception e)
         {
             errXmlStr = string.Empty;
+            vBool = false;
             if (Rollback || TestRun)
             {
                 if (iCommitFlag == 1)
@@ -502,17 +503,17 @@ internal partial class ModLoadSub
                 var currLine = itemLineArray[1][cnt];
                 if (Update && Import)
                 {
-                    i = 1;
+                    i = 2;
                     oRetCode = MaintainCurrencyRate(currLine, ref currencyUpdateType);
                     // currLine is written back because MaintainCurrencyRate may change the row
                     // contents.
                     itemLineArray[1][cnt] = currLine;
                     if (oRetCode == -1)
                     {
-                        // i stays 1 for the update attempt and becomes 2 for the add fallback.
-                        // This is the reverse of SetAddObject, so the 65170/65172 ids and the
+                        // i stays 2 for the update attempt and becomes 1 for the add fallback.
+                        // This matches SetAddObject, so the 65170/65172 ids and the
                         // counters follow this mapping.
-                        i = 2;
+                        i = 1;
                         oRetCode = MaintainCurrencyRate(currLine, ref currencyAddType);
                         itemLineArray[1][cnt] = currLine;
                     }

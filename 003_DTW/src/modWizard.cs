@@ -112,7 +112,7 @@ internal static class modWizard
                     {
                         if (Information.IsNumeric(Interaction.CallByName(oItem, "Tag", CallType.Get)))
                         {
-                            Interaction.CallByName(oItem, "Caption", CallType.Set, DTW.Properties.Resources.ResourceManager.GetString("str" + Interaction.CallByName(oItem, "Tag", CallType.Get)));
+                            Interaction.CallByName(oItem, "Text", CallType.Set, DTW.Properties.Resources.ResourceManager.GetString("str" + Interaction.CallByName(oItem, "Tag", CallType.Get)));
                         }
                     }
                     // This tooltip check sits outside the TabPage test, so it applies to every
@@ -150,7 +150,7 @@ internal static class modWizard
             // check for the list view control
             else if (Information.TypeName(ctl) == "ListView")
             {
-                foreach (var oItem_loopVariable in ctl.Controls)
+                foreach (var oItem_loopVariable in ((ListView)ctl).Columns)
                 {
                     oItem = oItem_loopVariable;
                     if (Information.TypeName(oItem) == "ColumnHeader")
@@ -218,7 +218,7 @@ internal static class modWizard
         string GetResDataRet = default;
         string sReturn = null;
         int nPos = 0;
-        sReturn = Convert.ToString(Support.LoadResData(sResName, sResType));
+        sReturn = System.Text.Encoding.Default.GetString((byte[])Support.LoadResData(sResName, sResType));
         // The raw data is cut at the first NUL character, so anything after a NUL terminator or
         // padding is dropped.
         nPos = Strings.InStr(sReturn, "\0");

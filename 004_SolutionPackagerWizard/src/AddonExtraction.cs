@@ -185,7 +185,7 @@ namespace SolutionPackagerWizard
 
         /// <summary>
         /// Clears the prior selections and extraction flag and re-extracts. With zero or fewer
-        /// add-ons it returns early, so the previous company's table stays bound as DataContext.
+        /// add-ons it clears the DataContext and returns early.
         /// </summary>
         private void init()
         {
@@ -196,6 +196,7 @@ namespace SolutionPackagerWizard
                 Global.m_nAddonCount = Global.m_DataExtractor.ExtractAddons();
                 if (Global.m_nAddonCount <= 0)
                 {
+                    m_ListView.DataContext = null;
                     return;
                 }
 

@@ -154,6 +154,7 @@ namespace SolutionPackagerWizard
             try
             {
                 LoadItems();
+                m_ListView.Items.Refresh();
             }
             catch (Exception ex)
             {

@@ -132,8 +132,11 @@ namespace SolutionPackagerWizard
                         dash = (DashboardNode)child;
 
                         // The check guards against the same dashboard appearing under two
-                        // unselected packs, which would make Add throw.
+                        // unselected packs, which would make Add throw, and keeps one already
+                        // recorded under a selected pack.
                         if ( !Global.m_DataExtractor.DashBoardUnselectedMap
+                            .ContainsKey( dash.AbsEntry ) &&
+                            !Global.m_DataExtractor.m_SelectedDashboardsStatus
                             .ContainsKey( dash.AbsEntry ) )
                         {
                             Global.m_DataExtractor.DashBoardUnselectedMap
@@ -149,13 +152,13 @@ namespace SolutionPackagerWizard
                     {
                         
                         dash = (DashboardNode)child;
-                        // Add throws if the same dashboard appears under two selected packs,
-                        // because the map was cleared at the top.
-                        Global.m_DataExtractor.m_SelectedDashboardsStatus.Add( dash.AbsEntry,
-                            dash.Status );
+                        // A dashboard appearing under two selected packs is recorded once, with
+                        // the status from the pack visited last.
+                        Global.m_DataExtractor.m_SelectedDashboardsStatus[ dash.AbsEntry ] =
+                            dash.Status;
 
                         // A dashboard listed under both an unselected and a selected pack ends up
-                        // kept if the selected pack is visited later.
+                        // kept, whichever pack is visited first.
                         if ( Global.m_DataExtractor.DashBoardUnselectedMap
                             .ContainsKey( dash.AbsEntry ) )
                         {

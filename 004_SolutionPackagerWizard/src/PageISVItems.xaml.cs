@@ -269,6 +269,12 @@ namespace SolutionPackagerWizard
         {
             // Re-applies the check box state each time the page is shown. Objects are not fetched
             // again once loaded.
+            if (m_bIsLoaded)
+            {
+                Global.m_bPackageISVItems = (bool)PageISVItems_Check.IsChecked;
+                m_ISVItemList.IsEnabled = m_DetailListView.IsEnabled = m_btnAll.IsEnabled = m_btnNone.IsEnabled = Global.m_bPackageISVItems;
+                return;
+            }
             OnEnableISV(null, null);
         }
 

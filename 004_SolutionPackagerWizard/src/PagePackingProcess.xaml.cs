@@ -248,14 +248,14 @@ namespace SolutionPackagerWizard
                 if ((bSucceed = Global.m_GeneralInfo.CreateGeneralInfoXml()) == false)
                     return;
 
-                // These two steps do not update bSucceed, so if either fails, the finally block
-                // takes the success path and reports done.
-                if (PackagerLogic.PackageZipper.CreateSummaryXML("Summary.xml") == false)
+                // These two steps also update bSucceed, so if either fails, the finally block
+                // takes the failure path.
+                if ((bSucceed = PackagerLogic.PackageZipper.CreateSummaryXML("Summary.xml")) == false)
                     return;
 
-                if (PackagerLogic.PackageZipper.CreateZipFromFolder(
+                if ((bSucceed = PackagerLogic.PackageZipper.CreateZipFromFolder(
                         App.m_strPackLocation,
-                        PackageZipper.TempFolderForPackage) == false)
+                        PackageZipper.TempFolderForPackage)) == false)
                     return;
 
                 try
@@ -273,6 +273,7 @@ namespace SolutionPackagerWizard
             catch (ThreadAbortException ex)
             {
                 SAPB1.Addon.Logger.GetLogger().Write(@"PagePackingProcess.RunPack:" + ex.Message, TraceLevel.Error);
+                bSucceed = false;
                 return;
             }
             catch (Exception ex)

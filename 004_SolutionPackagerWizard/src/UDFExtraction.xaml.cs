@@ -653,11 +653,14 @@ namespace SolutionPackagerWizard
                                 // create
                                 SelectionData data = new SelectionData();
                                 // A system field on a regular table is always packaged with data.
-                                // Add throws if the key was already there from an earlier pass.
+                                // An entry already there from an earlier pass is kept.
                                 data.Select = SELECTION_OPTION.SELECT;
                                 data.Package = PACKAGE_OPTION.DATA; // package only data
                                 // add
-                                Global.m_DataExtractor.UDFSelectedMap.Add(key, data);
+                                if (!Global.m_DataExtractor.UDFSelectedMap.ContainsKey(key))
+                                {
+                                    Global.m_DataExtractor.UDFSelectedMap.Add(key, data);
+                                }
                             }
                         }
                     }

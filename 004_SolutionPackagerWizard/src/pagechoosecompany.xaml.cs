@@ -279,6 +279,7 @@ namespace SolutionPackagerWizard
                 m_strPassword = login.UserPassword;
                 m_bTrusted = login.IsTrusted;
                 m_dbSelType.SelectedIndex = login.DBTypeIndex; 
+                m_dbType = GetDBType(m_dbSelType.SelectedIndex);
 
                 FillListView(login.m_dataSet);
             }

@@ -83,7 +83,7 @@ namespace SQLScriptGenerator
             string strSql = @"select ss.name, sc.name, ss.start_value, ss.increment,
                                                             ss.minimum_value,ss.maximum_value, ss.is_cycling,ss.is_cached, st.name, ss.cache_size
                                                             from sys.sequences ss inner join sys.schemas sc on ss.schema_id = sc.schema_id
-                                                             inner join sys.types st on ss.system_type_id = st.system_type_id where ss.name = ?
+                                                             inner join sys.types st on ss.system_type_id = st.user_type_id where ss.name = ?
                                                              and sc.name = ?";
             OdbcCommand dbCommand = m_conn.CreateCommand();
             dbCommand.CommandText = strSql;

@@ -140,7 +140,8 @@ namespace SQLScriptGenerator
                 }
                 else
                 {
-                    // Unsupported types return null without closing the reader.
+                    // Unsupported types close the reader and return null.
+                    DBReader.Close();
                     return null;
                 }
 
@@ -210,6 +211,10 @@ namespace SQLScriptGenerator
                         if (p_sqlObject.Cached)
                         {
                             creScriptString = creScriptString + " Cache ";
+                        }
+                        else
+                        {
+                            creScriptString = creScriptString + " NO CACHE ";
                         }
                         if (p_sqlObject.CacheSize != 0)
                         {

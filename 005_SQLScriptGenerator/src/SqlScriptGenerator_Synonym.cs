@@ -96,12 +96,11 @@ namespace SQLScriptGenerator
                 // The stored target is split into its name parts so the create script can rebuild
                 // the target without its leading part.
                 retObj.m_subParts = SqlObjectName.SplitObjectNameToArray(retObj.Definition);
-
-                // Extended properties are read after the reader has filled Object_ID, because
-                // their query filters on it.
-                readExtendeProperties(p_name, retObj);
             }
             sqlDataRdr.Close();
+            // Extended properties are read after the reader has filled Object_ID, because
+            // their query filters on it, and after it is closed.
+            if (retObj != null) readExtendeProperties(p_name, retObj);
 
             return retObj;
         }

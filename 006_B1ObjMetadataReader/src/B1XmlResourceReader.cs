@@ -109,8 +109,9 @@ namespace B1_ObjMetadataReader
             catch (Exception ex)
             {
                 // The first failing file stops the loop; it is reported through the status
-                // callback, yet the method still returns true.
+                // callback and the method returns false.
                 m_readStatus(0, 0, "file:" + m_filePath + " error:" + ex.Message);
+                return false;
             }
 
             return true;

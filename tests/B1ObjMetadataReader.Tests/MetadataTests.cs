@@ -165,6 +165,22 @@ public class MetadataTests
     }
 
     [Fact]
+    public void ReadXmlFolder_MalformedFile_ReportsFailure()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "b1xml_" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        try
+        {
+            File.WriteAllText(Path.Combine(dir, "a_tbl.xml"), "<table><id>@MYTBL</id>");
+            var messages = new List<string>();
+            var tables = new B1XmlTableReader { readStatus = (c, m, msg) => messages.Add(msg) };
+            Assert.False(tables.ReadFromXmlFolder(dir));
+            Assert.Contains(messages, m => m.Contains("error"));
+        }
+        finally { Directory.Delete(dir, true); }
+    }
+
+    [Fact]
     public void WriteCppHeader_ForTable()
     {
         var ocrd = new DBMetadataReader().ReadFromStream(TableStream()).Single(t => t.table == "OCRD");

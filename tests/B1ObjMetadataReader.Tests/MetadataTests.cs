@@ -181,6 +181,12 @@ public class MetadataTests
     }
 
     [Fact]
+    public void TableDescription_NonNumericIndex_IsEmpty()
+    {
+        Assert.Equal("", new B1Resources().getTableDescription("#abc"));
+    }
+
+    [Fact]
     public void WriteCppHeader_ForTable()
     {
         var ocrd = new DBMetadataReader().ReadFromStream(TableStream()).Single(t => t.table == "OCRD");

@@ -46,8 +46,8 @@ namespace B1_Metadata
         private int TABLE_DESC_OFFSET = 1100000;
 
         /// <summary>
-        /// Captures the first non-space run after '#'; it must be numeric or Convert.ToInt32
-        /// throws.
+        /// Captures the first non-space run after '#'; it must be numeric or no description
+        /// is returned.
         /// </summary>
         private const string descStrPattern = @"\s*#(\S+)\s*";
         private System.Text.RegularExpressions.Regex tableDescRegex = new System.Text.RegularExpressions.Regex(descStrPattern, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
@@ -211,8 +211,8 @@ namespace B1_Metadata
             {
                 if (matches[0].Groups != null && matches[0].Groups.Count >= 2)
                 {
-                    descInt = System.Convert.ToInt32(matches[0].Groups[1].Value);
-                    return GetStringResource(descInt + TABLE_DESC_OFFSET, 1);
+                    if (Int32.TryParse(matches[0].Groups[1].Value, out descInt))
+                        return GetStringResource(descInt + TABLE_DESC_OFFSET, 1);
                 }
             }
             return string.Empty;

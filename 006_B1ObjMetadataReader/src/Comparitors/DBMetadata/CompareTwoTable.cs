@@ -17,7 +17,7 @@ namespace B1_ObjMetadataReader.Comparitors.DBMetadata
         private TableCmpResult Compare(string p_name1, List<DBM_MD_Table> p_tables1, 
                                        string p_name2, List<DBM_MD_Table> p_tables2)
         {
-            TextWriter writer = new StreamWriter("");
+            TextWriter writer = new StringWriter();
             Dictionary<string, DBM_MD_Table> tbls1 = new Dictionary<string, DBM_MD_Table>();
             Dictionary<string, Dictionary<string, DBM_MD_Column>> flds1 = new Dictionary<string, Dictionary<string, DBM_MD_Column>>();
             Dictionary<string, DBM_MD_Table> tbls2 = new Dictionary<string, DBM_MD_Table>();

@@ -1,5 +1,5 @@
 // Stand-in for the client library's enumerations: the members DTW uses. Object type numbers are the
-// codes DTW's own code gives them (ConvertBoObjectTypes, the object tree of ClassExtension.3.cs, fixed
+// codes DTW's own code gives them (ConvertBoObjectTypes, the object tree of ClassExtension.ObjectTree.cs, fixed
 // casts); a tree number with no member name in the code gets one from its tree label. BoRecordset and
 // oStockTakings, for which the code gives no number, and the other enumerations' values not fixed by
 // the code (db_Alpha 0 and db_Date 3 are), are chosen here. Each ServiceTypes and data interface member

@@ -22,7 +22,7 @@ namespace DTW
             }
         }
 
-#if UNUSED_COPY // GetCode is declared in ClassExtension.10.cs, which is built
+#if UNUSED_COPY // GetCode is declared in ClassExtension.BarCodes.cs, which is built
         private static string GetCode(NewVersionExposeObj adgObj)
         {
             return adgObj.objDataInterface.Code;
@@ -54,7 +54,7 @@ namespace DTW
             }
         }
 
-#if UNUSED_COPY // declared in ClassExtension.4.cs, which is built
+#if UNUSED_COPY // declared in ClassExtension.BinLocations.cs, which is built
         private static string GetAbsEntry(NewVersionExposeObj dcgObj)
         {
             return dcgObj.objDataInterface.AbsEntry.ToString();
@@ -66,7 +66,7 @@ namespace DTW
             return dcgObj.objDataInterface.AbsEntry.ToString();
         }
 
-#if UNUSED_COPY // declared in ClassExtension.4.cs, which is built
+#if UNUSED_COPY // declared in ClassExtension.BinLocations.cs, which is built
         private static void LoadByAbsEntry(NewVersionExposeObj dcgObj, string strKey)
         {
             dcgObj.objParams.AbsEntry = DTWStringToInt(strKey, 0);

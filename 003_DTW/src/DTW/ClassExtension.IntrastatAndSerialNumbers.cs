@@ -6,7 +6,7 @@ namespace DTW
 {
     public static partial class ClassExtension
     {
-#if UNUSED_COPY // declared in ClassExtension.19.cs, which is built
+#if UNUSED_COPY // declared in ClassExtension.ResourcesAndAlternativeItems.cs, which is built
         /// <summary>
         /// Reads the key from DmcId on the fetched record, so a record must already be loaded into
         /// objDataInterface before calling this.

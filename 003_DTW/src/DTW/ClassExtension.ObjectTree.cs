@@ -25,7 +25,7 @@ namespace DTW
         /// </summary>
         public static int apiVersionInt32;
 
-#if UNUSED_COPY // declared in ClassExtension.vb.cs, which is built
+#if UNUSED_COPY // declared in ClassExtension.Helpers.cs, which is built
         public static string apiVersion;
 #endif
 

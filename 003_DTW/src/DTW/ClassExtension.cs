@@ -13,7 +13,7 @@ namespace DTW
         /// plain integer comparison against it.
         /// </summary>
         public const int VERSION_9_0_0_PL04 = 900056;
-#if UNUSED_COPY // declared in ClassExtension.3.cs, which is built
+#if UNUSED_COPY // declared in ClassExtension.ObjectTree.cs, which is built
         private static bool VersionHighSeven = false;
         private static bool VersionHighEight = false;
         private static bool VersionHighEightOne = false;

@@ -85,7 +85,7 @@ namespace DTW {
         /// </summary>
 		public Func<string> GetUpdateDataKey { get; set; }
         /// <summary>
-        /// the expressions that load by key and apply the XML, and that return the key value (set in ClassExtension.22.cs)
+        /// the expressions that load by key and apply the XML, and that return the key value (set in ClassExtension.SerialBatchNcmInit.cs)
         /// </summary>
 		public Action<string, string> SetByKey { get; set; }
 		public Func<string> GetkeyValue { get; set; }

@@ -7,7 +7,7 @@ namespace DTW
 {
     public partial class clsSBOStructure
     {
-#if UNUSED_COPY // declared in ../clsSBOStructure.cs and clsSBOStructure.4.cs, which are built
+#if UNUSED_COPY // declared in ../clsSBOStructure.cs and clsSBOStructure.SchemaCustomizing.cs, which are built
         public string m_boName;
         private string[][] m_FieldsArray;
         private string[][] m_FieldsDBArray;

@@ -2117,8 +2117,8 @@ namespace PackagerLogic
             QueryCatergoryItem QCatergoryItem;
             foreach (DataRow dataRow in dataSet.Tables[0].Rows)
             {
-                strCatergoryId = (string)dataRow[0].ToString();
-                strCatergoryName = (string)dataRow[1].ToString();
+                strCatergoryId = dataRow[0].ToString();
+                strCatergoryName = dataRow[1].ToString();
                 QCatergoryItem = new QueryCatergoryItem();
                 QCatergoryItem.QCatergoryId = strCatergoryId;
                 QCatergoryItem.QCatergoryName = strCatergoryName;
@@ -2191,13 +2191,13 @@ namespace PackagerLogic
 
             foreach (DataRow dataRow in dataSet.Tables[0].Rows)
             {
-                strFormID = (string)dataRow[0].ToString();
-                strItemID = (string)dataRow[1].ToString();
-                strColID = (string)dataRow[2].ToString();
-                strQueryID = (string)dataRow[3].ToString();
-                strIndexID = (string)dataRow[4].ToString();
-                strQueryName = (string)dataRow[5].ToString();
-                strQueryString = (string)dataRow[6].ToString();
+                strFormID = dataRow[0].ToString();
+                strItemID = dataRow[1].ToString();
+                strColID = dataRow[2].ToString();
+                strQueryID = dataRow[3].ToString();
+                strIndexID = dataRow[4].ToString();
+                strQueryName = dataRow[5].ToString();
+                strQueryString = dataRow[6].ToString();
                 FMSItem fMSItem = new FMSItem();
                 fMSItem.FormID = strFormID;
                 fMSItem.ItemID = strItemID;

@@ -372,7 +372,7 @@ namespace PackagerLogic
             {
                 XmlDocument xmlDoc = Global.m_GeneralInfo.m_XmlDoc;
                 XmlParser.AddAttribute(xmlDoc, xmlDoc.DocumentElement, "FolderSize",
-                               (Int64)GetFolderSize(TempFolderForPackage) + "");
+                               GetFolderSize(TempFolderForPackage) + "");
                 return CreateXmlFile(".", strXmlFileName, xmlDoc, true, EncryptType.STANDARD);
             }
             catch (Exception ex)

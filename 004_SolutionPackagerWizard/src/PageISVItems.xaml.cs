@@ -447,9 +447,9 @@ namespace SolutionPackagerWizard
                 for (int i = 0; i <= (int)ISVItem.ITEMTYPE.SCRIPT; i++)
                 {
 
-                    if (Global.m_ISVObjListArray[(int)i] != null)
+                    if (Global.m_ISVObjListArray[i] != null)
                     {
-                        foreach (ISVItem item in Global.m_ISVObjListArray[(int)i])
+                        foreach (ISVItem item in Global.m_ISVObjListArray[i])
                         {
                             item.Selected = bSelected;
                             item.DataSelected = bSelected;
@@ -486,7 +486,7 @@ namespace SolutionPackagerWizard
             // null. Empty types are left out, but Script is always listed so scripts can be added.
             for (int i = 1; i <= (int)ISVItem.ITEMTYPE.SCRIPT; i++)
             {
-                if (Global.m_ISVObjListArray[(int)i].Count > 0 || i == (int)ISVItem.ITEMTYPE.SCRIPT)
+                if (Global.m_ISVObjListArray[i].Count > 0 || i == (int)ISVItem.ITEMTYPE.SCRIPT)
                 {
                     ListBoxItem itm = new ListBoxItem();
                     itm.Content = m_strItem[i];

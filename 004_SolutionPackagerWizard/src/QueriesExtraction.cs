@@ -146,7 +146,7 @@ namespace SolutionPackagerWizard
             Global.m_DataExtractor.QueryCatergorySelectedMap.Clear();
             foreach (QueryCatergoryItem item in Global.m_DataExtractor.QueryCatergoryItemList)
             {
-                if (item.QCatergoryId == (String)"-2")
+                if (item.QCatergoryId == "-2")
                     continue;
                 // Every real category starts at 0, so categories with no selected queries still
                 // have an entry.

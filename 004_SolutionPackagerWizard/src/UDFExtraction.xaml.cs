@@ -344,7 +344,7 @@ namespace SolutionPackagerWizard
                 if (Global.m_nUDFCount == -1) return;
 
                 // UDFTree is null if InitializeComponent failed, so there's no tree to fill.
-                if ((UDFTree as TreeWithDataGrid) != null)
+                if (UDFTree != null)
                 {
                     UDFTree.SetModel(UDFMLoadGrid());
                 }

@@ -154,7 +154,7 @@ namespace SolutionPackagerWizard
 
             foreach (var item in udoMap)
             {
-                UDOItem udoItem = item.Value as UDOItem;
+                UDOItem udoItem = item.Value;
                  
                 udoName = udoItem.UDO_Name;
                 udoCode = udoItem.UDO_Code;

@@ -175,7 +175,7 @@ namespace SolutionPackagerWizard
                 B1CompanyInDB in_ = m_ListView.SelectedItem as B1CompanyInDB;
                 // A new company object is built per selection, with the localization code read
                 // from the server for that database.
-                Global.CompanyInfo = new B1CompanyInDB(in_.CompanyName, in_.DBName, in_.B1Version, (string)Global.m_DataExtractor.GetLocalizationCode(in_.DBName), m_dbType, true);
+                Global.CompanyInfo = new B1CompanyInDB(in_.CompanyName, in_.DBName, in_.B1Version, Global.m_DataExtractor.GetLocalizationCode(in_.DBName), m_dbType, true);
                 // Clears the extracted flag, so a changed selection leads to a fresh extraction.
                 Global.m_DataExtractor.IsExtracted = false;
                 App.Wizard.IsNextEnabled = true;

@@ -43,7 +43,7 @@ namespace SQLScriptGenerator
 			{
 				for (int i = 0; i < nLen - 1; i++)
 				{
-					m_names[i + 1] = (String)p_names[i];
+					m_names[i + 1] = p_names[i];
 				}
 			}
 		}
@@ -91,7 +91,7 @@ namespace SQLScriptGenerator
 		{
 			get
 			{
-				return (String)m_names[p_nPart];
+				return m_names[p_nPart];
 			}
 		}
 

@@ -83,7 +83,7 @@ namespace SQLScriptGenerator
 
 			if (sm_user_defined_datatypes.ContainsKey(p_Name))
 			{
-				return (SqlObject_DataType)sm_user_defined_datatypes[p_Name].Clone();
+				return sm_user_defined_datatypes[p_Name].Clone();
 			}
 
 			String strSql;

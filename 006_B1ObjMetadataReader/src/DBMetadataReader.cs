@@ -237,7 +237,7 @@ namespace B1_ObjMetadataReader
 			    //Somehow field.editType = DBM_EditType.dbmEditParent  returns from the p_b_reader.ReadInt32() with 16777236
 			    //we fix it for now cause we don't have any other metadata issues
 			    if (!Enum.IsDefined(typeof(DBM_EditType), field.editType))
-				    field.editType = (DBM_EditType)DBM_EditType.dbmEditNone;
+				    field.editType = DBM_EditType.dbmEditNone;
 
 			    field.relatedTable = ReadString(p_b_reader, DBM_TABLE_ALIAS_INT_LEN);
 

@@ -303,14 +303,12 @@ namespace SQLScriptGenerator
         public string GetFullDBInstanceVersion()
         {
             string strCmd = "SELECT  SERVERPROPERTY('productversion')";
-            string p_strFullVersion = RunSqlCommand_Scalar(strCmd) as string;
-            return p_strFullVersion;
+            return RunSqlCommand_Scalar(strCmd) as string;
         }
         public string GetDBInstanceVersionDescription()
         {
             string strCmd = "SELECT  @@VERSION";
-            string p_strDescription = RunSqlCommand_Scalar(strCmd) as string;
-            return p_strDescription;
+            return RunSqlCommand_Scalar(strCmd) as string;
         }
 
         /// <summary>

@@ -133,8 +133,7 @@ namespace SQLScriptGenerator
         /// </summary>
         internal static enum_DataType String2Enum(string p_name)
         {
-            enum_DataType det = (enum_DataType)Enum.Parse(typeof(enum_DataType), "dt_" + p_name, false);
-            return det;
+            return (enum_DataType)Enum.Parse(typeof(enum_DataType), "dt_" + p_name, false);
         }
 
         /// <summary>

@@ -312,11 +312,9 @@ namespace SQLScriptGenerator
 						return ssb;
 					}
 				case enum_SqlScriptType.Drop:
-					SqlScriptBlock ssbx = new SqlScriptBlock().Add(p_sqlObject, p_type, generateScript_Drop(dt));
-					return ssbx;
+					return new SqlScriptBlock().Add(p_sqlObject, p_type, generateScript_Drop(dt));
 				case enum_SqlScriptType.IsExist:
-					SqlScriptBlock ssbx2 = new SqlScriptBlock().Add(p_sqlObject, p_type, generateScript_IsExist(dt));
-					return ssbx2;
+					return new SqlScriptBlock().Add(p_sqlObject, p_type, generateScript_IsExist(dt));
 			}
 			// Script types other than Create, Drop and IsExist produce null, not an empty block.
 			return null;

@@ -375,9 +375,7 @@ namespace DBObjectDependencies
                 }
             }
 
-            string strResult = sb.ToString();
-
-            return strResult;
+            return sb.ToString();
         }
 
 

@@ -7,7 +7,7 @@ using System.Reflection.Emit;
 using DTW;
 using Xunit;
 
-// Import from text files (issue 7): a saved wizard configuration and its source files go through
+// Import from text files: a saved wizard configuration and its source files go through
 // the program's own run (DTW.exe <run.xml>, or ModMain.RunFromConfig in a host process) into the
 // company, and records the client library refuses go to the run's error files. The program keeps
 // dtw.mdb, log\ and error files\ beside its exe, so the tests run it from a private copy of the

@@ -72,7 +72,7 @@ namespace PackagerLogic
 
         private const string SQL2K5_CONNECT_SQL = "Data Source={0};Initial Catalog={1};User Id={2};Password={3};";
         private const string SQL2K5_CONNECT_TRUST_SQL = "Data Source={0};Initial Catalog={1};Integrated Security=SSPI;";
-        private const int BufferSize = 1024 * 200; //#022
+        private const int BufferSize = 1024 * 200;
 
         #endregion
 
@@ -262,7 +262,7 @@ namespace PackagerLogic
                 //check server version
                 OdbcConnection tmpConn = SQLScriptGenerator.Helper.Instance.DBConnection;
                 SQLScriptGenerator.Helper.Instance.DBConnection = m_odbcConn;
-                Global.m_DBInstanceInfo = SQLScriptGenerator.Helper.Instance.GetDBInstanceInfo();    //#010
+                Global.m_DBInstanceInfo = SQLScriptGenerator.Helper.Instance.GetDBInstanceInfo();
                 SQLScriptGenerator.Helper.Instance.DBConnection = tmpConn;
 
                 // The version check needs the reported product year to match dbType. SQL2K, DB2
@@ -310,7 +310,7 @@ namespace PackagerLogic
         {
             Logger.GetLogger().Write("DBAccessLayer.GetCommonDBLayer", TraceLevel.Info);
             DBAccessLayer commonDB = new DBAccessLayer();
-            commonDB.SetConnection(m_dbType, m_strServer, "COMMON", m_strUserName, m_strPassword, m_bTrusted, false );//#022
+            commonDB.SetConnection(m_dbType, m_strServer, "COMMON", m_strUserName, m_strPassword, m_bTrusted, false );
             return commonDB;
         }
 
@@ -527,7 +527,7 @@ namespace PackagerLogic
                             if(strBlobFieldList.Contains(dataColumn.ColumnName))
                                 dataColumn.DataType = typeof(String);
                             else
-                                dataColumn.DataType = rowMeta["DataType"] as Type;  //#019
+                                dataColumn.DataType = rowMeta["DataType"] as Type;
                             table.Columns.Add(dataColumn);
                         }
 
@@ -548,7 +548,7 @@ namespace PackagerLogic
                                     // string.Empty means the blob save failed. Returning false
                                     // here abandons the partly filled table. The using blocks
                                     // still close the reader's connection.
-                                    String strRetFileName = SaveValueToFile(reader, nOridinal); //#022
+                                    String strRetFileName = SaveValueToFile(reader, nOridinal);
                                     if (strRetFileName == string.Empty)
                                         return false;
 
@@ -557,7 +557,7 @@ namespace PackagerLogic
                                     else
                                         itemArray[i] = strRetFileName;
                                 }
-                                else //#020
+                                else
                                     itemArray[i] = reader.GetValue(nOridinal);
                                 i++;
                             }
@@ -651,17 +651,17 @@ namespace PackagerLogic
                     {
                         strResult = strResult + "CONVERT(nvarchar(50), " + fieldName + ", 126 ) AS " + fieldName + ",";
                     }
-                    else if (item.m_dbType == enum_DataType.dt_geometry)  //#012
+                    else if (item.m_dbType == enum_DataType.dt_geometry)
                     {
                         // Produces the text of a T-SQL constructor expression rather than the
                         // value itself. For example, STGeomFromText( 'POINT (1 2)', 4326).
                         strResult = strResult + "'Geometry::STGeomFromText( ''' + " + fieldName + ".ToString() + ''', ' + cast(" + fieldName + ".STSrid as nvarchar(10)) + ')' AS " + fieldName + " ,";
                     }
-                    else if (item.m_dbType == enum_DataType.dt_geography)  //#012
+                    else if (item.m_dbType == enum_DataType.dt_geography)
                     {
                         strResult = strResult + "'Geography::STGeomFromText( ''' + " + fieldName + ".ToString() + ''', ' + cast(" + fieldName + ".STSrid as nvarchar(10)) + ')' AS " + fieldName + " ,";
                     }
-                    else if (item.m_dbType == enum_DataType.dt_hierarchyid)  //#012
+                    else if (item.m_dbType == enum_DataType.dt_hierarchyid)
                     {
                         // Has no alias, so this column's name in the result differs from the field
                         // name.
@@ -731,7 +731,7 @@ namespace PackagerLogic
         /// returns that name, null for a database NULL, or string.Empty on failure. Callers must
         /// tell null apart from empty.
         /// </summary>
-        private String SaveValueToFile(SqlDataReader reader, int nOridinal)   //#022
+        private String SaveValueToFile(SqlDataReader reader, int nOridinal)
         {
             Logger.GetLogger().Write("DBAccessLayer.SaveValueToFile", TraceLevel.Info);
             String strDirPath = PackageZipper.MakeDir("ISV\\Data\\Bin");
@@ -826,7 +826,6 @@ namespace PackagerLogic
                         }
                     }
                 }//using(FileStream...
-                //#016
                 if (!PackageZipper.EncryptFile(strDirPath + "\\" + strFileName, strDirPath + "\\" + strFileName, PackageZipper.EncryptType.UID))
                 {
                     return string.Empty;
@@ -882,13 +881,13 @@ namespace PackagerLogic
             }
         }
 
-        public List<SqlObjectName> GetISVObjectNameList(ISVItem.ITEMTYPE nType)     //#006
+        public List<SqlObjectName> GetISVObjectNameList(ISVItem.ITEMTYPE nType)
         {
             Logger.GetLogger().Write("DBAccessLayer.GetISVObjectNameList", TraceLevel.Info);
 
             try
             {
-                return DB_Script_Generator.Instance.ListAllObjectNames(DBAccessLayer.ItemType2SqlObjType(nType));     //#006
+                return DB_Script_Generator.Instance.ListAllObjectNames(DBAccessLayer.ItemType2SqlObjType(nType));
             }
             catch (Exception ex)
             {
@@ -908,14 +907,13 @@ namespace PackagerLogic
                 FieldList fieldList = new FieldList();
                 foreach (DB_Field field in t.Fields.Values)
                 {
-                    //#011
-                    if (field.DataType.Type != enum_DataType.dt_timestamp && !field.IsComputedColumn && !field.IsColumnSet) //#012
+                    if (field.DataType.Type != enum_DataType.dt_timestamp && !field.IsComputedColumn && !field.IsColumnSet)
                         fieldList.Add(field.Name, false //field is not key
                             , "" //no display name
                             , null //no display para
                             , field.DataType.Type
-                            , field.FldGuid //#012
-                            , field.IsFileStream //#012
+                            , field.FldGuid
+                            , field.IsFileStream
                             );
                 }
                 return fieldList;

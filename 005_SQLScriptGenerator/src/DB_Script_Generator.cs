@@ -702,9 +702,7 @@ namespace SQLScriptGenerator
                                     , this.m_strDBName.Replace("'", "''"));
             }
             // A result that is not a string, such as no matching row, leaves the collation null.
-            string retObj = Helper.Instance.RunSqlCommand_Scalar(strSQL) as string;
-            
-            m_strDBCollationName = retObj;
+            m_strDBCollationName = Helper.Instance.RunSqlCommand_Scalar(strSQL) as string;
             return;
         }
     }

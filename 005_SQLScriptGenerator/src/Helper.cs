@@ -60,9 +60,7 @@ namespace SQLScriptGenerator
 @"select name from master.sys.databases where name not in ('master', 'model', 'msdb', 'tempdb')";
             List<string> names = new List<string>();
 
-            OdbcConnection conn = p_conn;
-
-            OdbcCommand cmd = conn.CreateCommand();
+            OdbcCommand cmd = p_conn.CreateCommand();
             cmd.CommandText = sqlstr;
             OdbcDataReader reader = cmd.ExecuteReader();
             try

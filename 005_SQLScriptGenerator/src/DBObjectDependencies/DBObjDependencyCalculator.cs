@@ -27,9 +27,7 @@ namespace DBObjectDependencies
         /// </summary>
         internal void Init(IDbConnection p_conn)
         {
-            IDbConnection conn = p_conn;
-
-            IDbCommand cmd = conn.CreateCommand();
+            IDbCommand cmd = p_conn.CreateCommand();
             cmd.CommandText = @"select o.schema_id, 
                             o.object_id, 
                             ss.name, 

@@ -64,55 +64,55 @@ namespace DTW
 				strFieldForRemove[2] = (object[])VB6.CopyArray(strFieldsStandard);
 				strObjectForRemove[2] = (object[])VB6.CopyArray(strObjectsStandard);
 
-				string[] strFieldsSleeping = new string[17];
-				string[] strObjectsSleeping = new string[17];
+				string[] strFieldsItems = new string[17];
+				string[] strObjectsItems = new string[17];
 
 				// OnHand, OnOrder and IsCommited appear twice for the same table. Each entry runs
 				// its own search, so the second entry removes the next occurrence left after the
 				// first one is cut.
-				strFieldsSleeping[0] = "OnHand";
-				strFieldsSleeping[1] = "OnOrder";
-				strFieldsSleeping[2] = "IsCommited";
-				strFieldsSleeping[3] = "AvgPrice";
-				strFieldsSleeping[4] = "OnHand";
-				strFieldsSleeping[5] = "IsCommited";
-				strFieldsSleeping[6] = "OnOrder";
-				strFieldsSleeping[7] = "Counted";
+				strFieldsItems[0] = "OnHand";
+				strFieldsItems[1] = "OnOrder";
+				strFieldsItems[2] = "IsCommited";
+				strFieldsItems[3] = "AvgPrice";
+				strFieldsItems[4] = "OnHand";
+				strFieldsItems[5] = "IsCommited";
+				strFieldsItems[6] = "OnOrder";
+				strFieldsItems[7] = "Counted";
 
 				for (i = 0; i <= 7; i++)
 				{
-					strObjectsSleeping[i] = "OITM";
+					strObjectsItems[i] = "OITM";
 				}
 
-				strFieldsSleeping[8] = "WasCounted";
-				strFieldsSleeping[9] = "UserSign";
-				strFieldsSleeping[10] = "Counted";
+				strFieldsItems[8] = "WasCounted";
+				strFieldsItems[9] = "UserSign";
+				strFieldsItems[10] = "Counted";
 
 				for (i = 8; i <= 10; i++)
 				{
-					strObjectsSleeping[i] = "OITW";
+					strObjectsItems[i] = "OITW";
 				}
 
 				// Entries 11 and 12 share the field name ItemCode, so they only differ by the
 				// table whose name must appear first in the schema.
-				strFieldsSleeping[11] = "ItemCode";
-				strObjectsSleeping[11] = "ITM10";
+				strFieldsItems[11] = "ItemCode";
+				strObjectsItems[11] = "ITM10";
 
-				strFieldsSleeping[12] = "ItemCode";
-				strObjectsSleeping[12] = "ITM3";
+				strFieldsItems[12] = "ItemCode";
+				strObjectsItems[12] = "ITM3";
 
-				strFieldsSleeping[13] = "RemainLife";
-				strFieldsSleeping[14] = "DprEnd";
-				strFieldsSleeping[15] = "RemainUnit";
-				strFieldsSleeping[16] = "StanUnit";
+				strFieldsItems[13] = "RemainLife";
+				strFieldsItems[14] = "DprEnd";
+				strFieldsItems[15] = "RemainUnit";
+				strFieldsItems[16] = "StanUnit";
 
 				for (i = 13; i <= 16; i++)
 				{
-					strObjectsSleeping[i] = "ITM7";
+					strObjectsItems[i] = "ITM7";
 				}
 
-				strFieldForRemove[4] = (object[])VB6.CopyArray(strFieldsSleeping);
-				strObjectForRemove[4] = (object[])VB6.CopyArray(strObjectsSleeping);
+				strFieldForRemove[4] = (object[])VB6.CopyArray(strFieldsItems);
+				strObjectForRemove[4] = (object[])VB6.CopyArray(strObjectsItems);
 
 				// A single capacity is shared by this field list and every object array derived
 				// from it below, so all of them index the same slots.
@@ -1002,192 +1002,192 @@ namespace DTW
 
 				// This list uses fixed indices instead of a running counter, so its positions do
 				// not follow the arrStart boundaries.
-				string[] strFieldsINergrowAccmlInvRet = new string[164];
-				string[] strObjectsINergrowAccmlInvRet = new string[164];
+				string[] strFieldsQuotation = new string[164];
+				string[] strObjectsQuotation = new string[164];
 
-				strFieldsINergrowAccmlInvRet[0] = "DocEntry";
+				strFieldsQuotation[0] = "DocEntry";
                 // On newer versions the DocEntry entry is replaced by an empty string.
                 if (ClassExtension.IsVersionHigherCheck (900056))
                 {
-					strFieldsINergrowAccmlInvRet[0] = "";
+					strFieldsQuotation[0] = "";
                 }
                 else
                 {
 					
 				}
-				strFieldsINergrowAccmlInvRet[1] = "CreateDate";
-				strFieldsINergrowAccmlInvRet[2] = "UpdateDate";
-				strFieldsINergrowAccmlInvRet[3] = "FinncPriod";
-				strFieldsINergrowAccmlInvRet[4] = "TransId";
-				strFieldsINergrowAccmlInvRet[5] = "VatSum";
-				strFieldsINergrowAccmlInvRet[6] = "VatSumSy";
-				strFieldsINergrowAccmlInvRet[7] = "VatSumFC";
-				strFieldsINergrowAccmlInvRet[8] = "NetProc";
-				strFieldsINergrowAccmlInvRet[9] = "DocTotalSy";
-				strFieldsINergrowAccmlInvRet[10] = "submitted";
-				strFieldsINergrowAccmlInvRet[11] = "Segment";
-				strFieldsINergrowAccmlInvRet[12] = "PickStatus";
-				strFieldsINergrowAccmlInvRet[13] = "Reserve";
-				strFieldsINergrowAccmlInvRet[14] = "NCorrInv";
-				strFieldsINergrowAccmlInvRet[15] = "WTApplied";
-				strFieldsINergrowAccmlInvRet[16] = "WTAppliedF";
-				strFieldsINergrowAccmlInvRet[17] = "BoeReserev";
-				strFieldsINergrowAccmlInvRet[18] = "WTAppliedS";
-				strFieldsINergrowAccmlInvRet[19] = "EquVatSum";
-				strFieldsINergrowAccmlInvRet[20] = "EquVatSumF";
-				strFieldsINergrowAccmlInvRet[21] = "EquVatSumS";
-				strFieldsINergrowAccmlInvRet[22] = "NnSbAmnt";
-				strFieldsINergrowAccmlInvRet[23] = "NnSbAmntSC";
-				strFieldsINergrowAccmlInvRet[24] = "NbSbAmntFC";
-				strFieldsINergrowAccmlInvRet[25] = "ExepAmnt";
-				strFieldsINergrowAccmlInvRet[26] = "ExepAmntSC";
-				strFieldsINergrowAccmlInvRet[27] = "ExepAmntFC";
-				strFieldsINergrowAccmlInvRet[28] = "BaseAmnt";
-				strFieldsINergrowAccmlInvRet[29] = "BaseAmntSC";
-				strFieldsINergrowAccmlInvRet[30] = "BaseAmntFC";
-				strFieldsINergrowAccmlInvRet[31] = "WTSum";
-				strFieldsINergrowAccmlInvRet[32] = "WTSumSC";
-				strFieldsINergrowAccmlInvRet[33] = "WTSumFC";
-				strFieldsINergrowAccmlInvRet[34] = "DocStatus";
-				strFieldsINergrowAccmlInvRet[35] = "PIndicator";
-				strFieldsINergrowAccmlInvRet[36] = "DiscSum";
-				strFieldsINergrowAccmlInvRet[37] = "RoundDifFC";
-				strFieldsINergrowAccmlInvRet[38] = "RoundDifSy";
-				strFieldsINergrowAccmlInvRet[39] = "CANCELED";
-				strFieldsINergrowAccmlInvRet[40] = "SignMsg";
-				strFieldsINergrowAccmlInvRet[41] = "SignDigest";
-				strFieldsINergrowAccmlInvRet[42] = "CertifNum";
-				strFieldsINergrowAccmlInvRet[43] = "KeyVersion";
-				strFieldsINergrowAccmlInvRet[44] = "EDocNum";
-				strFieldsINergrowAccmlInvRet[45] = "WddStatus";
-				strFieldsINergrowAccmlInvRet[46] = "DiscSumFC";
-				strFieldsINergrowAccmlInvRet[47] = "DiscSumSy";
-				strFieldsINergrowAccmlInvRet[48] = "BPLName";
-				strFieldsINergrowAccmlInvRet[49] = "VATRegNum";
-				strFieldsINergrowAccmlInvRet[50] = "CANCELED";
+				strFieldsQuotation[1] = "CreateDate";
+				strFieldsQuotation[2] = "UpdateDate";
+				strFieldsQuotation[3] = "FinncPriod";
+				strFieldsQuotation[4] = "TransId";
+				strFieldsQuotation[5] = "VatSum";
+				strFieldsQuotation[6] = "VatSumSy";
+				strFieldsQuotation[7] = "VatSumFC";
+				strFieldsQuotation[8] = "NetProc";
+				strFieldsQuotation[9] = "DocTotalSy";
+				strFieldsQuotation[10] = "submitted";
+				strFieldsQuotation[11] = "Segment";
+				strFieldsQuotation[12] = "PickStatus";
+				strFieldsQuotation[13] = "Reserve";
+				strFieldsQuotation[14] = "NCorrInv";
+				strFieldsQuotation[15] = "WTApplied";
+				strFieldsQuotation[16] = "WTAppliedF";
+				strFieldsQuotation[17] = "BoeReserev";
+				strFieldsQuotation[18] = "WTAppliedS";
+				strFieldsQuotation[19] = "EquVatSum";
+				strFieldsQuotation[20] = "EquVatSumF";
+				strFieldsQuotation[21] = "EquVatSumS";
+				strFieldsQuotation[22] = "NnSbAmnt";
+				strFieldsQuotation[23] = "NnSbAmntSC";
+				strFieldsQuotation[24] = "NbSbAmntFC";
+				strFieldsQuotation[25] = "ExepAmnt";
+				strFieldsQuotation[26] = "ExepAmntSC";
+				strFieldsQuotation[27] = "ExepAmntFC";
+				strFieldsQuotation[28] = "BaseAmnt";
+				strFieldsQuotation[29] = "BaseAmntSC";
+				strFieldsQuotation[30] = "BaseAmntFC";
+				strFieldsQuotation[31] = "WTSum";
+				strFieldsQuotation[32] = "WTSumSC";
+				strFieldsQuotation[33] = "WTSumFC";
+				strFieldsQuotation[34] = "DocStatus";
+				strFieldsQuotation[35] = "PIndicator";
+				strFieldsQuotation[36] = "DiscSum";
+				strFieldsQuotation[37] = "RoundDifFC";
+				strFieldsQuotation[38] = "RoundDifSy";
+				strFieldsQuotation[39] = "CANCELED";
+				strFieldsQuotation[40] = "SignMsg";
+				strFieldsQuotation[41] = "SignDigest";
+				strFieldsQuotation[42] = "CertifNum";
+				strFieldsQuotation[43] = "KeyVersion";
+				strFieldsQuotation[44] = "EDocNum";
+				strFieldsQuotation[45] = "WddStatus";
+				strFieldsQuotation[46] = "DiscSumFC";
+				strFieldsQuotation[47] = "DiscSumSy";
+				strFieldsQuotation[48] = "BPLName";
+				strFieldsQuotation[49] = "VATRegNum";
+				strFieldsQuotation[50] = "CANCELED";
 				for (i = 0; i <= 50; i++)
 				{
-					strObjectsINergrowAccmlInvRet[i] = "OQUT";
+					strObjectsQuotation[i] = "OQUT";
 				}
-				strFieldsINergrowAccmlInvRet[51] = "PickStatus";
-				strFieldsINergrowAccmlInvRet[52] = "PickOty";
-				strFieldsINergrowAccmlInvRet[53] = "PickIdNo";
-				strFieldsINergrowAccmlInvRet[54] = "OrigItem";
-				strFieldsINergrowAccmlInvRet[55] = "PoTrgNum";
-				strFieldsINergrowAccmlInvRet[56] = "PoTrgEntry";
-				strFieldsINergrowAccmlInvRet[57] = "PoLineNum";
-				strFieldsINergrowAccmlInvRet[58] = "VatAppld";
-				strFieldsINergrowAccmlInvRet[59] = "VatAppldFC";
-				strFieldsINergrowAccmlInvRet[60] = "VatAppldSC";
-				strFieldsINergrowAccmlInvRet[61] = "EquVatPer";
-				strFieldsINergrowAccmlInvRet[62] = "EquVatSum";
-				strFieldsINergrowAccmlInvRet[63] = "EquVatSumF";
-				strFieldsINergrowAccmlInvRet[64] = "EquVatSumS";
-				strFieldsINergrowAccmlInvRet[65] = "LineVat";
-				strFieldsINergrowAccmlInvRet[66] = "LineVatlF";
-				strFieldsINergrowAccmlInvRet[67] = "LineVatS";
+				strFieldsQuotation[51] = "PickStatus";
+				strFieldsQuotation[52] = "PickOty";
+				strFieldsQuotation[53] = "PickIdNo";
+				strFieldsQuotation[54] = "OrigItem";
+				strFieldsQuotation[55] = "PoTrgNum";
+				strFieldsQuotation[56] = "PoTrgEntry";
+				strFieldsQuotation[57] = "PoLineNum";
+				strFieldsQuotation[58] = "VatAppld";
+				strFieldsQuotation[59] = "VatAppldFC";
+				strFieldsQuotation[60] = "VatAppldSC";
+				strFieldsQuotation[61] = "EquVatPer";
+				strFieldsQuotation[62] = "EquVatSum";
+				strFieldsQuotation[63] = "EquVatSumF";
+				strFieldsQuotation[64] = "EquVatSumS";
+				strFieldsQuotation[65] = "LineVat";
+				strFieldsQuotation[66] = "LineVatlF";
+				strFieldsQuotation[67] = "LineVatS";
 				// Index 68 is never assigned in this list, so that slot keeps null.
-				strFieldsINergrowAccmlInvRet[69] = "TaxPerUnit";
-				strFieldsINergrowAccmlInvRet[70] = "TotInclTax";
-				strFieldsINergrowAccmlInvRet[71] = "TotalSumSy";
-				strFieldsINergrowAccmlInvRet[72] = "LstBINMPr";
-				strFieldsINergrowAccmlInvRet[73] = "LstByDsFc";
-				strFieldsINergrowAccmlInvRet[74] = "LstByDsSc";
-				strFieldsINergrowAccmlInvRet[75] = "LstByDsSum";
-				strFieldsINergrowAccmlInvRet[76] = "StckDstFc";
-				strFieldsINergrowAccmlInvRet[77] = "StckDstSc";
-				strFieldsINergrowAccmlInvRet[78] = "StckDstSum";
-				strFieldsINergrowAccmlInvRet[79] = "StckINMPr";
-				strFieldsINergrowAccmlInvRet[80] = "PickStatus";
-				strFieldsINergrowAccmlInvRet[81] = "VatWoDpm";
-				strFieldsINergrowAccmlInvRet[82] = "VatWoDpmFc";
-				strFieldsINergrowAccmlInvRet[83] = "VatWoDpmSc";
-				strFieldsINergrowAccmlInvRet[84] = "VisOrder";
-				strFieldsINergrowAccmlInvRet[85] = "BaseOpnQty";
-				strFieldsINergrowAccmlInvRet[86] = "PackQty";
-				strFieldsINergrowAccmlInvRet[87] = "FreeTxt";
-				strFieldsINergrowAccmlInvRet[88] = "OpenQty";
-				strFieldsINergrowAccmlInvRet[89] = "OpenSum";
-				strFieldsINergrowAccmlInvRet[90] = "OpenSumFC";
-				strFieldsINergrowAccmlInvRet[91] = "OpenSumSys";
-				strFieldsINergrowAccmlInvRet[92] = "UomCode";
-				strFieldsINergrowAccmlInvRet[93] = "OpenInvQty";
+				strFieldsQuotation[69] = "TaxPerUnit";
+				strFieldsQuotation[70] = "TotInclTax";
+				strFieldsQuotation[71] = "TotalSumSy";
+				strFieldsQuotation[72] = "LstBINMPr";
+				strFieldsQuotation[73] = "LstByDsFc";
+				strFieldsQuotation[74] = "LstByDsSc";
+				strFieldsQuotation[75] = "LstByDsSum";
+				strFieldsQuotation[76] = "StckDstFc";
+				strFieldsQuotation[77] = "StckDstSc";
+				strFieldsQuotation[78] = "StckDstSum";
+				strFieldsQuotation[79] = "StckINMPr";
+				strFieldsQuotation[80] = "PickStatus";
+				strFieldsQuotation[81] = "VatWoDpm";
+				strFieldsQuotation[82] = "VatWoDpmFc";
+				strFieldsQuotation[83] = "VatWoDpmSc";
+				strFieldsQuotation[84] = "VisOrder";
+				strFieldsQuotation[85] = "BaseOpnQty";
+				strFieldsQuotation[86] = "PackQty";
+				strFieldsQuotation[87] = "FreeTxt";
+				strFieldsQuotation[88] = "OpenQty";
+				strFieldsQuotation[89] = "OpenSum";
+				strFieldsQuotation[90] = "OpenSumFC";
+				strFieldsQuotation[91] = "OpenSumSys";
+				strFieldsQuotation[92] = "UomCode";
+				strFieldsQuotation[93] = "OpenInvQty";
 				for (i = 51; i <= 93; i++)
 				{
-					strObjectsINergrowAccmlInvRet[i] = "QUT1";
+					strObjectsQuotation[i] = "QUT1";
 				}
-				strFieldsINergrowAccmlInvRet[94] = "TotalFrgn";
-				strFieldsINergrowAccmlInvRet[95] = "TotalSumSy";
-				strFieldsINergrowAccmlInvRet[96] = "PaidToDate";
-				strFieldsINergrowAccmlInvRet[97] = "PaidFC";
-				strFieldsINergrowAccmlInvRet[98] = "PaidSys";
-				strFieldsINergrowAccmlInvRet[99] = "VatSumFrgn";
-				strFieldsINergrowAccmlInvRet[100] = "VatSumSy";
-				strFieldsINergrowAccmlInvRet[101] = "DedVatSumF";
-				strFieldsINergrowAccmlInvRet[102] = "DedVatSumS";
-				strFieldsINergrowAccmlInvRet[103] = "IsAcquistn";
-				strFieldsINergrowAccmlInvRet[104] = "VatApplied";
-				strFieldsINergrowAccmlInvRet[105] = "VatAppldFC";
-				strFieldsINergrowAccmlInvRet[106] = "VatAppldSC";
-				strFieldsINergrowAccmlInvRet[107] = "EquVatSumF";
-				strFieldsINergrowAccmlInvRet[108] = "EquVatSumS";
-				strFieldsINergrowAccmlInvRet[109] = "lineVat";
-				strFieldsINergrowAccmlInvRet[110] = "lineVatlF";
-				strFieldsINergrowAccmlInvRet[111] = "lineVatS";
+				strFieldsQuotation[94] = "TotalFrgn";
+				strFieldsQuotation[95] = "TotalSumSy";
+				strFieldsQuotation[96] = "PaidToDate";
+				strFieldsQuotation[97] = "PaidFC";
+				strFieldsQuotation[98] = "PaidSys";
+				strFieldsQuotation[99] = "VatSumFrgn";
+				strFieldsQuotation[100] = "VatSumSy";
+				strFieldsQuotation[101] = "DedVatSumF";
+				strFieldsQuotation[102] = "DedVatSumS";
+				strFieldsQuotation[103] = "IsAcquistn";
+				strFieldsQuotation[104] = "VatApplied";
+				strFieldsQuotation[105] = "VatAppldFC";
+				strFieldsQuotation[106] = "VatAppldSC";
+				strFieldsQuotation[107] = "EquVatSumF";
+				strFieldsQuotation[108] = "EquVatSumS";
+				strFieldsQuotation[109] = "lineVat";
+				strFieldsQuotation[110] = "lineVatlF";
+				strFieldsQuotation[111] = "lineVatS";
 				for (i = 94; i <= 111; i++)
 				{
-					strObjectsINergrowAccmlInvRet[i] = "QUT2";
+					strObjectsQuotation[i] = "QUT2";
 				}
-				strFieldsINergrowAccmlInvRet[112] = "TotalFrgn";
-				strFieldsINergrowAccmlInvRet[113] = "TotalSumSy";
-				strFieldsINergrowAccmlInvRet[114] = "PaidToDate";
-				strFieldsINergrowAccmlInvRet[115] = "PaidFC";
-				strFieldsINergrowAccmlInvRet[116] = "PaidSys";
-				strFieldsINergrowAccmlInvRet[117] = "VatSumFrgn";
-				strFieldsINergrowAccmlInvRet[118] = "VatSumSy";
-				strFieldsINergrowAccmlInvRet[119] = "DedVatSumF";
-				strFieldsINergrowAccmlInvRet[120] = "DedVatSumS";
-				strFieldsINergrowAccmlInvRet[121] = "IsAcquistn";
-				strFieldsINergrowAccmlInvRet[122] = "VatApplied";
-				strFieldsINergrowAccmlInvRet[123] = "VatAppldFC";
-				strFieldsINergrowAccmlInvRet[124] = "VatAppldSC";
-				strFieldsINergrowAccmlInvRet[125] = "EquVatSumF";
-				strFieldsINergrowAccmlInvRet[126] = "EquVatSumS";
-				strFieldsINergrowAccmlInvRet[127] = "LineVat";
-				strFieldsINergrowAccmlInvRet[128] = "LineVatF";
-				strFieldsINergrowAccmlInvRet[129] = "LineVatS";
-				strFieldsINergrowAccmlInvRet[130] = "BaseRef";
-				strFieldsINergrowAccmlInvRet[131] = "LineNum";
-				strFieldsINergrowAccmlInvRet[132] = "Status";
-				strFieldsINergrowAccmlInvRet[133] = "TrgAbsEnt";
-				strFieldsINergrowAccmlInvRet[134] = "TrgType";
+				strFieldsQuotation[112] = "TotalFrgn";
+				strFieldsQuotation[113] = "TotalSumSy";
+				strFieldsQuotation[114] = "PaidToDate";
+				strFieldsQuotation[115] = "PaidFC";
+				strFieldsQuotation[116] = "PaidSys";
+				strFieldsQuotation[117] = "VatSumFrgn";
+				strFieldsQuotation[118] = "VatSumSy";
+				strFieldsQuotation[119] = "DedVatSumF";
+				strFieldsQuotation[120] = "DedVatSumS";
+				strFieldsQuotation[121] = "IsAcquistn";
+				strFieldsQuotation[122] = "VatApplied";
+				strFieldsQuotation[123] = "VatAppldFC";
+				strFieldsQuotation[124] = "VatAppldSC";
+				strFieldsQuotation[125] = "EquVatSumF";
+				strFieldsQuotation[126] = "EquVatSumS";
+				strFieldsQuotation[127] = "LineVat";
+				strFieldsQuotation[128] = "LineVatF";
+				strFieldsQuotation[129] = "LineVatS";
+				strFieldsQuotation[130] = "BaseRef";
+				strFieldsQuotation[131] = "LineNum";
+				strFieldsQuotation[132] = "Status";
+				strFieldsQuotation[133] = "TrgAbsEnt";
+				strFieldsQuotation[134] = "TrgType";
 				for (i = 112; i <= 134; i++)
 				{
-					strObjectsINergrowAccmlInvRet[i] = "QUT3";
+					strObjectsQuotation[i] = "QUT3";
 				}
-				strFieldsINergrowAccmlInvRet[135] = "LineSeq";
-				strFieldsINergrowAccmlInvRet[136] = "OrderNum";
-				strFieldsINergrowAccmlInvRet[137] = "SubTotal";
-				strFieldsINergrowAccmlInvRet[138] = "SubTotalFC";
-				strFieldsINergrowAccmlInvRet[139] = "SubTotalSC";
-				strFieldsINergrowAccmlInvRet[140] = "VatSum";
-				strFieldsINergrowAccmlInvRet[141] = "VatSumFC";
-				strFieldsINergrowAccmlInvRet[142] = "VatSumSC";
-				strFieldsINergrowAccmlInvRet[143] = "Freight1";
-				strFieldsINergrowAccmlInvRet[144] = "Freight1FC";
-				strFieldsINergrowAccmlInvRet[145] = "Freight1SC";
-				strFieldsINergrowAccmlInvRet[146] = "Freight2";
-				strFieldsINergrowAccmlInvRet[147] = "Freight2FC";
-				strFieldsINergrowAccmlInvRet[148] = "Freight2SC";
-				strFieldsINergrowAccmlInvRet[149] = "Freight3";
-				strFieldsINergrowAccmlInvRet[150] = "Freight3FC";
-				strFieldsINergrowAccmlInvRet[151] = "Freight3SC";
-				strFieldsINergrowAccmlInvRet[152] = "GTotal";
-				strFieldsINergrowAccmlInvRet[153] = "GTotalFC";
-				strFieldsINergrowAccmlInvRet[154] = "GTotalSC";
+				strFieldsQuotation[135] = "LineSeq";
+				strFieldsQuotation[136] = "OrderNum";
+				strFieldsQuotation[137] = "SubTotal";
+				strFieldsQuotation[138] = "SubTotalFC";
+				strFieldsQuotation[139] = "SubTotalSC";
+				strFieldsQuotation[140] = "VatSum";
+				strFieldsQuotation[141] = "VatSumFC";
+				strFieldsQuotation[142] = "VatSumSC";
+				strFieldsQuotation[143] = "Freight1";
+				strFieldsQuotation[144] = "Freight1FC";
+				strFieldsQuotation[145] = "Freight1SC";
+				strFieldsQuotation[146] = "Freight2";
+				strFieldsQuotation[147] = "Freight2FC";
+				strFieldsQuotation[148] = "Freight2SC";
+				strFieldsQuotation[149] = "Freight3";
+				strFieldsQuotation[150] = "Freight3FC";
+				strFieldsQuotation[151] = "Freight3SC";
+				strFieldsQuotation[152] = "GTotal";
+				strFieldsQuotation[153] = "GTotalFC";
+				strFieldsQuotation[154] = "GTotalSC";
 				for (i = 135; i <= 154; i++)
 				{
-					strObjectsINergrowAccmlInvRet[i] = "IN10V";
+					strObjectsQuotation[i] = "IN10V";
 				}
 				// The version 7 branch leaves slots 155..158 null, so neither their fields nor
 				// their tables are set and the loop skips them.
@@ -1198,29 +1198,29 @@ namespace DTW
                 else
                 {
 					
-					strFieldsINergrowAccmlInvRet[155] = "Printed";
-					strObjectsINergrowAccmlInvRet[155] = "OQUT";
-					strFieldsINergrowAccmlInvRet[156] = "DocTotalFC";
-					strObjectsINergrowAccmlInvRet[156] = "OQUT";
-					strFieldsINergrowAccmlInvRet[157] = "unitMsr";
-					strObjectsINergrowAccmlInvRet[157] = "QUT1";
-					strFieldsINergrowAccmlInvRet[158] = "NumPerMsr";
-					strObjectsINergrowAccmlInvRet[158] = "QUT1";
+					strFieldsQuotation[155] = "Printed";
+					strObjectsQuotation[155] = "OQUT";
+					strFieldsQuotation[156] = "DocTotalFC";
+					strObjectsQuotation[156] = "OQUT";
+					strFieldsQuotation[157] = "unitMsr";
+					strObjectsQuotation[157] = "QUT1";
+					strFieldsQuotation[158] = "NumPerMsr";
+					strObjectsQuotation[158] = "QUT1";
 				}
-				strFieldsINergrowAccmlInvRet[159] = "DunDate";
-				strObjectsINergrowAccmlInvRet[159] = "QUT6";
-				strFieldsINergrowAccmlInvRet[160] = "TaxSumSys";
-				strFieldsINergrowAccmlInvRet[161] = "TaxSumFrgn";
-				strFieldsINergrowAccmlInvRet[162] = "TaxRate";
+				strFieldsQuotation[159] = "DunDate";
+				strObjectsQuotation[159] = "QUT6";
+				strFieldsQuotation[160] = "TaxSumSys";
+				strFieldsQuotation[161] = "TaxSumFrgn";
+				strFieldsQuotation[162] = "TaxRate";
 				for (i = 160; i <= 162; i++)
 				{
-					strObjectsINergrowAccmlInvRet[i] = "QUT4";
+					strObjectsQuotation[i] = "QUT4";
 				}
-				strFieldsINergrowAccmlInvRet[163] = "WtmCode";
-				strObjectsINergrowAccmlInvRet[163] = "OWDDV";
+				strFieldsQuotation[163] = "WtmCode";
+				strObjectsQuotation[163] = "OWDDV";
 
-				strFieldForRemove[23] = (object[])VB6.CopyArray(strFieldsINergrowAccmlInvRet);
-				strObjectForRemove[23] = (object[])VB6.CopyArray(strObjectsINergrowAccmlInvRet);
+				strFieldForRemove[23] = (object[])VB6.CopyArray(strFieldsQuotation);
+				strObjectForRemove[23] = (object[])VB6.CopyArray(strObjectsQuotation);
 
 				string[] strFieldsPurchaseQuotation = new string[164];
 				string[] strObjectsPurchaseQuotation = new string[164];
@@ -2513,86 +2513,86 @@ namespace DTW
 
 				// This layout has no DocEntry slot and no third or fifth table block. Its
 				// boundaries are recalculated here from a fresh counter.
-				string[] strFieldsINergrowAccmlInvRetPLCompanyDoc = new string[SIZE_OF_ARR];
-				string[] strObjectsINergrowAccmlInvRetPLCompanyDoc = new string[SIZE_OF_ARR];
+				string[] strFieldsPurchaseRequest = new string[SIZE_OF_ARR];
+				string[] strObjectsPurchaseRequest = new string[SIZE_OF_ARR];
 
 				intOdd = 0;
 				arrStart[0] = 0;
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "CreateDate";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "UpdateDate";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "FinncPriod";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "TransId";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatSum";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatSumSy";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatSumFC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "NetProc";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "DocTotalSy";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "submitted";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "Segment";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "PickStatus";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "Reserve";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "NCorrInv";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "WTApplied";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "WTAppliedF";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "BoeReserev";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "WTAppliedS";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "EquVatSum";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "EquVatSumF";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "EquVatSumS";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "NnSbAmnt";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "NnSbAmntSC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "NbSbAmntFC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "ExepAmnt";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "ExepAmntSC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "ExepAmntFC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "BaseAmnt";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "BaseAmntSC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "BaseAmntFC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "WTSum";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "WTSumSC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "WTSumFC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "DocStatus";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "PIndicator";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "DiscSum";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "RoundDifFC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "RoundDifSy";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "CANCELED";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "SignMsg";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "SignDigest";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "CertifNum";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "KeyVersion";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "WddStatus";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "DiscSumFC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "DiscSumSy";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "BPLName";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VATRegNum";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "CANCELED";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "ElCoMsg";
+				strFieldsPurchaseRequest[intOdd++] = "CreateDate";
+				strFieldsPurchaseRequest[intOdd++] = "UpdateDate";
+				strFieldsPurchaseRequest[intOdd++] = "FinncPriod";
+				strFieldsPurchaseRequest[intOdd++] = "TransId";
+				strFieldsPurchaseRequest[intOdd++] = "VatSum";
+				strFieldsPurchaseRequest[intOdd++] = "VatSumSy";
+				strFieldsPurchaseRequest[intOdd++] = "VatSumFC";
+				strFieldsPurchaseRequest[intOdd++] = "NetProc";
+				strFieldsPurchaseRequest[intOdd++] = "DocTotalSy";
+				strFieldsPurchaseRequest[intOdd++] = "submitted";
+				strFieldsPurchaseRequest[intOdd++] = "Segment";
+				strFieldsPurchaseRequest[intOdd++] = "PickStatus";
+				strFieldsPurchaseRequest[intOdd++] = "Reserve";
+				strFieldsPurchaseRequest[intOdd++] = "NCorrInv";
+				strFieldsPurchaseRequest[intOdd++] = "WTApplied";
+				strFieldsPurchaseRequest[intOdd++] = "WTAppliedF";
+				strFieldsPurchaseRequest[intOdd++] = "BoeReserev";
+				strFieldsPurchaseRequest[intOdd++] = "WTAppliedS";
+				strFieldsPurchaseRequest[intOdd++] = "EquVatSum";
+				strFieldsPurchaseRequest[intOdd++] = "EquVatSumF";
+				strFieldsPurchaseRequest[intOdd++] = "EquVatSumS";
+				strFieldsPurchaseRequest[intOdd++] = "NnSbAmnt";
+				strFieldsPurchaseRequest[intOdd++] = "NnSbAmntSC";
+				strFieldsPurchaseRequest[intOdd++] = "NbSbAmntFC";
+				strFieldsPurchaseRequest[intOdd++] = "ExepAmnt";
+				strFieldsPurchaseRequest[intOdd++] = "ExepAmntSC";
+				strFieldsPurchaseRequest[intOdd++] = "ExepAmntFC";
+				strFieldsPurchaseRequest[intOdd++] = "BaseAmnt";
+				strFieldsPurchaseRequest[intOdd++] = "BaseAmntSC";
+				strFieldsPurchaseRequest[intOdd++] = "BaseAmntFC";
+				strFieldsPurchaseRequest[intOdd++] = "WTSum";
+				strFieldsPurchaseRequest[intOdd++] = "WTSumSC";
+				strFieldsPurchaseRequest[intOdd++] = "WTSumFC";
+				strFieldsPurchaseRequest[intOdd++] = "DocStatus";
+				strFieldsPurchaseRequest[intOdd++] = "PIndicator";
+				strFieldsPurchaseRequest[intOdd++] = "DiscSum";
+				strFieldsPurchaseRequest[intOdd++] = "RoundDifFC";
+				strFieldsPurchaseRequest[intOdd++] = "RoundDifSy";
+				strFieldsPurchaseRequest[intOdd++] = "CANCELED";
+				strFieldsPurchaseRequest[intOdd++] = "SignMsg";
+				strFieldsPurchaseRequest[intOdd++] = "SignDigest";
+				strFieldsPurchaseRequest[intOdd++] = "CertifNum";
+				strFieldsPurchaseRequest[intOdd++] = "KeyVersion";
+				strFieldsPurchaseRequest[intOdd++] = "WddStatus";
+				strFieldsPurchaseRequest[intOdd++] = "DiscSumFC";
+				strFieldsPurchaseRequest[intOdd++] = "DiscSumSy";
+				strFieldsPurchaseRequest[intOdd++] = "BPLName";
+				strFieldsPurchaseRequest[intOdd++] = "VATRegNum";
+				strFieldsPurchaseRequest[intOdd++] = "CANCELED";
+				strFieldsPurchaseRequest[intOdd++] = "ElCoMsg";
 				arrStart[1] = intOdd;
 
 				for (i = arrStart[0]; i < arrStart[1]; i++)
 				{
-					strObjectsINergrowAccmlInvRetPLCompanyDoc[i] = "OPRQ";
+					strObjectsPurchaseRequest[i] = "OPRQ";
 				}
 
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "PickStatus";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "PickOty";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "PickIdNo";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "OrigItem";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "FreeTxt";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "PoTrgNum";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "PoTrgEntry";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "PoLineNum";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatAppld";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatAppldFC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatAppldSC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "EquVatPer";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "EquVatSum";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "EquVatSumF";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "EquVatSumS";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "LineVat";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "LineVatlF";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "LineVatS";
+				strFieldsPurchaseRequest[intOdd++] = "PickStatus";
+				strFieldsPurchaseRequest[intOdd++] = "PickOty";
+				strFieldsPurchaseRequest[intOdd++] = "PickIdNo";
+				strFieldsPurchaseRequest[intOdd++] = "OrigItem";
+				strFieldsPurchaseRequest[intOdd++] = "FreeTxt";
+				strFieldsPurchaseRequest[intOdd++] = "PoTrgNum";
+				strFieldsPurchaseRequest[intOdd++] = "PoTrgEntry";
+				strFieldsPurchaseRequest[intOdd++] = "PoLineNum";
+				strFieldsPurchaseRequest[intOdd++] = "VatAppld";
+				strFieldsPurchaseRequest[intOdd++] = "VatAppldFC";
+				strFieldsPurchaseRequest[intOdd++] = "VatAppldSC";
+				strFieldsPurchaseRequest[intOdd++] = "EquVatPer";
+				strFieldsPurchaseRequest[intOdd++] = "EquVatSum";
+				strFieldsPurchaseRequest[intOdd++] = "EquVatSumF";
+				strFieldsPurchaseRequest[intOdd++] = "EquVatSumS";
+				strFieldsPurchaseRequest[intOdd++] = "LineVat";
+				strFieldsPurchaseRequest[intOdd++] = "LineVatlF";
+				strFieldsPurchaseRequest[intOdd++] = "LineVatS";
                 // As in the shared list, on newer versions the slot is skipped and left null, so
                 // later positions do not shift across versions.
                 if (ClassExtension.versionHighEightOne())
@@ -2601,106 +2601,106 @@ namespace DTW
 				}
                 else
                 {
-					strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatSum";
+					strFieldsPurchaseRequest[intOdd++] = "VatSum";
 				}
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "TaxPerUnit";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "TotInclTax";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "TotalSumSy";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "LstBINMPr";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "LstByDsFc";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "LstByDsSc";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "LstByDsSum";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "StckDstFc";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "StckDstSc";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "StckDstSum";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "StckINMPr";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "PickStatus";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatWoDpm";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatWoDpmFc";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatWoDpmSc";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VisOrder";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "BaseOpnQty";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "OpenQty";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "OpenSum";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "OpenSumFC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "OpenSumSys";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "UomCode";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "OpenInvQty";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "ItemType";
+				strFieldsPurchaseRequest[intOdd++] = "TaxPerUnit";
+				strFieldsPurchaseRequest[intOdd++] = "TotInclTax";
+				strFieldsPurchaseRequest[intOdd++] = "TotalSumSy";
+				strFieldsPurchaseRequest[intOdd++] = "LstBINMPr";
+				strFieldsPurchaseRequest[intOdd++] = "LstByDsFc";
+				strFieldsPurchaseRequest[intOdd++] = "LstByDsSc";
+				strFieldsPurchaseRequest[intOdd++] = "LstByDsSum";
+				strFieldsPurchaseRequest[intOdd++] = "StckDstFc";
+				strFieldsPurchaseRequest[intOdd++] = "StckDstSc";
+				strFieldsPurchaseRequest[intOdd++] = "StckDstSum";
+				strFieldsPurchaseRequest[intOdd++] = "StckINMPr";
+				strFieldsPurchaseRequest[intOdd++] = "PickStatus";
+				strFieldsPurchaseRequest[intOdd++] = "VatWoDpm";
+				strFieldsPurchaseRequest[intOdd++] = "VatWoDpmFc";
+				strFieldsPurchaseRequest[intOdd++] = "VatWoDpmSc";
+				strFieldsPurchaseRequest[intOdd++] = "VisOrder";
+				strFieldsPurchaseRequest[intOdd++] = "BaseOpnQty";
+				strFieldsPurchaseRequest[intOdd++] = "OpenQty";
+				strFieldsPurchaseRequest[intOdd++] = "OpenSum";
+				strFieldsPurchaseRequest[intOdd++] = "OpenSumFC";
+				strFieldsPurchaseRequest[intOdd++] = "OpenSumSys";
+				strFieldsPurchaseRequest[intOdd++] = "UomCode";
+				strFieldsPurchaseRequest[intOdd++] = "OpenInvQty";
+				strFieldsPurchaseRequest[intOdd++] = "ItemType";
 				arrStart[2] = intOdd;
 
 				for (i = arrStart[1]; i < arrStart[2]; i++)
 				{
-					strObjectsINergrowAccmlInvRetPLCompanyDoc[i] = "PRQ1";
+					strObjectsPurchaseRequest[i] = "PRQ1";
 				}
 
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "TotalFrgn";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "TotalSumSy";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "PaidToDate";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "PaidFC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "PaidSys";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatSumFrgn";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatSumSy";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "DedVatSumF";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "DedVatSumS";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "IsAcquistn";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatApplied";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatAppldFC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatAppldSC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "EquVatSumF";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "EquVatSumS";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "lineVat";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "lineVatlF";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "lineVatS";
+				strFieldsPurchaseRequest[intOdd++] = "TotalFrgn";
+				strFieldsPurchaseRequest[intOdd++] = "TotalSumSy";
+				strFieldsPurchaseRequest[intOdd++] = "PaidToDate";
+				strFieldsPurchaseRequest[intOdd++] = "PaidFC";
+				strFieldsPurchaseRequest[intOdd++] = "PaidSys";
+				strFieldsPurchaseRequest[intOdd++] = "VatSumFrgn";
+				strFieldsPurchaseRequest[intOdd++] = "VatSumSy";
+				strFieldsPurchaseRequest[intOdd++] = "DedVatSumF";
+				strFieldsPurchaseRequest[intOdd++] = "DedVatSumS";
+				strFieldsPurchaseRequest[intOdd++] = "IsAcquistn";
+				strFieldsPurchaseRequest[intOdd++] = "VatApplied";
+				strFieldsPurchaseRequest[intOdd++] = "VatAppldFC";
+				strFieldsPurchaseRequest[intOdd++] = "VatAppldSC";
+				strFieldsPurchaseRequest[intOdd++] = "EquVatSumF";
+				strFieldsPurchaseRequest[intOdd++] = "EquVatSumS";
+				strFieldsPurchaseRequest[intOdd++] = "lineVat";
+				strFieldsPurchaseRequest[intOdd++] = "lineVatlF";
+				strFieldsPurchaseRequest[intOdd++] = "lineVatS";
 				arrStart[3] = intOdd;
 
 				for (i = arrStart[2]; i < arrStart[3]; i++)
 				{
-					strObjectsINergrowAccmlInvRetPLCompanyDoc[i] = "PRQ2";
+					strObjectsPurchaseRequest[i] = "PRQ2";
 				}
 
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "OrderNum";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "SubTotal";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "SubTotalFC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "SubTotalSC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatSum";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatSumFC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "VatSumSC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "Freight1";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "Freight1FC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "Freight1SC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "Freight2";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "Freight2FC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "Freight2SC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "Freight3";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "Freight3FC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "Freight3SC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "GTotal";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "GTotalFC";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "GTotalSC";
+				strFieldsPurchaseRequest[intOdd++] = "OrderNum";
+				strFieldsPurchaseRequest[intOdd++] = "SubTotal";
+				strFieldsPurchaseRequest[intOdd++] = "SubTotalFC";
+				strFieldsPurchaseRequest[intOdd++] = "SubTotalSC";
+				strFieldsPurchaseRequest[intOdd++] = "VatSum";
+				strFieldsPurchaseRequest[intOdd++] = "VatSumFC";
+				strFieldsPurchaseRequest[intOdd++] = "VatSumSC";
+				strFieldsPurchaseRequest[intOdd++] = "Freight1";
+				strFieldsPurchaseRequest[intOdd++] = "Freight1FC";
+				strFieldsPurchaseRequest[intOdd++] = "Freight1SC";
+				strFieldsPurchaseRequest[intOdd++] = "Freight2";
+				strFieldsPurchaseRequest[intOdd++] = "Freight2FC";
+				strFieldsPurchaseRequest[intOdd++] = "Freight2SC";
+				strFieldsPurchaseRequest[intOdd++] = "Freight3";
+				strFieldsPurchaseRequest[intOdd++] = "Freight3FC";
+				strFieldsPurchaseRequest[intOdd++] = "Freight3SC";
+				strFieldsPurchaseRequest[intOdd++] = "GTotal";
+				strFieldsPurchaseRequest[intOdd++] = "GTotalFC";
+				strFieldsPurchaseRequest[intOdd++] = "GTotalSC";
 				arrStart[4] = intOdd;
 
 				for (i = arrStart[3]; i < arrStart[4]; i++)
 				{
-					strObjectsINergrowAccmlInvRetPLCompanyDoc[i] = "IN10V";
+					strObjectsPurchaseRequest[i] = "IN10V";
 				}
 
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "TaxSumSys";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "TaxSumFrgn";
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd++] = "TaxRate";
+				strFieldsPurchaseRequest[intOdd++] = "TaxSumSys";
+				strFieldsPurchaseRequest[intOdd++] = "TaxSumFrgn";
+				strFieldsPurchaseRequest[intOdd++] = "TaxRate";
 				arrStart[5] = intOdd;
 
 				for (i = arrStart[4]; i < arrStart[5]; i++)
 				{
-					strObjectsINergrowAccmlInvRetPLCompanyDoc[i] = "PRQ4";
+					strObjectsPurchaseRequest[i] = "PRQ4";
 				}
 
-				strFieldsINergrowAccmlInvRetPLCompanyDoc[intOdd] = "WtmCode";
-				strObjectsINergrowAccmlInvRetPLCompanyDoc[intOdd] = "OWDDV";
+				strFieldsPurchaseRequest[intOdd] = "WtmCode";
+				strObjectsPurchaseRequest[intOdd] = "OWDDV";
 
 				// purchaseRequestId must lie below 4000 to fit the lookup tables.
-				strFieldForRemove[purchaseRequestId] = (object[])VB6.CopyArray(strFieldsINergrowAccmlInvRetPLCompanyDoc);
-				strObjectForRemove[purchaseRequestId] = (object[])VB6.CopyArray(strObjectsINergrowAccmlInvRetPLCompanyDoc);
+				strFieldForRemove[purchaseRequestId] = (object[])VB6.CopyArray(strFieldsPurchaseRequest);
+				strObjectForRemove[purchaseRequestId] = (object[])VB6.CopyArray(strObjectsPurchaseRequest);
 
 				// Type 1470000113 cannot index the 4000-entry tables, so it is redirected to the
 				// row stored under purchaseRequestId.

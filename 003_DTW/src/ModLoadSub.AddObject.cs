@@ -701,7 +701,7 @@ internal partial class ModLoadSub
     {
         // The field list is deep-copied because its entries are overwritten with row values below.
         string[] tt = (string[])ClassExtension.DeepCopy(ModMain.cs.FieldsArray()[1]);
-        int l = Information.UBound((string[])tt, 1);
+        int l = Information.UBound(tt, 1);
         int j, k;
 
         // A single DocNum or DocEntry key is not in the file, so the supplied keyValue (the new

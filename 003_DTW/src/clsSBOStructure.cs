@@ -530,7 +530,7 @@ public partial class clsSBOStructure
             i = 0;
             for (i = 1; i <= Information.UBound(this.m_bosArray, 1); i++)
             {
-                if ((string)Conversions.ToString(this.m_bosArray[i][0]) == objectname)
+                if (Conversions.ToString(this.m_bosArray[i][0]) == objectname)
                 {
                     // A code that does not parse as an integer comes back as 0.
                     int.TryParse(this.m_bosArray[i][1], out GetObjectCode);
@@ -579,8 +579,8 @@ public partial class clsSBOStructure
             {
                 if ((this.m_bosArray[i][1].DTWStringToInt(0) ==objectnum) )
                 {
-                    GetObjectCodeFromNum = (int)m_bosArray[i][1].DTWStringToInt(0);
-                    DTW.frmWizard.DefInstance.cboObjectName.Text = (string)Conversions.ToString(this.m_bosArray[i][0]);
+                    GetObjectCodeFromNum = m_bosArray[i][1].DTWStringToInt(0);
+                    DTW.frmWizard.DefInstance.cboObjectName.Text = Conversions.ToString(this.m_bosArray[i][0]);
                     DTW.frmWizard.DefInstance.cboObjectName_SelectedIndexChanged();
                     return GetObjectCodeFromNum;
                 }
@@ -597,7 +597,7 @@ public partial class clsSBOStructure
         {
             // A COM error with code -1115 is passed on to the caller; any other error is reported
             // and the method returns 0.
-            if (ex is COMException && ((COMException)ex).ErrorCode == -1115)
+            if (ex is COMException && ex.ErrorCode == -1115)
             {
                 throw ex;
             }
@@ -634,7 +634,7 @@ public partial class clsSBOStructure
             {
                 if (this.m_bosArray[i][1].DTWStringToInt(0) ==objectnum)
                 {
-                    GetObjectCodeFromNumMaintainAPImeta = (string)Conversions.ToString(m_bosArray[i][0]);
+                    GetObjectCodeFromNumMaintainAPImeta = Conversions.ToString(m_bosArray[i][0]);
                     return GetObjectCodeFromNumMaintainAPImeta;
                 }
             }
@@ -699,7 +699,7 @@ public partial class clsSBOStructure
             // that call leaves in Err.
             if (Information.Err().Number == -1135)
             {
-                arrboString[2] = (string)arrboString[0];
+                arrboString[2] = arrboString[0];
             }
             
             return;

@@ -681,7 +681,7 @@ public partial class dlgDetailedLog : System.Windows.Forms.Form
     {
         // In add modes, only the create counters are enabled and given the success and fail icons,
         // and update gets icon 0. Update modes do the reverse. Any other mode shows all four.
-        if (((int)modLogMgt.log.CUMMode == (int)modLogMgt.WIZ_OPTION.WIZ_ADD_MASTER_DATA) | ((int)modLogMgt.log.CUMMode == (int)modLogMgt.WIZ_OPTION.WIZ_ADD_TRANSACTION))
+        if ((modLogMgt.log.CUMMode == (int)modLogMgt.WIZ_OPTION.WIZ_ADD_MASTER_DATA) | (modLogMgt.log.CUMMode == (int)modLogMgt.WIZ_OPTION.WIZ_ADD_TRANSACTION))
         {
             this.lblCreateSuccess.Enabled = true;
             this.lblCreateFail.Enabled = true;
@@ -692,7 +692,7 @@ public partial class dlgDetailedLog : System.Windows.Forms.Form
             this._picSummary_2.Image = this.imgList.Images[0];
             this._picSummary_3.Image = this.imgList.Images[0];
         }
-        else if (((int)modLogMgt.log.CUMMode == (int)modLogMgt.WIZ_OPTION.WIZ_UPDATE_MASTER_DATA) | ((int)modLogMgt.log.CUMMode == (int)modLogMgt.WIZ_OPTION.WIZ_UPDATE_TRANSACTION))
+        else if ((modLogMgt.log.CUMMode == (int)modLogMgt.WIZ_OPTION.WIZ_UPDATE_MASTER_DATA) | (modLogMgt.log.CUMMode == (int)modLogMgt.WIZ_OPTION.WIZ_UPDATE_TRANSACTION))
         {
             this.lblUpdateSuccess.Enabled = true;
             this.lblUpdateFail.Enabled = true;

@@ -476,20 +476,20 @@ internal static class modAPImetaMaintain
 		try
 		{
 			defaultInterfaceFilenumber = Convert.ToString(FileSystem.FreeFile());
-			FileSystem.FileOpen((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), getdefaultfile(), OpenMode.Binary, OpenAccess.Default, OpenShare.Default, -1);
+			FileSystem.FileOpen(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), getdefaultfile(), OpenMode.Binary, OpenAccess.Default, OpenShare.Default, -1);
 			// Reads the whole file: one character per byte, as WriteLine stored it.
-			defaultinterfaceFilename = FileSystem.InputString((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), (int) FileSystem.LOF((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0)));
+			defaultinterfaceFilename = FileSystem.InputString(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), (int) FileSystem.LOF(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0)));
 			// WriteLine stores the path in quotes with a line break. Both are stripped here so the
 			// result is a bare path (the quote before the line break leaves a blank, trimmed too).
 			functionReturnValue = Strings.Trim(Strings.Replace(ModMain.offQuoted(ref defaultinterfaceFilename), "\r\n", "", 1, -1, CompareMethod.Binary));
-			FileSystem.FileClose((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0));
+			FileSystem.FileClose(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0));
 
 			if (string.IsNullOrEmpty(functionReturnValue))
 			{
 				functionReturnValue = getoriginalapimeta();
-				FileSystem.FileOpen((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), getdefaultfile(), OpenMode.Output, OpenAccess.Default, OpenShare.Default, -1);
-				FileSystem.WriteLine((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), new object[]{functionReturnValue});
-				FileSystem.FileClose((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0));
+				FileSystem.FileOpen(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), getdefaultfile(), OpenMode.Output, OpenAccess.Default, OpenShare.Default, -1);
+				FileSystem.WriteLine(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), new object[]{functionReturnValue});
+				FileSystem.FileClose(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0));
 			}
 	         }  
 	         catch (Exception e)  
@@ -501,9 +501,9 @@ internal static class modAPImetaMaintain
 				errornumber = Information.Err().Number;
 				if (errornumber == 53)
 				{
-					FileSystem.FileOpen((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), getdefaultfile(), OpenMode.Output, OpenAccess.Default, OpenShare.Default, -1);
-					FileSystem.WriteLine((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), new object[]{getoriginalapimeta()});
-					FileSystem.FileClose((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0));
+					FileSystem.FileOpen(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), getdefaultfile(), OpenMode.Output, OpenAccess.Default, OpenShare.Default, -1);
+					FileSystem.WriteLine(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), new object[]{getoriginalapimeta()});
+					FileSystem.FileClose(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0));
 				}
 	         }  
 		return functionReturnValue;
@@ -517,9 +517,9 @@ internal static class modAPImetaMaintain
 		{
 			string defaultInterfaceFilenumber = null;
 			defaultInterfaceFilenumber = Convert.ToString(FileSystem.FreeFile());
-			FileSystem.FileOpen((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), getdefaultfile(), OpenMode.Output, OpenAccess.Default, OpenShare.Default, -1);
-			FileSystem.WriteLine((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), new object[]{getoriginalapimeta()});
-			FileSystem.FileClose((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0));
+			FileSystem.FileOpen(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), getdefaultfile(), OpenMode.Output, OpenAccess.Default, OpenShare.Default, -1);
+			FileSystem.WriteLine(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), new object[]{getoriginalapimeta()});
+			FileSystem.FileClose(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0));
 	         }  
 	         catch (Exception e)  
 	         {  
@@ -537,9 +537,9 @@ internal static class modAPImetaMaintain
 		{
 			defaultInterfaceFilenumber = null;
 			defaultInterfaceFilenumber = Convert.ToString(FileSystem.FreeFile());
-			FileSystem.FileOpen((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), getdefaultfile(), OpenMode.Output, OpenAccess.Default, OpenShare.Default, -1);
-			FileSystem.WriteLine((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), new object[]{fileName});
-			FileSystem.FileClose((int) ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0));
+			FileSystem.FileOpen(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), getdefaultfile(), OpenMode.Output, OpenAccess.Default, OpenShare.Default, -1);
+			FileSystem.WriteLine(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0), new object[]{fileName});
+			FileSystem.FileClose(ClassExtension.DTWStringToInt(defaultInterfaceFilenumber, 0));
 		}
 		catch
 		{

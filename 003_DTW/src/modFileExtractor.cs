@@ -133,7 +133,7 @@ static internal class modFileExtractor
 						// First pass counts the distinct keys. A row counts only if no earlier
 						// data row (from row 2 up to i−1) has the same key columns. This compares
 						// every pair, so it is quadratic in the row count.
-						while (i <= Information.UBound((string[][])ModLoadSub.itemLineArray[2], 1)) {
+						while (i <= Information.UBound(ModLoadSub.itemLineArray[2], 1)) {
 							pointer2 = 0;
 
 							if (i > 2) {
@@ -173,7 +173,7 @@ static internal class modFileExtractor
 						iPointer = 2;
 						i = 2;
 
-						while (i <= Information.UBound((string[][])ModLoadSub.itemLineArray[2], 1)) {
+						while (i <= Information.UBound(ModLoadSub.itemLineArray[2], 1)) {
 							pointer2 = 0;
 							RKey = 2;
 
@@ -204,7 +204,7 @@ static internal class modFileExtractor
 
 						i = 2;
 
-						while (i <= Information.UBound((string[][])ModLoadSub.itemLineArray[2], 1)) {
+						while (i <= Information.UBound(ModLoadSub.itemLineArray[2], 1)) {
 							pointer2 = 0;
 
 							if (i > 2) {
@@ -242,7 +242,7 @@ static internal class modFileExtractor
 
 						i = 2;
 
-						while (i <= Information.UBound((string[][])ModLoadSub.itemLineArray[2], 1)) {
+						while (i <= Information.UBound(ModLoadSub.itemLineArray[2], 1)) {
 							pointer2 = 0;
 							RKey = 2;
 
@@ -269,7 +269,7 @@ static internal class modFileExtractor
 					case 2:
 						i = 2;
 
-						while (i <= Information.UBound((string[][])ModLoadSub.itemLineArray[2], 1)) {
+						while (i <= Information.UBound(ModLoadSub.itemLineArray[2], 1)) {
 							pointer2 = 0;
 
 							if (i > 2) {
@@ -307,7 +307,7 @@ static internal class modFileExtractor
 
 						i = 2;
 
-						while (i <= Information.UBound((string[][])ModLoadSub.itemLineArray[2], 1)) {
+						while (i <= Information.UBound(ModLoadSub.itemLineArray[2], 1)) {
 							pointer2 = 0;
 							RKey = 2;
 

@@ -134,7 +134,7 @@ namespace DTW
                         // Each branch fetches the company service again and stores it in the
                         // shared ModMain.oCmpSrv, so other code reading that field sees the latest
                         // instance.
-                        ModMain.oCmpSrv = ((SAPbobsCOM.Company)ModMain.vCmp).GetCompanyService();
+                        ModMain.oCmpSrv = ModMain.vCmp.GetCompanyService();
                         blaS = (SAPbobsCOM.BlanketAgreementsService)ModMain.oCmpSrv.GetBusinessService(ServiceTypes.BlanketAgreementsService);
                         bla = (BlanketAgreement)blaS.GetDataInterface(BlanketAgreementsServiceDataInterfaces.bsdiBlanketAgreement);
                         strSchema = bla.GetXMLSchema();
@@ -195,7 +195,7 @@ namespace DTW
                 {
                     if (Strings.Left(strObjectName, 5) == "Targe" || Strings.Left(strTable, 5) == "Targe")
                     {
-                        ModMain.oCmpSrv = ((SAPbobsCOM.Company)ModMain.vCmp).GetCompanyService();
+                        ModMain.oCmpSrv = ModMain.vCmp.GetCompanyService();
                         targetGrpSrv = (SAPbobsCOM.TargetGroupsService)ModMain.oCmpSrv.GetBusinessService(ServiceTypes.TargetGroupsService);
                         targetGrp = (SAPbobsCOM.TargetGroup)targetGrpSrv.GetDataInterface(TargetGroupsServiceDataInterfaces.tgsdiTargetGroup);
                         strSchema = targetGrp.GetXMLSchema();
@@ -234,7 +234,7 @@ namespace DTW
                 {
                     if (Strings.Left(strObjectName, 5) == "Campa" || Strings.Left(strTable, 5) == "Campa")
                     {
-                        ModMain.oCmpSrv = ((SAPbobsCOM.Company)ModMain.vCmp).GetCompanyService();
+                        ModMain.oCmpSrv = ModMain.vCmp.GetCompanyService();
                         campaignSvr = (SAPbobsCOM.CampaignsService)ModMain.oCmpSrv.GetBusinessService(ServiceTypes.CampaignsService);
                         campaignObj = (SAPbobsCOM.Campaign)campaignSvr.GetDataInterface(CampaignsServiceDataInterfaces.csdiCampaign);
                         strSchema = campaignObj.GetXMLSchema();
@@ -272,7 +272,7 @@ namespace DTW
                 {
                     if (Strings.Left(strObjectName, 5) == "Lande" || Strings.Left(strTable, 5) == "Lande")
                     {
-                        ModMain.oCmpSrv = ((SAPbobsCOM.Company)ModMain.vCmp).GetCompanyService();
+                        ModMain.oCmpSrv = ModMain.vCmp.GetCompanyService();
                         landedSrv = (SAPbobsCOM.LandedCostsService)ModMain.oCmpSrv.GetBusinessService(ServiceTypes.LandedCostsService);
                         LandedCost = (SAPbobsCOM.LandedCost)landedSrv.GetDataInterface(LandedCostsServiceDataInterfaces.lsdiLandedCost);
                         strSchema = LandedCost.GetXMLSchema();
@@ -316,7 +316,7 @@ namespace DTW
                         // bResolved, so it gets "NA" and never reaches the field-list lookup.
                         if ((strObjectName == "ApprovalStage" || strTable == "ApprovalStage"))
                         {
-                            ModMain.oCmpSrv = ((SAPbobsCOM.Company)ModMain.vCmp).GetCompanyService();
+                            ModMain.oCmpSrv = ModMain.vCmp.GetCompanyService();
                             stageSrv = (SAPbobsCOM.ApprovalStagesService)ModMain.oCmpSrv.GetBusinessService(ServiceTypes.ApprovalStagesService);
                             Stage = (SAPbobsCOM.ApprovalStage)stageSrv.GetDataInterface(ApprovalStagesServiceDataInterfaces.assdiApprovalStage);
                             strSchema = Stage.GetXMLSchema();
@@ -350,7 +350,7 @@ namespace DTW
                         }
                         else if (strObjectName == "ApprovalTemplate" || strTable == "ApprovalTemplate")
                         {
-                            ModMain.oCmpSrv = ((SAPbobsCOM.Company)ModMain.vCmp).GetCompanyService();
+                            ModMain.oCmpSrv = ModMain.vCmp.GetCompanyService();
                             templSrv = (SAPbobsCOM.ApprovalTemplatesService)ModMain.oCmpSrv.GetBusinessService(ServiceTypes.ApprovalTemplatesService);
                             Real_Template = (SAPbobsCOM.ApprovalTemplate)templSrv.GetDataInterface(ApprovalTemplatesServiceDataInterfaces.atsdiApprovalTemplate);
                             strSchema = Real_Template.GetXMLSchema();
@@ -392,7 +392,7 @@ namespace DTW
                 {
                     if ((strObjectName == "ProfitCenter" || strTable == "ProfitCenter"))
                     {
-                        ModMain.oCmpSrv = ((SAPbobsCOM.Company)ModMain.vCmp).GetCompanyService();
+                        ModMain.oCmpSrv = ModMain.vCmp.GetCompanyService();
                         centerSrv = (SAPbobsCOM.ProfitCentersService)ModMain.oCmpSrv.GetBusinessService(ServiceTypes.ProfitCentersService);
                         Center = (SAPbobsCOM.ProfitCenter)centerSrv.GetDataInterface(ProfitCentersServiceDataInterfaces.pcsdiProfitCenter);
                         strSchema = Center.GetXMLSchema();
@@ -425,7 +425,7 @@ namespace DTW
                     }
                     else if ((strObjectName == "Project" || strTable == "Project"))
                     {
-                        ModMain.oCmpSrv = ((SAPbobsCOM.Company)ModMain.vCmp).GetCompanyService();
+                        ModMain.oCmpSrv = ModMain.vCmp.GetCompanyService();
                         projSrv = (SAPbobsCOM.ProjectsService)ModMain.oCmpSrv.GetBusinessService(ServiceTypes.ProjectsService);
                         Project = (SAPbobsCOM.Project)projSrv.GetDataInterface(ProjectsServiceDataInterfaces.psdiProject);
                         strSchema = Project.GetXMLSchema();
@@ -458,7 +458,7 @@ namespace DTW
                     }
                     else if ((strObjectName == "Deposit" || strTable == "Deposit"))
                     {
-                        ModMain.oCmpSrv = ((SAPbobsCOM.Company)ModMain.vCmp).GetCompanyService();
+                        ModMain.oCmpSrv = ModMain.vCmp.GetCompanyService();
                         depSrv = (SAPbobsCOM.DepositsService)ModMain.oCmpSrv.GetBusinessService(ServiceTypes.DepositsService);
                         depositObj = (SAPbobsCOM.Deposit)depSrv.GetDataInterface(DepositsServiceDataInterfaces.sddiDeposit);
                         strSchema = depositObj.GetXMLSchema();
@@ -529,8 +529,8 @@ namespace DTW
                     }
                     else if (Strings.Left(boName, 4) == "UDO_")
                     {
-                        oBob = (SAPbobsCOM.SBObob)((SAPbobsCOM.Company)ModMain.vCmp).GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoBridge);
-                        oRs = (SAPbobsCOM.Recordset)((SAPbobsCOM.Company)ModMain.vCmp).GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
+                        oBob = (SAPbobsCOM.SBObob)ModMain.vCmp.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoBridge);
+                        oRs = (SAPbobsCOM.Recordset)ModMain.vCmp.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
                         // With no table given, the object name is used as the table name.
                         if (string.IsNullOrEmpty(strTable))
                         {
@@ -633,8 +633,8 @@ namespace DTW
                         // already returned.
                         if (strTypeOfStandardFiled != "enum")
                         {
-                            oBob = (SAPbobsCOM.SBObob)((SAPbobsCOM.Company)ModMain.vCmp).GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoBridge);
-                            oRs = (SAPbobsCOM.Recordset)((SAPbobsCOM.Company)ModMain.vCmp).GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
+                            oBob = (SAPbobsCOM.SBObob)ModMain.vCmp.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoBridge);
+                            oRs = (SAPbobsCOM.Recordset)ModMain.vCmp.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
                             // iUDTFlag 1 marks a user table, which needs the "@" prefix. Any other
                             // value reads the table name as given.
                             if (iUDTFlag == 1)

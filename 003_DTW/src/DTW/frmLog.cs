@@ -531,7 +531,7 @@ namespace DTW
         {
             try
             {
-                Keys Keycode = (Keys)eventArgs.KeyCode;
+                Keys Keycode = eventArgs.KeyCode;
                 switch (Keycode)
                 {
                     case System.Windows.Forms.Keys.Return:

@@ -91,8 +91,7 @@ public partial class clsSBOStructure
     /// </summary>
     public string[] Fields(ref SAPbobsCOM.BoObjectTypes bo)
     {
-        string[] Fields = null;
-    	return Fields;
+    	return null;
     }
     
     //Array that contains the object names and their codes

@@ -3545,8 +3545,7 @@ static internal class modFileExtractor
             int d=ClassExtension.DTWStringToInt(strDate.Substring(6,2),0);
             strDate=y+"-"+m+"-"+d;
         }
-        DateTime dt = Convert.ToDateTime(strDate);
-        return dt;
+        return Convert.ToDateTime(strDate);
     }
     /// <summary>
     /// Fills an enhanced discount group from header row k. A line is reused when its ObjectType

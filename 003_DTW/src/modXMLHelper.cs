@@ -18,7 +18,6 @@ internal class modXMLHelper
 
         tn = TreeView1.Nodes.Add("");
         tn.Text = xmlDocRoot.Name;
-        var nnn = tn.Index;
         SearchChildNode(ref xmlDocRoot, tn, ref TreeView1, ref configXml);
         tvw.Nodes[0].Expand();
         tvw.LabelEdit = false;
@@ -35,14 +34,12 @@ internal class modXMLHelper
             if (ParentNode.ChildNodes[i].NodeType != XmlNodeType.Element)
             {//如果是textnode
                 tn = treeViewNode.Nodes.Add("");
-                var nnn = tn.Index;
                 tn.Text = ParentNode.ChildNodes[i].InnerText;
             }
             else
             {
                 xmlElement = (XmlElement)ParentNode.ChildNodes[i];
                 tn = treeViewNode.Nodes.Add("");
-                var nnn = tn.Index;
 
                 tn.Text = xmlElement.Name;
                 SearchChildNode(ref xmlElement, tn, ref TreeView1, ref xmlDoc);

@@ -14,14 +14,12 @@ namespace DTW
         {
             // Code and Attribute are joined with a comma into a single key string before
             // conversion.
-            string result = DTWObjToString(batObj.objDataInterface.Code + "," + batObj.objDataInterface.Attribute);
-            return result;
+            return DTWObjToString(batObj.objDataInterface.Code + "," + batObj.objDataInterface.Attribute);
         }
 
         private static string BatchObjAbsEntryString(NewVersionExposeObj batObj)
         {
-            string result = DTWObjToString(batObj.objDataInterface.AbsEntry);
-            return result;
+            return DTWObjToString(batObj.objDataInterface.AbsEntry);
         }
 
         private static void GetByKey(NewVersionExposeObj dtpObj, string strKey)
@@ -47,14 +45,12 @@ namespace DTW
 
         private static string DTWObjCodeString(NewVersionExposeObj dtpObj)
         {
-            string result = dtpObj.objDataInterface.Code;
-            return result;
+            return dtpObj.objDataInterface.Code;
         }
 
         private static string DTWObjKeyString(NewVersionExposeObj dtpObj)
         {
-            string result = dtpObj.objDataInterface.Code;
-            return result;
+            return dtpObj.objDataInterface.Code;
         }
 
         private static void DppGetByKey(NewVersionExposeObj dppObj, string strKey)

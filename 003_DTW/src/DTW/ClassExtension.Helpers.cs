@@ -121,8 +121,7 @@ namespace DTW
 			{
 				if (c is MdiClient)
 				{
-					MdiClient oMdiClient = c as MdiClient;
-					return oMdiClient;
+					return c as MdiClient;
 				}
 			}
 			return null;

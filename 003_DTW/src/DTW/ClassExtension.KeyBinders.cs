@@ -17,8 +17,7 @@ namespace DTW
             // whatever record was loaded most recently when it is called.
             Func<string> funcComInt = () =>
             {
-                 string strKey = ugpObj.objDataInterface.AbsEntry.ToString();
-                 return strKey;
+                 return ugpObj.objDataInterface.AbsEntry.ToString();
             };
 
             return funcComInt;

@@ -546,14 +546,12 @@ namespace DTW
 				}
 
 				result = headerline;
-				string TreeViewToStringField_2 = result;
-				return TreeViewToStringField_2;
+				return result;
 			}
 			catch (Exception ex)
 			{
 				ClassExtension.ErrorDealing(ex);
-				string TreeViewToStringField_3 = result;
-				return TreeViewToStringField_3;
+				return result;
 			}
 		}
 		/// <summary>
@@ -606,14 +604,12 @@ namespace DTW
 					linestr = null;
 				}
 				Transformstring = strAppend;
-				string Transformstring_2 = Transformstring;
-				return Transformstring_2;
+				return Transformstring;
 			}
 			catch (Exception ex)
 			{
 				ClassExtension.ErrorDealing(ex);
-				string Transformstring_3 = Transformstring;
-				return Transformstring_3;
+				return Transformstring;
 			}
 		}
 
@@ -650,8 +646,7 @@ namespace DTW
 					FileSystem.FileClose(new int[] { ClassExtension.DTWStringToInt(strFileNumber, 0) });
 				}
 				result = strFileName;
-				string getInterfaceFilename_2 = result;
-				return getInterfaceFilename_2;
+				return result;
 			}
 			catch (Exception ex)
 			{
@@ -667,8 +662,7 @@ namespace DTW
 					FileSystem.WriteLine(ClassExtension.DTWStringToInt(strFileNumber, 0), new object[] { getoriginalapimeta() });
 					FileSystem.FileClose(new int[] { ClassExtension.DTWStringToInt(strFileNumber, 0) });
 				}
-				string getInterfaceFilename_3 = strFileName;
-				return getInterfaceFilename_3;
+				return strFileName;
 			}
 		}
 

@@ -133,7 +133,7 @@ namespace DTW
 
 				// On newer versions slot 0 is skipped rather than filled, so every later index and
 				// every arrStart boundary stay the same whichever branch runs.
-				if (ClassExtension.IsVersionHigherCheck (900056))
+				if (ClassExtension.IsVersionHigherCheck (ClassExtension.VERSION_9_0_0_PL04))
                 {
 					intOdd++;
 				}
@@ -1007,7 +1007,7 @@ namespace DTW
 
 				strFieldsQuotation[0] = "DocEntry";
                 // On newer versions the DocEntry entry is replaced by an empty string.
-                if (ClassExtension.IsVersionHigherCheck (900056))
+                if (ClassExtension.IsVersionHigherCheck (ClassExtension.VERSION_9_0_0_PL04))
                 {
 					strFieldsQuotation[0] = "";
                 }
@@ -1225,7 +1225,7 @@ namespace DTW
 				string[] strFieldsPurchaseQuotation = new string[164];
 				string[] strObjectsPurchaseQuotation = new string[164];
 
-				if (ClassExtension.IsVersionHigherCheck (900056))
+				if (ClassExtension.IsVersionHigherCheck (ClassExtension.VERSION_9_0_0_PL04))
 				{
 					strFieldsPurchaseQuotation[0] = "";
 				}

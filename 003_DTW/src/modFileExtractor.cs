@@ -347,7 +347,7 @@ static internal class modFileExtractor
 
 			ModLoadSub.errMsg = "65171\t\tLoadFiles Error";
 
-			if (!ModLoadSub.LogProcess(20)) {
+			if (!ModLoadSub.LogProcess(ModCommon.C_STATUS_EXTRACTOR)) {
 				function = false;
 				return function;
 			} else {
@@ -443,7 +443,7 @@ static internal class modFileExtractor
 			ClassExtension.ErrorDealing(exc);
 			ModLoadSub.errMsg = "65171\t\tCompose To XML Error";
 
-			if (!ModLoadSub.LogProcess(22)) {
+			if (!ModLoadSub.LogProcess(ModCommon.C_STATUS_COMPOSE)) {
 				function = false;
 			}
 		}

@@ -722,7 +722,7 @@ internal class modODBCExtractor
             // A fixed tab-separated code and text is stored for LogProcess to write.
             ModLoadSub.errMsg = "65171" + '\t' + '\t' + "LoadFromODBC Error";
 
-            ModLoadSub.LogProcess(20);
+            ModLoadSub.LogProcess(ModCommon.C_STATUS_EXTRACTOR);
 
             bResult = false;
 

@@ -26,10 +26,10 @@ namespace DTW
             // Status 20 to 23 always stop the import and are never counted.
             switch (status)
             {
-                case 20:
-                case 21:
-                case 22:
-                case 23:
+                case ModCommon.C_STATUS_EXTRACTOR:
+                case ModCommon.C_STATUS_MAPCOLLECTION:
+                case ModCommon.C_STATUS_COMPOSE:
+                case ModCommon.C_STATUS_MAPXSLT:
                     LogProcess = false;
                     vIsCounted = false;
                     break;

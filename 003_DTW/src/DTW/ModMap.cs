@@ -84,7 +84,7 @@ namespace DTW
             {
                 e.ErrorDealing();
                 ModLoadSub.errMsg = "65171\t\tMap Error";
-                return ModLoadSub.LogProcess(21);
+                return ModLoadSub.LogProcess(ModCommon.C_STATUS_MAPCOLLECTION);
             }
         }
     }

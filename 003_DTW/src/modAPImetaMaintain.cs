@@ -416,9 +416,9 @@ internal static class modAPImetaMaintain
 		string functionReturnValue = null;
 		string[] textLines = null;
 		string[] valuesValue = null;
-		string xx = null;
-		string xxx = null;
-		string xxxx = null;
+		string linestr = null;
+		string firstColumn = null;
+		string strAppend = null;
 		BoObjectTypes nametable = default(BoObjectTypes);
 		int i = 0;
 		try
@@ -444,17 +444,17 @@ internal static class modAPImetaMaintain
 				{
 					Array.Resize<string>(ref valuesValue, Information.UBound(valuesValue, 1));
 				}
-				xxx = valuesValue[0];
+				firstColumn = valuesValue[0];
 				// The first column is replaced by the string form of nametable. Nothing here
 				// assigns it, so it is always the enum's default value. The original first value,
-				// kept in xxx, is discarded.
+				// kept in firstColumn, is discarded.
 				valuesValue[0] = Convert.ToString(nametable);
-				xx = Strings.Join(valuesValue, ",");
-				xxxx = xxxx + xx + "\r\n";
-				xx = null;
+				linestr = Strings.Join(valuesValue, ",");
+				strAppend = strAppend + linestr + "\r\n";
+				linestr = null;
 			}
 
-			functionReturnValue = xxxx;
+			functionReturnValue = strAppend;
 		}
 		catch (Exception e)
 		             {  

@@ -3016,8 +3016,8 @@ static internal class modFileExtractor
                     object en = null;
                     for (int i = 0; i < vs.Length; i++)
                     {
-                        string xx = Convert.ToString(vs.GetValue(i));
-                        if (xx == PropertyValue)
+                        string memberName = Convert.ToString(vs.GetValue(i));
+                        if (memberName == PropertyValue)
                         {
                             en = vs.GetValue(i);
                             break;
@@ -3741,8 +3741,8 @@ static internal class modFileExtractor
             var vs = t.GetEnumValues();
             for (int i = 0; i < vs.Length; i++)
             {
-                string xx = Convert.ToString(vs.GetValue(i));
-                if (xx == PropertyValue)
+                string memberName = Convert.ToString(vs.GetValue(i));
+                if (memberName == PropertyValue)
                 {
                     return vs.GetValue(i);
                 }

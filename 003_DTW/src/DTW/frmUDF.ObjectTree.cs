@@ -225,20 +225,20 @@ namespace DTW
 					tn = StartNode;
 				}
 
-				string tov = null;
-				string tov1 = null;
-				string tov2 = null;
-				string tov3 = null;
+				string tableName = null;
+				string fieldDesc = null;
+				string fieldType = null;
+				string fieldSize = null;
 
 				// When the selected node is the node being written, it is a header, so its own
 				// text is used instead of a property lookup.
 				if (TV.SelectedNode.Text == tn.Text)
 				{
-					tov = tn.Text;
+					tableName = tn.Text;
 				}
 				else
 				{
-					tov = ModMain.cs.getTableFromProperty(TV.SelectedNode.Text, tn.Text);
+					tableName = ModMain.cs.getTableFromProperty(TV.SelectedNode.Text, tn.Text);
 				}
 
 				if (iContentFlag == 2)
@@ -261,19 +261,19 @@ namespace DTW
 					else
 					{
 						tvwScheme = ModMain.cs.getFieldsFromProperty(TV.SelectedNode.Text, tn.Text);
-						tov1 = ModMain.cs.getDesc(tov, tvwScheme, special);
+						fieldDesc = ModMain.cs.getDesc(tableName, tvwScheme, special);
 						// Fallback order for descriptions: getDesc, then getDescFromProperty, then
 						// the node text. "NA" is treated the same as empty.
-						if (tov1 == "NA" | string.IsNullOrEmpty(tov1))
+						if (fieldDesc == "NA" | string.IsNullOrEmpty(fieldDesc))
 						{
-							tov1 = ModMain.cs.getDescFromProperty(TV.SelectedNode.Text, tn.Text);
-							if (tov1 == "NA" | string.IsNullOrEmpty(tov1))
+							fieldDesc = ModMain.cs.getDescFromProperty(TV.SelectedNode.Text, tn.Text);
+							if (fieldDesc == "NA" | string.IsNullOrEmpty(fieldDesc))
 							{
-								tov1 = tn.Text;
+								fieldDesc = tn.Text;
 							}
 						}
 
-						headerline = new string("\t"[0], static_TreeViewToString_Level) + tov1 + "\r\n";
+						headerline = new string("\t"[0], static_TreeViewToString_Level) + fieldDesc + "\r\n";
 					}
 				}
 				else if (iContentFlag == 4)
@@ -281,16 +281,16 @@ namespace DTW
 					if (Strings.Left(tempstring, 4) == "UDO_")
 					{
 						tvwScheme = ModMain.cs.getFieldsFromProperty(TV.SelectedNode.Text, tn.Text);
-						tvwScheme = ModMain.cs.getSpecialField(tov, tvwScheme);
-						tov2 = ModMain.cs.getType_Renamed(tov, tvwScheme, special, TV.SelectedNode.Text, tn.Text);
-						headerline = new string("\t"[0], static_TreeViewToString_Level) + tov2 + "\r\n";
+						tvwScheme = ModMain.cs.getSpecialField(tableName, tvwScheme);
+						fieldType = ModMain.cs.getType_Renamed(tableName, tvwScheme, special, TV.SelectedNode.Text, tn.Text);
+						headerline = new string("\t"[0], static_TreeViewToString_Level) + fieldType + "\r\n";
 					}
 					else if (Strings.Left(TV.SelectedNode.Text, 5) == "Blank")
 					{
 						tvwScheme = ModMain.cs.getFieldsFromProperty(TV.SelectedNode.Text, tn.Text);
-						tvwScheme = ModMain.cs.getSpecialField(tov, tvwScheme);
-						tov2 = ModMain.cs.getType_Renamed(tov, tvwScheme, special, TV.SelectedNode.Text, tn.Text);
-						headerline = new string("\t"[0], static_TreeViewToString_Level) + tov2 + "\r\n";
+						tvwScheme = ModMain.cs.getSpecialField(tableName, tvwScheme);
+						fieldType = ModMain.cs.getType_Renamed(tableName, tvwScheme, special, TV.SelectedNode.Text, tn.Text);
+						headerline = new string("\t"[0], static_TreeViewToString_Level) + fieldType + "\r\n";
 					}
 					//added equals tn.text to fix bug#5992
 					else if (TV.SelectedNode.Text == tn.Text)
@@ -300,24 +300,24 @@ namespace DTW
 					else
 					{
 						tvwScheme = ModMain.cs.getFieldsFromProperty(TV.SelectedNode.Text, tn.Text);
-						tvwScheme = ModMain.cs.getSpecialField(tov, tvwScheme);
-						tov2 = ModMain.cs.getType_Renamed(tov, tvwScheme, special, TV.SelectedNode.Text, tn.Text);
+						tvwScheme = ModMain.cs.getSpecialField(tableName, tvwScheme);
+						fieldType = ModMain.cs.getType_Renamed(tableName, tvwScheme, special, TV.SelectedNode.Text, tn.Text);
 						// Types other than Date and enum are taken from property metadata first,
 						// then getType_Renamed is tried again, and the last fallback is "string".
-						if ((tov2 != "Date" & tov2 != "enum"))
+						if ((fieldType != "Date" & fieldType != "enum"))
 						{
-							tov2 = ModMain.cs.getTypeFromProperty(TV.SelectedNode.Text, tn.Text);
-							if ((tov2 == "NA" | string.IsNullOrEmpty(tov2)))
+							fieldType = ModMain.cs.getTypeFromProperty(TV.SelectedNode.Text, tn.Text);
+							if ((fieldType == "NA" | string.IsNullOrEmpty(fieldType)))
 							{
-								tov2 = ModMain.cs.getType_Renamed(tov, tvwScheme, special, TV.SelectedNode.Text, tn.Text);
-								if ((tov2 == "NA" | string.IsNullOrEmpty(tov2)))
+								fieldType = ModMain.cs.getType_Renamed(tableName, tvwScheme, special, TV.SelectedNode.Text, tn.Text);
+								if ((fieldType == "NA" | string.IsNullOrEmpty(fieldType)))
 								{
-									tov2 = "string";
+									fieldType = "string";
 								}
 							}
 						}
 
-						headerline = new string("\t"[0], static_TreeViewToString_Level) + tov2 + "\r\n";
+						headerline = new string("\t"[0], static_TreeViewToString_Level) + fieldType + "\r\n";
 					}
 				}
 				else if (iContentFlag == 5)
@@ -328,9 +328,9 @@ namespace DTW
 					{
 						special = 1;
 						tvwScheme = ModMain.cs.getFieldsFromProperty(TV.SelectedNode.Text, tn.Text);
-						tvwScheme = ModMain.cs.getSpecialField(tov, tvwScheme);
-						tov3 = ModMain.cs.getSize(tov, tvwScheme, special, TV.SelectedNode.Text, tn.Text);
-						headerline = new string("\t"[0], static_TreeViewToString_Level) + tov3 + "\r\n";
+						tvwScheme = ModMain.cs.getSpecialField(tableName, tvwScheme);
+						fieldSize = ModMain.cs.getSize(tableName, tvwScheme, special, TV.SelectedNode.Text, tn.Text);
+						headerline = new string("\t"[0], static_TreeViewToString_Level) + fieldSize + "\r\n";
 					}
 					else if (TV.SelectedNode.Text == tn.Text)
 					{
@@ -339,20 +339,20 @@ namespace DTW
 					else if (Strings.Left(TV.SelectedNode.Text, 5) == "Blank")
 					{
 						tvwScheme = ModMain.cs.getFieldsFromProperty(TV.SelectedNode.Text, tn.Text);
-						tvwScheme = ModMain.cs.getSpecialField(tov, tvwScheme);
-						tov3 = ModMain.cs.getSize(tov, tvwScheme, special, TV.SelectedNode.Text, tn.Text);
-						headerline = new string("\t"[0], static_TreeViewToString_Level) + tov3 + "\r\n";
+						tvwScheme = ModMain.cs.getSpecialField(tableName, tvwScheme);
+						fieldSize = ModMain.cs.getSize(tableName, tvwScheme, special, TV.SelectedNode.Text, tn.Text);
+						headerline = new string("\t"[0], static_TreeViewToString_Level) + fieldSize + "\r\n";
 					}
 					else
 					{
 						tvwScheme = ModMain.cs.getFieldsFromProperty(TV.SelectedNode.Text, tn.Text);
-						tvwScheme = ModMain.cs.getSpecialField(tov, tvwScheme);
-						tov3 = ModMain.cs.getSize(tov, tvwScheme, special, TV.SelectedNode.Text, tn.Text);
-						if ((tov3 == "NA" | string.IsNullOrEmpty(tov3)))
+						tvwScheme = ModMain.cs.getSpecialField(tableName, tvwScheme);
+						fieldSize = ModMain.cs.getSize(tableName, tvwScheme, special, TV.SelectedNode.Text, tn.Text);
+						if ((fieldSize == "NA" | string.IsNullOrEmpty(fieldSize)))
 						{
-							tov3 = ModMain.cs.getSizeFromProperty(TV.SelectedNode.Text, tn.Text);
+							fieldSize = ModMain.cs.getSizeFromProperty(TV.SelectedNode.Text, tn.Text);
 						}
-						headerline = new string("\t"[0], static_TreeViewToString_Level) + tov3 + "\r\n";
+						headerline = new string("\t"[0], static_TreeViewToString_Level) + fieldSize + "\r\n";
 					}
 				}
 				else if (iContentFlag == 6)
@@ -379,18 +379,18 @@ namespace DTW
 						if (Strings.Left(cboMI.Text, 4) == "UDO_")
 						{
 							//special
-							headerline = new string("\t"[0], static_TreeViewToString_Level) + ModMain.cs.getRelatedTable(tov, tvwScheme, 1) + "\r\n";
+							headerline = new string("\t"[0], static_TreeViewToString_Level) + ModMain.cs.getRelatedTable(tableName, tvwScheme, 1) + "\r\n";
 						}
 						else if (Strings.Left(cboMI.Text, 2) == "U_")
 						{
 							//special
-							headerline = new string("\t"[0], static_TreeViewToString_Level) + ModMain.cs.getRelatedTable(tov, tvwScheme, 1) + "\r\n";
+							headerline = new string("\t"[0], static_TreeViewToString_Level) + ModMain.cs.getRelatedTable(tableName, tvwScheme, 1) + "\r\n";
 						}
 						else
 						{
-							tvwScheme = ModMain.cs.getSpecialField(tov, tvwScheme);
+							tvwScheme = ModMain.cs.getSpecialField(tableName, tvwScheme);
 							//special = 0
-							headerline = new string("\t"[0], static_TreeViewToString_Level) + ModMain.cs.getRelatedTable(tov, tvwScheme, 0) + "\r\n";
+							headerline = new string("\t"[0], static_TreeViewToString_Level) + ModMain.cs.getRelatedTable(tableName, tvwScheme, 0) + "\r\n";
 						}
 
 					}

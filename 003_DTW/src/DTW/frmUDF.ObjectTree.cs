@@ -292,7 +292,6 @@ namespace DTW
 						fieldType = ModMain.cs.getType_Renamed(tableName, tvwScheme, special, TV.SelectedNode.Text, tn.Text);
 						headerline = new string("\t"[0], static_TreeViewToString_Level) + fieldType + "\r\n";
 					}
-					//added equals tn.text to fix bug#5992
 					else if (TV.SelectedNode.Text == tn.Text)
 					{
 						headerline = new string("\t"[0], static_TreeViewToString_Level) + tn.Text + "\r\n";

@@ -829,12 +829,12 @@ namespace DTW
         private void MoveToNewStep(short nStep)
         {
             // disable the old step
-            fraStep[(short)mnCurStep].Enabled = false;
+            fraStep[mnCurStep].Enabled = false;
             // Move frame back into position
             fraStep[nStep].Left = 0;
             if (nStep != mnCurStep)
             {
-                fraStep[(short)mnCurStep].Left = -fraStep[(short)mnCurStep].Width;
+                fraStep[mnCurStep].Left = -fraStep[mnCurStep].Width;
             }
             // 执行(E)
             if (nStep == 7)

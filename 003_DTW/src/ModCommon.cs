@@ -145,12 +145,12 @@ internal static partial class ModCommon
             string pszPath = null;
             switch (uMsg)
             {
-                case 1:
+                case BFFM_INITIALIZED:
                     SendMessage(hwnd, BFFM_SETSELECTION, 1, m_CurrentDirectory);
                     break;
 
-                case 2:
-                    pszPath = Strings.Space(260);
+                case BFFM_SELCHANGED:
+                    pszPath = Strings.Space(ModApi.MAX_PATH);
                     lpIDList = SHGetPathFromIDList(lp, pszPath);
                     if (lpIDList == 1)
                     {

@@ -186,7 +186,7 @@ internal class modODBCExtractor
         rc = SQLAllocEnv(ref henv);
         try
         {
-            if (rc != 0)
+            if (rc != SQL_SUCCESS)
             {
                 ClassExtension.ErrorDealing(" Can not init ODBC");
             }
@@ -195,7 +195,7 @@ internal class modODBCExtractor
             if (rc == SQLAllocConnect(henv, ref hdbc))
             {
                 // rc was already zero to enter this block, so this branch never runs.
-                if (rc != 0)
+                if (rc != SQL_SUCCESS)
                 {
                     ClassExtension.ErrorDealing(" Can not get the connect handle");
                     rc = SQLFreeEnv(henv);
@@ -291,7 +291,7 @@ internal class modODBCExtractor
         short pcbColLabel = 0;
 
         rc = SQLAllocStmt(hdbc, ref hstmt);
-        if (rc != 0)
+        if (rc != SQL_SUCCESS)
         {
             ClassExtension.ErrorDealing(" Can't get SQL statement handle");
             // The early returns leave the statement handle allocated, since SQLFreeStmt is reached
@@ -301,7 +301,7 @@ internal class modODBCExtractor
 
         // Execute query
         rc = SQLExecDirect(hstmt, strSQL, strSQL.Length);
-        if (rc != 0)
+        if (rc != SQL_SUCCESS)
         {
             ClassExtension.ErrorDealing("SQL statement execute error");
             return null;
@@ -479,7 +479,7 @@ internal class modODBCExtractor
 
         // Get handle to SQL statement
         rc = SQLAllocStmt(hdbc, ref hstmt);
-        if (rc != 0)
+        if (rc != SQL_SUCCESS)
         {
             ClassExtension.ErrorDealing(" Can not get SQL handler");
             return null;
@@ -492,7 +492,7 @@ internal class modODBCExtractor
 
         // Execute SQL statement
         rc = SQLExecDirect(hstmt, strSQL, strSQL.Length);
-        if (rc != 0)
+        if (rc != SQL_SUCCESS)
         {
             ClassExtension.ErrorDealing("SQL statement execute error");
             return null;

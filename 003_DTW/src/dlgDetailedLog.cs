@@ -101,7 +101,7 @@ public partial class dlgDetailedLog : System.Windows.Forms.Form
         {
             // A null verb runs the file's default action. A show command of 1 opens the window
             // normally. The path is trimmed before use.
-            ShellExecute(0, (string)null, Strings.Trim(txtErrorFile.Text), (string)null, (string)null, 1);
+            ShellExecute(0, (string)null, Strings.Trim(txtErrorFile.Text), (string)null, (string)null, ModMain.SW_NORMAL);
 
         }
         catch (Exception ex)

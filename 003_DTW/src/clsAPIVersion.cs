@@ -97,25 +97,25 @@ public class clsAPIVersion
 		// 8.8 versions. Each test calls apiVersion2 again, which reads the registry each time.
 		if (Microsoft.VisualBasic.Strings.Left(apiVersion2(), 1) == "9")
 		{
-			strCLSID = System.Convert.ToString(GetRegistryValue(new UIntPtr(HKEY_CLASSES_ROOT), "SapbobsCOM.Company.90.0\\CLSID", "", 1, ""));
+			strCLSID = System.Convert.ToString(GetRegistryValue(new UIntPtr(HKEY_CLASSES_ROOT), "SapbobsCOM.Company.90.0\\CLSID", "", REG_SZ, ""));
 		}
 		else if (Microsoft.VisualBasic.Strings.Left(apiVersion2(), 3) == "8.8")
 		{
-			strCLSID = System.Convert.ToString(GetRegistryValue(new UIntPtr(HKEY_CLASSES_ROOT), "SAPbobsCOM.Company.88.0\\CLSID", "", 1, ""));
+			strCLSID = System.Convert.ToString(GetRegistryValue(new UIntPtr(HKEY_CLASSES_ROOT), "SAPbobsCOM.Company.88.0\\CLSID", "", REG_SZ, ""));
 		}
 		else if (Microsoft.VisualBasic.Strings.Left(apiVersion2(), 1) == "8")
 		{
-			strCLSID = System.Convert.ToString(GetRegistryValue(new UIntPtr(HKEY_CLASSES_ROOT), "SAPbobsCOM.Company.2007.0\\CLSID", "", 1, ""));
+			strCLSID = System.Convert.ToString(GetRegistryValue(new UIntPtr(HKEY_CLASSES_ROOT), "SAPbobsCOM.Company.2007.0\\CLSID", "", REG_SZ, ""));
 		}
 		else
 		{
-			strCLSID = System.Convert.ToString(GetRegistryValue(new UIntPtr(HKEY_CLASSES_ROOT), "SAPbobsCOM.Company.2005.0\\CLSID", "", 1, ""));
+			strCLSID = System.Convert.ToString(GetRegistryValue(new UIntPtr(HKEY_CLASSES_ROOT), "SAPbobsCOM.Company.2005.0\\CLSID", "", REG_SZ, ""));
 		}
 
 
 		// The default value of InProcServer32 holds the path of the DLL that serves this CLSID.
 		strTemp = "CLSID\\" + strCLSID + "\\InProcServer32";
-		return System.Convert.ToString(GetRegistryValue(new UIntPtr(HKEY_CLASSES_ROOT), strTemp, "", 1, ""));
+		return System.Convert.ToString(GetRegistryValue(new UIntPtr(HKEY_CLASSES_ROOT), strTemp, "", REG_SZ, ""));
 	}
 	public string DiApiPath2()
 	{
@@ -126,7 +126,7 @@ public class clsAPIVersion
 
 
 		// Always looks up the 9.0 ProgID, whatever version is installed.
-		strCLSID = System.Convert.ToString(GetRegistryValue(new UIntPtr(HKEY_CLASSES_ROOT), "SAPbobsCOM.Company.90.0\\CLSID", string.Empty, 1, ""));
+		strCLSID = System.Convert.ToString(GetRegistryValue(new UIntPtr(HKEY_CLASSES_ROOT), "SAPbobsCOM.Company.90.0\\CLSID", string.Empty, REG_SZ, ""));
 		// An empty CLSID is reported through HandleDIError.
 		if (string.IsNullOrEmpty(strCLSID))
 		{
@@ -134,7 +134,7 @@ public class clsAPIVersion
 		}
 
 		strTemp = "CLSID\\" + strCLSID + "\\InProcServer32";
-		string result = System.Convert.ToString(GetRegistryValue(new UIntPtr(HKEY_CLASSES_ROOT), strTemp, "", 1, ""));
+		string result = System.Convert.ToString(GetRegistryValue(new UIntPtr(HKEY_CLASSES_ROOT), strTemp, "", REG_SZ, ""));
 		if (string.IsNullOrEmpty(result))
 		{
 			DTW.ClassExtension.HandleDIError();

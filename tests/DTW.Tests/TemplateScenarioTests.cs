@@ -338,6 +338,14 @@ public class TemplateScenarioTests : IDisposable
         });
     }
 
+    static void Choose(frmMaintainAPImeta form, string objectName)
+    {
+        form.cmdChangeObject.PerformClick();
+        frmChangeObject choose = frmChangeObject.DefInstance;
+        choose.tvwObjectStructure.SelectedNode = Node(choose.tvwObjectStructure, objectName);
+        choose.cmdOK.PerformClick();
+    }
+
     [Fact]
     public void Api_metadata_of_the_chosen_object_is_saved_as_changed_and_kept_as_the_file_in_use()
     {
@@ -347,10 +355,7 @@ public class TemplateScenarioTests : IDisposable
         {
             frmMaintainAPImeta form = frmMaintainAPImeta.DefInstance;
             form.Show();
-            form.cmdChangeObject.PerformClick();
-            frmChangeObject choose = frmChangeObject.DefInstance;
-            choose.tvwObjectStructure.SelectedNode = Node(choose.tvwObjectStructure, "Business Partner Master Data");
-            choose.cmdOK.PerformClick();
+            Choose(form, "Business Partner Master Data");
             Assert.Equal("oBusinessPartners", form.cboMI.Text);
             Node(form.APImetaTree, "CardName").Text = "PartnerName";
             SaveAs(file);
@@ -374,17 +379,11 @@ public class TemplateScenarioTests : IDisposable
             frmMaintainAPImeta form = frmMaintainAPImeta.DefInstance;
             form.Show();
             Assert.Equal("Please select object", Box(form.cmdSave.PerformClick));
-            form.cmdChangeObject.PerformClick();
-            frmChangeObject choose = frmChangeObject.DefInstance;
-            choose.tvwObjectStructure.SelectedNode = Node(choose.tvwObjectStructure, "Business Partner Master Data");
-            choose.cmdOK.PerformClick();
+            Choose(form, "Business Partner Master Data");
             Node(form.APImetaTree, "CardName").Text = "PartnerName";
             form.cmdReset.PerformClick();
             Assert.Equal("CardName", Node(form.APImetaTree, "CardName").Text);
-            form.cmdChangeObject.PerformClick();
-            choose = frmChangeObject.DefInstance;
-            choose.tvwObjectStructure.SelectedNode = Node(choose.tvwObjectStructure, "Administration");
-            choose.cmdOK.PerformClick();
+            Choose(form, "Administration");
             Assert.Equal(0, form.APImetaTree.Nodes.Count);
             form.Close();
         });
@@ -397,10 +396,7 @@ public class TemplateScenarioTests : IDisposable
         {
             frmMaintainAPImeta form = frmMaintainAPImeta.DefInstance;
             form.Show();
-            form.cmdChangeObject.PerformClick();
-            frmChangeObject choose = frmChangeObject.DefInstance;
-            choose.tvwObjectStructure.SelectedNode = Node(choose.tvwObjectStructure, "Capitalization");
-            choose.cmdOK.PerformClick();
+            Choose(form, "Capitalization");
             Assert.Contains("DocEntry", form.APImetaTree.GetAllRootNode().Select(n => n.Text));
             form.Close();
         });

@@ -612,8 +612,11 @@ namespace PackagerLogic
 
             if (m_dbLayer.FillDataSet(strSQL1, dataSetGroup) == false)
                 return -1;
-            // m_ItemDisplayList and ItemGroupNameCodeMap are not cleared, so a second call appends
-            // items again, and Add throws ArgumentException on group names already in the map.
+            // The lists and the map are cleared first, so a repeated call does not duplicate
+            // items or add a group name twice.
+            m_ItemDisplayList.Clear();
+            ItemGroupNameCodeMap.Clear();
+            m_ItemGroupList.Clear();
             foreach (DataRow dataRow in dataSet.Tables[0].Rows)
             {
                 ItemsItem item = new ItemsItem();

@@ -1871,8 +1871,8 @@ namespace PackagerLogic
         /// <summary>
         /// Loads the UDOs in three steps. OUDO gives each UDO with its header table under SonNum
         /// "0". UDO1 adds the child tables under their own SonNum. A fixed code list fills
-        /// SysUDOMap. The first two maps are cleared first. SysUDOMap is not, so a second call
-        /// throws on Add for codes already present.
+        /// SysUDOMap. Every map, SysUDOMap included, is cleared first, so a second call starts
+        /// afresh.
         /// </summary>
         public int ExtractUDO()
         {
@@ -1881,6 +1881,7 @@ namespace PackagerLogic
             m_UDOItemMap.Clear();
             m_UDORelatedUDTMap.Clear();
             m_UDTToUDOMap.Clear();
+            m_SysUDOMap.Clear();
 
             FieldList oudoFieldList = new FieldList();
             oudoFieldList.Add("ExtName");

@@ -590,9 +590,9 @@ internal static class modAPImetaMaintain
 
 				nodtreeview = APImetaTree.Nodes[ModMain.cs.boTreeNodeArray()[2]];
 
-				// Child structures (index above 2) get ParentKey nodes first. A key count of 0
-				// adds one such node, 1 adds two and 2 adds three. Any exception while adding them
-				// is ignored.
+				// Child structures (index above 2) get ParentKey nodes first, all under the
+				// structure node. A key count of 0 adds one such node, 1 adds two and 2 adds three.
+				// Any exception while adding them is ignored.
 				if (i > 2)
 				{
 					keynumber = ModMain.cs.getKeysNum(); 
@@ -610,7 +610,7 @@ internal static class modAPImetaMaintain
 
 								nodtreeview = nodtreeview.Nodes[cs.boTreeNodeArray()[i] + "0"];
 								nodtreeview = nodtreeview.Nodes.Add("aParentKey" + Convert.ToString(i) + Convert.ToString(0), "ParentKey", "simplefield", "textfield");
-								nodtreeview = nodtreeview.Nodes[cs.boTreeNodeArray()[i] + "0"];
+								nodtreeview = nodtreeview.Parent;
 								nodtreeview = nodtreeview.Nodes.Add("aParentKey2" + Convert.ToString(i) + Convert.ToString(1), "ParentKey2", "simplefield", "textfield");
 							}
 							catch
@@ -623,9 +623,9 @@ internal static class modAPImetaMaintain
 							{
 								nodtreeview = nodtreeview.Nodes[cs.boTreeNodeArray()[i] + "0"];
 								nodtreeview = nodtreeview.Nodes.Add("aParentKey" + Convert.ToString(i) + Convert.ToString(0), "ParentKey", "simplefield", "textfield");
-								nodtreeview = nodtreeview.Nodes[cs.boTreeNodeArray()[i] + "0"];
+								nodtreeview = nodtreeview.Parent;
 								nodtreeview = nodtreeview.Nodes.Add("aParentKey2" + Convert.ToString(i) + Convert.ToString(1), "ParentKey2", "simplefield", "textfield");
-								nodtreeview = nodtreeview.Nodes[cs.boTreeNodeArray()[i] + "0"];
+								nodtreeview = nodtreeview.Parent;
 								nodtreeview = nodtreeview.Nodes.Add("aParentKey3" + Convert.ToString(i) + Convert.ToString(2), "ParentKey3", "simplefield", "textfield");
 							}
 							catch

@@ -600,8 +600,7 @@ namespace DTW
 							{
 								if (nPos == 0)
 								{
-									// Index 0 takes the field name here, not its size.
-									strFields = m_FieldsArray[nPos1][nPos];
+									strFields = m_FieldsDBSizeArray[nPos1][nPos];
 								}
 								else if (nPos == 1 & m_FieldsArray[nPos1][0] == "RecordKey" & Strings.Left(x, 9) != "ParentKey")
 								{

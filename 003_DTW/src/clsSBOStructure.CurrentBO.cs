@@ -979,7 +979,7 @@ namespace DTW {
                         }
                         else if (boStr == "UserMenusService")
                         {
-                            SrvTypCombo.Items.Add("AlertManagementService");
+                            SrvTypCombo?.Items.Add("AlertManagementService");
                         }
                         else if (boStr == "AlertManagementService" || boStr == "ReportFilterService")
                         {

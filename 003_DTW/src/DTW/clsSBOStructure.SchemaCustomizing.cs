@@ -426,9 +426,7 @@ namespace DTW
 								}
 								else if (nPos == 1 & m_FieldsArray[nPos1][0] == "RecordKey" & Strings.Left(x, 9) != "ParentKey")
 								{
-									// The RecordKey case takes the column name, not the type, in
-									// this and the sibling methods below.
-									strFields = m_FieldsDBArray[nPos1][nPos];
+									strFields = m_FieldsDBTypeArray[nPos1][nPos];
 								}
 								else
 								{
@@ -487,7 +485,7 @@ namespace DTW
 								}
 								else if (nPos == 1 & m_FieldsArray[nPos1][0] == "RecordKey" & Strings.Left(x, 9) != "ParentKey")
 								{
-									strFields = m_FieldsDBArray[nPos1][nPos];
+									strFields = m_FieldsDBTableArray[nPos1][nPos];
 								}
 								else
 								{
@@ -544,7 +542,7 @@ namespace DTW
 								}
 								else if (nPos == 1 & m_FieldsArray[nPos1][0] == "RecordKey" & Strings.Left(x, 9) != "ParentKey")
 								{
-									strFields = m_FieldsDBArray[nPos1][nPos];
+									strFields = m_FieldsDBDescArray[nPos1][nPos];
 								}
 								else
 								{
@@ -604,7 +602,7 @@ namespace DTW
 								}
 								else if (nPos == 1 & m_FieldsArray[nPos1][0] == "RecordKey" & Strings.Left(x, 9) != "ParentKey")
 								{
-									strFields = m_FieldsDBArray[nPos1][nPos];
+									strFields = m_FieldsDBSizeArray[nPos1][nPos];
 								}
 								else
 								{

@@ -916,11 +916,11 @@ namespace DTW
 					}
 					ModLoadSub.desMapArray[i] = strArray3;
 
-					// The grid is cleared on every pass. Only the pass whose i equals the selected
-					// tree node's Index fills it again.
-					frmWizard.DefInstance.fgStructList[0].Rows.Clear();
-					if (i == frmWizard.DefInstance.tvBusinessObject.SelectedNode.Index)
+					// Only the pass of the selected tree node clears and fills the grid; entry i
+					// belongs to the node at place i - 1 of the whole tree, root first.
+					if (i == frmWizard.DefInstance.tvBusinessObject.GetAllRootNode().IndexOf(frmWizard.DefInstance.tvBusinessObject.SelectedNode) + 1)
 					{
+						frmWizard.DefInstance.fgStructList[0].Rows.Clear();
 						//move column name into structure listview
 						frmWizard.DefInstance.fgStructList[0].Rows.Add(Information.UBound((Array) strArray1, 1));
 						for (j = 1; j <= Information.UBound((Array) strArray1, 1) - 1; j++)

@@ -921,11 +921,11 @@ namespace DTW
 					if (i == frmWizard.DefInstance.tvBusinessObject.GetAllRootNode().IndexOf(frmWizard.DefInstance.tvBusinessObject.SelectedNode) + 1)
 					{
 						frmWizard.DefInstance.fgStructList[0].Rows.Clear();
-						//move column name into structure listview
+						//move column name into structure listview; the leading RecordKey is not shown
 						frmWizard.DefInstance.fgStructList[0].Rows.Add(Information.UBound((Array) strArray1, 1));
-						for (j = 1; j <= Information.UBound((Array) strArray1, 1) - 1; j++)
+						for (j = 1; j <= Information.UBound((Array) strArray1, 1); j++)
 						{
-							frmWizard.DefInstance.fgStructList[0].Rows[j-1].Cells[1].Value = strArray1[j-1];
+							frmWizard.DefInstance.fgStructList[0].Rows[j-1].Cells[1].Value = strArray1[j];
 						}
 					}
 

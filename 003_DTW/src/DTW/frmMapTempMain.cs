@@ -699,10 +699,9 @@ namespace DTW
 				for (i = 1; i <= Information.UBound((Array) ModMain.cs.FieldsArray(), 1) - 1; i++)
 				{
 					strSrcArrayI = ModLoadSub.boHeaderArray[i];
-					// Both locals refer to the same array as ModLoadSub.boHeaderArray[i], so
-					// matches are written back into it, and srcMapArray[i] and desMapArray[i] end
-					// up as that one array.
-					strDesArrayI = ModLoadSub.boHeaderArray[i];
+					// Matches are written into a copy, so ModLoadSub.boHeaderArray[i] and
+					// srcMapArray[i] keep the source names.
+					strDesArrayI = ClassExtension.DeepCopy(ModLoadSub.boHeaderArray[i]);
 					boHeaderArray = ModMain.cs.FieldsArray()[i + 1];
 
 					if (ModLoadSub.boHeaderArray[i] != null)

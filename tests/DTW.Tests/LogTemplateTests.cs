@@ -338,6 +338,63 @@ public class LogTemplateTests
     }
 
     [Fact]
+    public void Template_opened_from_the_main_window_shows_the_selected_objects_columns()
+    {
+        InProgramFolder(nameof(Template_opened_from_the_main_window_shows_the_selected_objects_columnsBody));
+    }
+
+    // The wizard maps partners and their contacts; a template saved there is opened through the
+    // main window's Mapping Templates while the partners (the first of its two structures) are selected.
+    void Template_opened_from_the_main_window_shows_the_selected_objects_columnsBody()
+    {
+        string partners = Path.Combine(dir, "partners.csv"), contacts = Path.Combine(dir, "contacts.csv");
+        File.WriteAllText(partners, "RecordKey,CardCode,CardName,CreditLimit\r\nRecordKey,CardCode,CardName,CreditLimit\r\n1,C1,Alpha,500\r\n");
+        File.WriteAllText(contacts, "RecordKey,LineNum,Name\r\nRecordKey,LineNum,Name\r\n1,0,Ann\r\n");
+        string name = "partners " + Guid.NewGuid().ToString("N").Substring(0, 8);
+        TemplateScenarioTests.InProgram(() =>
+        {
+            frmWizard wizard = TemplateScenarioTests.WizardAtSources("Business Partner Master Data");
+            wizard.cboFileFormat.SelectedIndex = 0;
+            TemplateScenarioTests.SaveAs(partners, "Open");
+            wizard._cmdBrowse_0.PerformClick();
+            TemplateScenarioTests.SaveAs(contacts, "Open");
+            wizard._cmdBrowse_1.PerformClick();
+            wizard._cmdNav_3.PerformClick();
+            frmMapTempMain manager = frmMapTempMain.DefInstance;
+            manager.Show();
+            WhileModal(() =>
+            {
+                frmSave.DefInstance.txtMapName.Text = name;
+                frmSave.DefInstance.cmdOK.PerformClick();
+            });
+            manager._ToolbarMapRule_Button2.PerformClick();
+            manager.Close();
+
+            WhileModal(() =>
+            {
+                manager = frmMapTempMain.DefInstance;
+                manager.lvwMapRule.FocusedItem = manager.lvwMapRule.Items["key" + name];
+                manager._ToolbarMapRule_Button1.PerformClick();
+            });
+            MDIMain.DefInstance._Toolbar1_Button3.PerformClick();
+            try
+            {
+                Assert.Equal(new object[] { "CardCode", "CardName", "CreditLimit" }, wizard._fgStructList_0.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+            }
+            finally
+            {
+                manager = frmMapTempMain.DefInstance;
+                manager.Show();
+                manager.lvwMapRule.FocusedItem = manager.lvwMapRule.Items["key" + name];
+                manager._ToolbarMapRule_Button4.PerformClick();
+                manager.Close();
+                // a main window left disabled would not close, and the program would not end
+                MDIMain.DefInstance.Enabled = true;
+            }
+        });
+    }
+
+    [Fact]
     public void Conversion_values_table_is_stored_once_and_offered_for_mapping()
     {
         InProgramFolder(nameof(Conversion_values_table_is_stored_once_and_offered_for_mappingBody));

@@ -92,8 +92,8 @@ public class TemplateScenarioTests : IDisposable
         }
     }
 
-    // Answers the next file dialog with the file name.
-    static void SaveAs(string file, string button = "Save")
+    // Answers the next file dialog with the file name. LogTemplateTests' wizard run uses it too.
+    internal static void SaveAs(string file, string button = "Save")
     {
         var timer = new Timer { Interval = 500 };
         timer.Tick += (o, e) =>

@@ -665,9 +665,9 @@ internal partial class ModLoadSub
             }
         }
 
-        // A test run always rolls back. The return value is false only if the rollback itself
-        // throws.
-        if (TestRun)
+        // A test run always rolls back, and so does Rollback once a row has failed. The return
+        // value is false only if the rollback itself throws.
+        if (TestRun || Rollback && AddErrCnt + UpdErrCnt > 0)
         {
             try
             {
@@ -680,7 +680,7 @@ internal partial class ModLoadSub
             return vBool;
         }
 
-        // Without TestRun, any open transaction is committed even if some rows failed.
+        // Otherwise an open transaction is committed.
         if (ModMain.vCmp.InTransaction)
         {
             try

@@ -314,6 +314,11 @@ public class ImportTests : IDisposable, IClassFixture<ImportTests.ProgramCopy>
         Assert.Null(Partner("C4"));
         Assert.Null(Partner("C5"));
         Assert.NotNull(Partner("C1"));
+
+        Run(Config("BoBridge", 0, AddOnly.Replace("False", "True"), "BoBridge", "Date,Currency,Value\nDate,Currency,Value\n2024-01-16,USD,1.2\nno date,EUR,1.1\n"));
+        var rs = (SAPbobsCOM.Recordset)ModMain.vCmp.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
+        rs.DoQuery("select \"Currency\" from ORTT");
+        Assert.Equal(0, rs.RecordCount);
     }
 
     [Fact]
@@ -352,6 +357,7 @@ public class ImportTests : IDisposable, IClassFixture<ImportTests.ProgramCopy>
         rs = (SAPbobsCOM.Recordset)ModMain.vCmp.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
         rs.DoQuery("select \"Code\" from \"@MYU\" order by \"Code\"");
         Assert.Equal(new[] { "A1", "A3" }, Enumerable.Range(0, rs.RecordCount).Select(i => { string code = (string)rs.Fields.Item(0).Value; rs.MoveNext(); return code; }).ToArray());
+
     }
 
     [Fact]

@@ -2666,8 +2666,6 @@ static internal class modFileExtractor
 							fValue = Strings.Space(1);
 						}
 
-						fValue = ClassExtension.FormatXmlSpecalStr(fValue);
-
 						InvokeDIPorpertyByName(typeof(SAPbobsCOM.LandedCostClass), oLandedCost, fName, fValue);
 					}
 
@@ -2724,8 +2722,6 @@ static internal class modFileExtractor
 												fValue = Strings.Space(1);
 											}
 
-											fValue = ClassExtension.FormatXmlSpecalStr(fValue);
-
 											InvokeDIPorpertyByName(typeof(SAPbobsCOM.LandedCost_ItemLineClass), oLandedCost.LandedCost_ItemLines.Item(lPos), fName, fValue);
 										}
 
@@ -2751,8 +2747,6 @@ static internal class modFileExtractor
 											if ((fValue == "/")) {
 												fValue = Strings.Space(1);
 											}
-
-											fValue = ClassExtension.FormatXmlSpecalStr(fValue);
 
 											InvokeDIPorpertyByName(typeof(SAPbobsCOM.LandedCost_CostLineClass), oLandedCost.LandedCost_CostLines.Item(lPos), fName, fValue);
 										}
@@ -2827,8 +2821,6 @@ static internal class modFileExtractor
 							fValue = Strings.Space(1);
 						}
 
-						fValue = ClassExtension.FormatXmlSpecalStr(fValue);
-
 						InvokeDIPorpertyByName(typeof(SAPbobsCOM.BlanketAgreementClass), oBlanketAgreement, fName, fValue);
 					}
 
@@ -2884,8 +2876,6 @@ static internal class modFileExtractor
 											fValue = Strings.Space(1);
 										}
 
-										fValue = ClassExtension.FormatXmlSpecalStr(fValue);
-
 										InvokeDIPorpertyByName(typeof(SAPbobsCOM.BlanketAgreements_ItemsLineClass), oBlanketAgreement.BlanketAgreements_ItemsLines.Item(iPos), fName, fValue);
 									}
 
@@ -2912,8 +2902,6 @@ static internal class modFileExtractor
 														if ((fValue == "/")) {
 															fValue = Strings.Space(1);
 														}
-
-														fValue = ClassExtension.FormatXmlSpecalStr(fValue);
 
 														InvokeDIPorpertyByName(typeof(SAPbobsCOM.BlanketAgreements_DetailsLineClass), oBlanketAgreement.BlanketAgreements_ItemsLines.Item(iPos).BlanketAgreements_DetailsLines.Item(m2), fName, fValue);
 													}
@@ -3070,8 +3058,6 @@ static internal class modFileExtractor
                             fValue = Strings.Space(1);
                         }
 
-                        fValue = ClassExtension.FormatXmlSpecalStr(fValue);
-
                         InvokeDIPorpertyByName(typeof(SAPbobsCOM.TargetGroupClass), oTargetGroup, fName, fValue);
                     }
 
@@ -3144,8 +3130,6 @@ static internal class modFileExtractor
                                         {
                                             fValue = Strings.Space(1);
                                         }
-
-                                        fValue = ClassExtension.FormatXmlSpecalStr(fValue);
 
                                         InvokeDIPorpertyByName(typeof(SAPbobsCOM.TargetGroupsDetailClass), oTargetGroup.TargetGroupsDetails.Item(iPos), fName, fValue);
                                     }
@@ -3222,8 +3206,6 @@ static internal class modFileExtractor
                             fValue = Strings.Space(1);
                         }
 
-                        fValue = ClassExtension.FormatXmlSpecalStr(fValue);
-
                         InvokeDIPorpertyByName(typeof(SAPbobsCOM.CampaignClass), oCampaign, fName, fValue);
                     }
 
@@ -3299,8 +3281,6 @@ static internal class modFileExtractor
                                                 fValue = Strings.Space(1);
                                             }
 
-                                            fValue = ClassExtension.FormatXmlSpecalStr(fValue);
-
                                             InvokeDIPorpertyByName(typeof(SAPbobsCOM.CampaignBusinessPartnerClass), oCampaign.CampaignBusinessPartners.Item(iPos), fName, fValue);
                                         }
 
@@ -3335,8 +3315,6 @@ static internal class modFileExtractor
                                                 fValue = Strings.Space(1);
                                             }
 
-                                            fValue = ClassExtension.FormatXmlSpecalStr(fValue);
-
                                             InvokeDIPorpertyByName(typeof(SAPbobsCOM.CampaignItemClass), oCampaign.CampaignItems.Item(iPos), fName, fValue);
                                         }
 
@@ -3370,8 +3348,6 @@ static internal class modFileExtractor
                                             {
                                                 fValue = Strings.Space(1);
                                             }
-
-                                            fValue = ClassExtension.FormatXmlSpecalStr(fValue);
 
                                             InvokeDIPorpertyByName(typeof(SAPbobsCOM.CampaignPartnerClass), oCampaign.CampaignPartners.Item(iPos), fName, fValue);
                                         }
@@ -3445,8 +3421,6 @@ static internal class modFileExtractor
                         {
                             fValue = Strings.Space(1);
                         }
-
-                        fValue = ClassExtension.FormatXmlSpecalStr(fValue);
 
                         if (!UDOHeaderSetPorperty(oGeneralData, oRecordset, fName, fValue))
                         {
@@ -3583,8 +3557,6 @@ static internal class modFileExtractor
                             fValue = Strings.Space(1);
                         }
 
-                        fValue = ClassExtension.FormatXmlSpecalStr(fValue);
-
                         InvokeDIPorpertyByName(typeof(SAPbobsCOM.EnhancedDiscountGroupClass), oDiscountGroup, fName, fValue);
                     }
 
@@ -3671,7 +3643,6 @@ static internal class modFileExtractor
                                             fValue = Strings.Space(1);
                                         }
 
-                                        fValue = ClassExtension.FormatXmlSpecalStr(fValue);
                                         InvokeDIPorpertyByName(typeof(SAPbobsCOM.DiscountGroupLineClass), oDiscountGroup.DiscountGroupLineCollection.Item(iPos), fName, fValue);
                                     }
 

@@ -358,6 +358,11 @@ public class ImportTests : IDisposable, IClassFixture<ImportTests.ProgramCopy>
         rs.DoQuery("select \"Code\" from \"@MYU\" order by \"Code\"");
         Assert.Equal(new[] { "A1", "A3" }, Enumerable.Range(0, rs.RecordCount).Select(i => { string code = (string)rs.Fields.Item(0).Value; rs.MoveNext(); return code; }).ToArray());
 
+        // an update of the header alone sets the stored object's fields as typed
+        Run(Config("UDO_MYU", 0, AddOnly.Replace("<Update>0", "<Update>1"), "MYU", "RecordKey,Code,Name\nRecordKey,Code,Name\n1,A3,Three & <four>\n"));
+        rs = (SAPbobsCOM.Recordset)ModMain.vCmp.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
+        rs.DoQuery("select \"Name\" from \"@MYU\" where \"Code\" = 'A3'");
+        Assert.Equal("Three & <four>", rs.Fields.Item(0).Value);
     }
 
     [Fact]

@@ -45,9 +45,9 @@ namespace DTW
 			{
 				string sasConnecttionStr = tDBPath;
 				bool isHosting = Env.IsHosting();
-				// When hosted, a per-user copy is seeded once from the database in the startup
-				// folder into a "DTW" folder beside the attachment path. An existing copy is never
-				// overwritten.
+				// When hosted, a per-user copy is opened instead. It is seeded once from the database
+				// in the startup folder into a "DTW" folder beside the attachment path. An existing
+				// copy is never overwritten.
 				if (isHosting)
 				{
 					sasConnecttionStr = frmLogin.DefInstance.AttachmentPath;
@@ -73,13 +73,13 @@ namespace DTW
 				// writing. A failure here is ignored and left for the open to report.
 				try
 				{
-					Microsoft.VisualBasic.FileSystem.SetAttr(tDBPath, Microsoft.VisualBasic.Constants.vbNormal);
+					Microsoft.VisualBasic.FileSystem.SetAttr(sasConnecttionStr, Microsoft.VisualBasic.Constants.vbNormal);
 				}
 				catch (Exception exx)
 				{
 				}
 				
-				connection.ConnectionString = "Data Source = " + Application.StartupPath + "\\dtw.mdb";
+				connection.ConnectionString = "Data Source = " + sasConnecttionStr;
 			}
 			else
 			{

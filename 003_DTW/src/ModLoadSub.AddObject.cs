@@ -593,8 +593,8 @@ internal partial class ModLoadSub
             p = progressRecordCount - AddSucCnt - UpdSucCnt;
             dlgProgress.DefInstance.SetProgressValue(progressRecordCount, TotalRecordCount, p);
 
-            // A failed row does not stop this loop, even with Rollback set. Only a logging failure
-            // or cancel stops it.
+            // A failed row stops this loop only when LogProcess says so (with Rollback set, the
+            // first failure); a cancel stops it too.
             if (vBool == false)
             {
                 break;

@@ -36,6 +36,11 @@ internal class modODBCExtractor
     private const int SQL_ERROR = -1;
     private const int SQL_NO_DATA_FOUND = 100;
     private const int SQL_SUCCESS = 0;
+    /// <summary>
+    /// Passed as a string's length so the driver reads it to its terminator; the char count would
+    /// cut text whose characters take more than one byte.
+    /// </summary>
+    private const int SQL_NTS = -3;
 
     public const ushort SQL_DRIVER_NOPROMPT = 0;
     public const ushort SQL_DRIVER_COMPLETE = 1;
@@ -169,7 +174,7 @@ internal class modODBCExtractor
 
         // NOPROMPT means the driver shows no dialog, so missing settings make the call fail
         // instead of asking the user.
-        ret = SQLDriverConnect(hdbc, 0, connStr, (Int16)connStr.Length, outConnStr, 256, out outConnStrLen, SQL_DRIVER_NOPROMPT);
+        ret = SQLDriverConnect(hdbc, 0, connStr, SQL_NTS, outConnStr, 256, out outConnStrLen, SQL_DRIVER_NOPROMPT);
 
         return ret;
     }
@@ -300,7 +305,7 @@ internal class modODBCExtractor
         }
 
         // Execute query
-        rc = SQLExecDirect(hstmt, strSQL, strSQL.Length);
+        rc = SQLExecDirect(hstmt, strSQL, SQL_NTS);
         if (rc != SQL_SUCCESS)
         {
             ClassExtension.ErrorDealing("SQL statement execute error");
@@ -491,7 +496,7 @@ internal class modODBCExtractor
 
 
         // Execute SQL statement
-        rc = SQLExecDirect(hstmt, strSQL, strSQL.Length);
+        rc = SQLExecDirect(hstmt, strSQL, SQL_NTS);
         if (rc != SQL_SUCCESS)
         {
             ClassExtension.ErrorDealing("SQL statement execute error");

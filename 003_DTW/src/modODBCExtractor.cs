@@ -326,9 +326,9 @@ internal class modODBCExtractor
         {
             // At most 255 chars are asked for even though the buffer holds 1024.
             rc = SQLColAttributesString(hstmt, i + 1, SQL_COLUMN_LABEL, szColLabel, 255, ref pcbColLabel, ref pfDesc);
-            // The label is cut to the length the driver reports, because the reused buffer can
-            // still hold text from a longer earlier label.
-            columnName[i] = szColLabel.ToString().Substring(0, pcbColLabel);
+            // The text already ends at the driver's terminator; the length it reports counts bytes
+            // and runs past the text for multi-byte characters or a label cut at 255, so it is bounded.
+            columnName[i] = szColLabel.ToString().Substring(0, Math.Min(pcbColLabel, szColLabel.Length));
         }
 
         // If first column is not recordkey, insert a RecordKey column to set record sequence number

@@ -91,6 +91,7 @@ public class OdbcTests : IDisposable
     // its next step maps the statements' columns over the connection the dialog left open. The
     // program runs in a process of its own (dtw-odbc-host.exe beside the tests, whose Main is Host),
     // as the environment handle it leaves open keeps unixODBC's DSN list of this test's odbc.ini.
+    // One column has a non-ASCII alias, whose label the driver gives in more bytes than chars.
     [Fact]
     public void Statement_opened_in_the_ODBC_dialog_is_mapped_by_the_wizard()
     {
@@ -127,7 +128,8 @@ public class OdbcTests : IDisposable
             {
                 frmWizard wizard = TemplateScenarioTests.WizardAtSources("Business Partner Master Data");
                 wizard.cboFileFormat.SelectedIndex = 3;
-                foreach (var row in new[] { Tuple.Create(wizard._cmdBrowse_0, "select Code as RecordKey, Code as CardCode, Name as CardName from BP"),
+                Exception tested = null;
+                foreach (var row in new[] { Tuple.Create(wizard._cmdBrowse_0, "select Code as RecordKey, Code as CardCode, Name as CardName, Credit as Größe from BP"),
                     Tuple.Create(wizard._cmdBrowse_1, "select Code as RecordKey, Line as LineNum, Name from BPC") })
                 {
                     var timer = new Timer { Interval = 300 };
@@ -139,18 +141,27 @@ public class OdbcTests : IDisposable
                         odbc.cboDSN.Text = "DTWTEST";
                         odbc.txUID.Text = "dtw";
                         odbc.txPW.Text = "dtw";
-                        odbc._ToolbarMapRule_Button4.PerformClick();
+                        try
+                        {
+                            odbc._ToolbarMapRule_Button4.PerformClick();
+                        }
+                        catch (Exception ex)
+                        {
+                            // kept for after the dialog: thrown out of its loop, it would hang the program
+                            tested = ex;
+                        }
                         odbc._ToolbarMapRule_Button1.PerformClick();
                     };
                     timer.Start();
                     row.Item1.PerformClick();
+                    Assert.Null(tested);
                 }
                 try
                 {
                     wizard._cmdNav_3.PerformClick();
 
                     Assert.True(wizard._fraStep_5.Left == 0, "the wizard did not move on to the mapping");
-                    Assert.Equal(new object[] { "CardCode", "CardName" }, wizard._fgStructList_0.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+                    Assert.Equal(new object[] { "CardCode", "CardName", "Größe" }, wizard._fgStructList_0.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
                 }
                 finally
                 {

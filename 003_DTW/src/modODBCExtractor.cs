@@ -560,9 +560,9 @@ internal class modODBCExtractor
         {
             read_size = ClassExtension.DTWStringToInt(frmODBC.DefInstance.txtMaxLength.Text, 0);
         }
-        // Only SQL_NO_DATA_FOUND ends the loop; a fetch that returns SQL_ERROR again and again
-        // would never stop it.
-        while (SQL_NO_DATA_FOUND != SQLFetch(hstmt))
+        // Rows are read while the fetch succeeds; after it, any code but SQL_NO_DATA_FOUND is a
+        // failed read.
+        while ((rc = SQLFetch(hstmt)) == SQL_SUCCESS || rc == SQL_SUCCESS_WITH_INFO)
         {
             szColLabel = new System.Text.StringBuilder(read_size);
             rowWork = new String[colNum];
@@ -619,6 +619,11 @@ internal class modODBCExtractor
             // seqNo is counted but never written into a row.
             seqNo = (short)(seqNo + 1);
 
+        }
+        if (rc != SQL_NO_DATA_FOUND)
+        {
+            ClassExtension.ErrorDealing("SQL fetch error");
+            return null;
         }
 
         //  Start to insert table column name into the list

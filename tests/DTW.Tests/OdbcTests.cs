@@ -21,7 +21,8 @@ public class OdbcTests : IDisposable
         Environment.SetEnvironmentVariable("ERP_STORE_ROOT", dir);
         string ini = Path.Combine(dir, "odbc.ini");
         File.WriteAllText(ini, "[DTWTEST]\nDriver=SQLite3\nDatabase=" + Path.Combine(dir, "source.db") + "\n\n" +
-            "[DTWMISSING]\nDriver=SQLite3\nDatabase=" + Path.Combine(dir, "none", "none.db") + "\nNoCreat=1\n");
+            "[DTWMISSING]\nDriver=SQLite3\nDatabase=" + Path.Combine(dir, "none", "none.db") + "\nNoCreat=1\n\n" +
+            "[DTWSTEP]\nDriver=SQLite3\nDatabase=" + Path.Combine(dir, "source.db") + "\nStepAPI=1\n");
         Environment.SetEnvironmentVariable("ODBCINI", ini);
         // filled through the driver and file, not the DSN: this process keeps an earlier odbc.ini's DSN
         using (var source = new OdbcConnection("Driver=SQLite3;Database=" + Path.Combine(dir, "source.db")))
@@ -199,6 +200,12 @@ public class OdbcTests : IDisposable
     {
         Assert.Equal(1, StartTests.Start(SaveRun("DTWMISSING")));
 
+        Assert.Null(Partner("C1"));
+
+        // a source that fails on its second row (read row by row, as StepAPI makes the driver do)
+        string config = SaveRun("DTWSTEP");
+        File.WriteAllText(config, File.ReadAllText(config).Replace("Name as CardName", "case Code when 'C2' then json_extract(Name, '$') else Name end as CardName"));
+        Assert.Equal(1, StartTests.Start(config));
         Assert.Null(Partner("C1"));
     }
 }

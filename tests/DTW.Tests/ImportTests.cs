@@ -333,6 +333,17 @@ public class ImportTests : IDisposable, IClassFixture<ImportTests.ProgramCopy>
 
         Assert.Equal(1, ModLoadSub.logSt.AddSucCnt);
         Assert.False(ModLoadSub.SeekServiceDataByKey3("RT1"));
+
+        // a service that only reads (FIFO layers) files the row with that reason
+        Run(Config("MaterialRevaluationFIFOService", 0, AddOnly, "MaterialRevaluationFIFO", "RecordKey,ItemCode\nRecordKey,ItemCode\n1,I1\n"));
+        Assert.Equal(1, ModLoadSub.logSt.AddFaiCnt);
+        clsLog log = new clsLog();
+        log.init();
+        string logID = ModLoadSub.logSt.logID;
+        Assert.True(log.ListDetailLog(ref logID));
+        Assert.StartsWith("This object cannot be added.", log.description);
+        log.CloseLogs();
+        log.CloseConnection();
     }
 
     [Fact]

@@ -3085,6 +3085,12 @@ namespace DTW
                                         break;
                                     }
 
+                                // The service only reads FIFO layers; it has no add.
+                                case "MaterialRevaluationFIFOService":
+                                    {
+                                        throw new DTWMsgException("This object cannot be added.");
+                                    }
+
                                 case "ExternalCallsService":
                                     {
                                         break;

@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Text;
 using System.Diagnostics;
+using System.Security;
 using SAPB1.Addon;
 
 namespace PackagerLogic
@@ -377,16 +378,17 @@ namespace PackagerLogic
 
             foreach (DataRow dataRow in dataSet.Tables[0].Rows)
             {
+                // Every value goes inside an XML attribute, so each is escaped: names may hold
+                // an ampersand or angle brackets, and the install parameters double quotes.
+                Func<int, string> attr = i => SecurityElement.Escape(dataRow[i].ToString());
                 string strUMDString = dataRow[9].ToString();
-                // Only the install parameters are escaped, because they go inside an XML attribute
-                // and may contain double quotes. Other values are inserted as they are.
-                strUMDString = strUMDString.Replace("\"", "&quot;");
+                strUMDString = SecurityElement.Escape(strUMDString);
                 // The placeholders {0} to {14} take columns 1 to 15. {15} takes AutoAssign (18)
                 // and {16} takes AddPlat (20). EGroup (16), ForceFlag (17) and AStatus (19) are
                 // not part of the registration XML.
-                string strARDRegData = string.Format(ARDSTRING, dataRow[1], dataRow[2], dataRow[3], dataRow[4],
-                    dataRow[5], dataRow[6], dataRow[7], dataRow[8], strUMDString, dataRow[10], dataRow[11],
-                    dataRow[12], dataRow[13], dataRow[14], dataRow[15], dataRow[18], dataRow[20]);
+                string strARDRegData = string.Format(ARDSTRING, attr(1), attr(2), attr(3), attr(4),
+                    attr(5), attr(6), attr(7), attr(8), strUMDString, attr(10), attr(11),
+                    attr(12), attr(13), attr(14), attr(15), attr(18), attr(20));
 
                 AddOnItem item = new AddOnItem();
 
